@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Both callbacks are empty, so this component has no runtime effect.
+/// </summary>
+public class CameraDuiJiao : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}
