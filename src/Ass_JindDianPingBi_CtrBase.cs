@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WXLHelper;
+using static WXLHelper;
 
 /// <summary>
 /// 大学物理五年级版的接口基类

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using WXLHelper;
+using static WXLHelper;
 using Random = UnityEngine.Random;
 
 /// <summary>

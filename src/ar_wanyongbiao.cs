@@ -1,8 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using WxlHelper;
-using WxlManagerCtrl;
+using static WxlHelper;
+using static WxlManagerCtrl;
 using DG.Tweening;
 using WxlDebug;
 

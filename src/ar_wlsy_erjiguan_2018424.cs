@@ -2,7 +2,7 @@ using DG.Tweening;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using WxlHelper;
+using static WxlHelper;
 using LitJson;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;

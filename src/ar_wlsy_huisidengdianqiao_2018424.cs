@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using WxlUnityUtil;
-using WxlHelper;
+using static WxlHelper;
 using WxlButtonAnimator;
 using DG.Tweening;
 using DG.Tweening.Core;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using WxlHelper;
+using static WxlHelper;
 using WxlFrame;
 using WxlIOHelper;
 using WxlDebug;

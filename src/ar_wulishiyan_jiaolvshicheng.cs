@@ -4,7 +4,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using WxlDebug;
-using WxlManagerCtrl;
+using static WxlManagerCtrl;
 
 public class ar_wulishiyan_jiaolvshicheng : MonoBehaviour
 {

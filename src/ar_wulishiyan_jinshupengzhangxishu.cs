@@ -1,7 +1,7 @@
 using System;
 using DG.Tweening;
 using UnityEngine;
-using WxlManagerCtrl;
+using static WxlManagerCtrl;
 using WxlDebug;
 using UnityEngine.UI;
 

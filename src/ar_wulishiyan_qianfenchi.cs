@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using WxlDebug;
-using WxlHelper;
-using WxlManagerCtrl;
+using static WxlHelper;
+using static WxlManagerCtrl;
 using DG.Tweening;
 
 /// <summary>

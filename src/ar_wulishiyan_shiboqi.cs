@@ -5,8 +5,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using WxlDebug;
 using DG.Tweening;
-using WxlHelper;
-using WxlManagerCtrl;
+using static WxlHelper;
+using static WxlManagerCtrl;
 
 /// <summary>
 /// Scene controller for the oscilloscope lab: power on, trace X then Y, then step through the

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using WxlManagerCtrl;
+using static WxlManagerCtrl;
 using UnityEngine.UI;
 
 /// <summary>

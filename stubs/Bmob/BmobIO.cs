@@ -1,0 +1,163 @@
+// Stand-in for the Bmob Unity SDK: cn.bmob.io (BmobTable, BmobInput/BmobOutput, BmobFile, BmobQuery).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using cn.bmob.json;
+
+namespace cn.bmob.io
+{
+    public interface IBmobReadable { void readFields(BmobInput input); }
+    public interface IBmobWritable { void write(BmobOutput output, bool all); }
+
+    /// <summary>A row of a table: subclasses read and write their own columns.</summary>
+    public class BmobTable : IBmobReadable, IBmobWritable
+    {
+        public string objectId { get; set; }
+        public string createdAt { get; set; }
+        public string updatedAt { get; set; }
+
+        public virtual void readFields(BmobInput input)
+        {
+            objectId = input.getString("objectId");
+            createdAt = input.getString("createdAt");
+            updatedAt = input.getString("updatedAt");
+        }
+        // The system columns are written only with all = true; the store sets them itself.
+        public virtual void write(BmobOutput output, bool all)
+        {
+            if (!all) return;
+            output.Put("objectId", objectId);
+            output.Put("createdAt", createdAt);
+            output.Put("updatedAt", updatedAt);
+        }
+    }
+
+    /// <summary>A row's columns as read from the store: name → value.</summary>
+    public class BmobInput
+    {
+        readonly IDictionary<string, object> values;
+        public BmobInput(IDictionary<string, object> values) { this.values = values ?? new Dictionary<string, object>(); }
+        public ICollection<string> keys { get { return values.Keys; } }
+        public bool ContainsKey(string name) { return values.ContainsKey(name); }
+
+        public T Get<T>(string name)
+        {
+            object v;
+            if (!values.TryGetValue(name, out v) || v == null) return default(T);
+            if (v is T t) return t;
+            try
+            {
+                var type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+                if (type == typeof(string)) return (T)(object)Convert.ToString(v is BmobFile f ? f.url : v, CultureInfo.InvariantCulture);
+                if (v is IConvertible && typeof(IConvertible).IsAssignableFrom(type) && !(v is string s && type != typeof(string) && s.Length == 0))
+                    return (T)Convert.ChangeType(v, type, CultureInfo.InvariantCulture);
+                return (T)JsonAdapter.ToObject(JsonAdapter.ToJsonString(v), typeof(T));
+            }
+            catch (Exception) { return default(T); }
+        }
+        public string getString(string name) { return Get<string>(name); }
+        public int getInt(string name) { return Get<int>(name); }
+        public long getLong(string name) { return Get<long>(name); }
+        public float getFloat(string name) { return Get<float>(name); }
+        public double getDouble(string name) { return Get<double>(name); }
+        public bool getBoolean(string name) { return Get<bool>(name); }
+        public BmobFile getFile(string name) { return Get<BmobFile>(name); }
+    }
+
+    /// <summary>The columns a row writes: name → value. A null value is left out.</summary>
+    public class BmobOutput
+    {
+        readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        public IDictionary<string, object> Values { get { return values; } }
+        public void Put(string name, object value)
+        {
+            if (value == null) values.Remove(name);
+            else values[name] = value;
+        }
+        public static Dictionary<string, object> Of(IBmobWritable data, bool all = false)
+        {
+            var o = new BmobOutput();
+            if (data != null) data.write(o, all);
+            return new Dictionary<string, object>(o.values);
+        }
+    }
+
+    /// <summary>A file column: the stored file's name and URL. Made from a local path, the store uploads it when the row is written.</summary>
+    public class BmobFile
+    {
+        public string filename { get; set; }
+        public string url { get; set; }
+        public string group { get; set; }
+        public string localPath { get; private set; }
+        public BmobFile() { }
+        public BmobFile(string localPath)
+        {
+            this.localPath = localPath;
+            filename = Path.GetFileName(localPath);
+        }
+        public override string ToString() { return filename + " (" + url + ")"; }
+    }
+
+    /// <summary>Conditions, order and paging of a Find.</summary>
+    public class BmobQuery
+    {
+        internal readonly List<Func<IDictionary<string, object>, bool>> conditions = new List<Func<IDictionary<string, object>, bool>>();
+        internal readonly List<(string column, bool descending)> order = new List<(string, bool)>();
+        internal int limit = -1, skip;
+
+        BmobQuery Where(string column, Func<object, bool> test, bool whenMissing = false)
+        {
+            conditions.Add(row => row.TryGetValue(column, out var v) && v != null ? test(Norm(v)) : whenMissing);
+            return this;
+        }
+        public BmobQuery WhereEqualTo(string column, object value) { var n = Norm(value); return Where(column, v => Equals(v, n), n == null); }
+        public BmobQuery WhereNotEqualTo(string column, object value) { var n = Norm(value); return Where(column, v => !Equals(v, n), n != null); }
+        public BmobQuery WhereGreaterThan(string column, object value) { return Where(column, v => Compare(v, value) > 0); }
+        public BmobQuery WhereGreaterThanOrEqualTo(string column, object value) { return Where(column, v => Compare(v, value) >= 0); }
+        public BmobQuery WhereLessThan(string column, object value) { return Where(column, v => Compare(v, value) < 0); }
+        public BmobQuery WhereLessThanOrEqualTo(string column, object value) { return Where(column, v => Compare(v, value) <= 0); }
+        public BmobQuery WhereContainedIn<V>(string column, params V[] values) { var s = values.Select(x => Norm(x)).ToList(); return Where(column, v => s.Contains(v)); }
+        public BmobQuery WhereNotContainedIn<V>(string column, params V[] values) { var s = values.Select(x => Norm(x)).ToList(); return Where(column, v => !s.Contains(v), true); }
+        public BmobQuery WhereExists(string column) { return Where(column, v => true); }
+        public BmobQuery WhereDoesNotExist(string column) { return Where(column, v => false, true); }
+        public BmobQuery Limit(int n) { limit = n; return this; }
+        public BmobQuery Skip(int n) { skip = Math.Max(0, n); return this; }
+        /// <summary>Columns separated by commas; a leading '-' sorts that column descending.</summary>
+        public BmobQuery OrderBy(string columns)
+        {
+            order.Clear();
+            return ThenBy(columns);
+        }
+        public BmobQuery OrderByDescending(string column) { order.Clear(); order.Add((column, true)); return this; }
+        public BmobQuery ThenBy(string columns)
+        {
+            foreach (var c in (columns ?? "").Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
+                order.Add(c.StartsWith("-") ? (c.Substring(1), true) : (c, false));
+            return this;
+        }
+        public BmobQuery ThenByDescending(string column) { order.Add((column, true)); return this; }
+
+        // values compare as the cloud's JSON does: numbers as numbers, files by url
+        internal static object Norm(object v)
+        {
+            if (v == null) return null;
+            if (v is BmobFile f) return f.url;
+            if (v is string || v is bool) return v;
+            if (v is DateTime d) return d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            if (v.GetType().IsPrimitive || v is decimal) return Convert.ToDouble(v, CultureInfo.InvariantCulture);
+            return JsonAdapter.ToJsonString(v);
+        }
+        internal static int Compare(object a, object b)
+        {
+            a = Norm(a); b = Norm(b);
+            if (a == null || b == null) return a == b ? 0 : a == null ? -1 : 1;
+            if (a is double x && b is double y) return x.CompareTo(y);
+            if (a is bool p && b is bool q) return p.CompareTo(q);
+            if (a.GetType() != b.GetType()) return string.CompareOrdinal(a.GetType().Name, b.GetType().Name);
+            return string.CompareOrdinal(Convert.ToString(a, CultureInfo.InvariantCulture), Convert.ToString(b, CultureInfo.InvariantCulture));
+        }
+    }
+}

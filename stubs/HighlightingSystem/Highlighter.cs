@@ -1,0 +1,12 @@
+// Stand-in for the HighlightingSystem plug-in: the scripts only import its namespace; a Highlighter keeps its state.
+using UnityEngine;
+
+namespace HighlightingSystem
+{
+    public class Highlighter : MonoBehaviour
+    {
+        public bool highlighted { get; private set; }
+        public void ConstantOn(Color color) { highlighted = true; }
+        public void ConstantOff() { highlighted = false; }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Junfine Debuger plug-in: the switchable logger the app writes through (Junfine.Debuger.Debuger), writing to UnityEngine.Debug.
+using UnityEngine;
+
+namespace Junfine.Debuger
+{
+    public static class Debuger
+    {
+        public static bool EnableLog = true;
+
+        public static void Log(object message) { if (EnableLog) Debug.Log(message); }
+    }
+}
