@@ -231,7 +231,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
             if (tempColiderName != m[0].ToString())
             {
                 tempColiderName = m[0].ToString();
-                WxlDebug.WxlDebug.Debu.Log("从光电门接收到消息：", m[0].ToString());
+                WxlDebug.Debu.Log("从光电门接收到消息：", m[0].ToString());
                 // mModel.State picks the answer row and mModel.Index picks the value within that
                 // row. Index is reset in PushHuakuai and State is advanced by EndDo. Both must
                 // stay inside the row count (0..4) and the row length (0..5), or the lookup
@@ -383,7 +383,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
                         // The release speed is recorded as V10 before Move, so the second glider
                         // can read it when it is hit.
                         Instance.V10 = Speed;
-                        WxlDebug.WxlDebug.Debu.Log("得到初始速度", Instance.V10);
+                        WxlDebug.Debu.Log("得到初始速度", Instance.V10);
                         Move();
                     }
                 };
@@ -769,7 +769,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
         }
         void SetRightWrong(GameObject _Obj, string _Text, string _Result)
         {
-            WxlDebug.WxlDebug.Debu.Log(_Text,_Result);
+            WxlDebug.Debu.Log(_Text,_Result);
             if (string.IsNullOrEmpty(_Text))
             {
                 SetRightWrong(_Obj, 0);
@@ -840,7 +840,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
             if (!mIsInit)
             {
                 mIsInit = true;
-                WxlDebug.WxlDebug.Debu.Log("显示器的内容操作");
+                WxlDebug.Debu.Log("显示器的内容操作");
                 mNumber = transform.Find("Number").GetComponent<TextMesh>();
                 mBigNumber = transform.Find("BigNumber").GetComponent<TextMesh>();
                 WxlHelper.WxlHelper.EventTriggerListener.Get(gameObject).onClick = m =>
