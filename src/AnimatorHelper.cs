@@ -55,7 +55,7 @@ public class AnimatorHelper : MonoBehaviour
     /// <param name="_Ani"></param>
     /// <param name="_Name"></param>
     /// <param name="_BaseName"></param>
-    public static void RefreshPlayAnimator(Animator _Ani, string _Name, string _BaseName)
+    public static void RefreshPlayAnimator(Animator _Ani, string _Name, string _BaseName = null)
     {
         // Forces the base state first so _Name starts from a known pose.
         InitAni(_Ani, _BaseName);
@@ -66,7 +66,7 @@ public class AnimatorHelper : MonoBehaviour
     /// </summary>
     /// <param name="_Ani"></param>
     /// <param name="_Name"></param>
-    public static void InitAni(Animator _Ani,string _Name)
+    public static void InitAni(Animator _Ani,string _Name = null)
     {
         // null falls back to "New State", Unity's default state name; an empty string is not
         // treated the same.

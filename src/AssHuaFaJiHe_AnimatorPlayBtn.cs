@@ -76,6 +76,18 @@ public class AssHuaFaJiHe_AnimatorPlayBtn : MonoBehaviour
     }
 
     /// <summary>
+    /// 重放：动画回到开头并停住，等待点击播放
+    /// </summary>
+    public void RePlay()
+    {
+        ani.speed = 0;
+        ani.Rebind();
+        ani.Play(AniName);
+        GetComponent<Image>().sprite = pauseImg;
+        isMusicPause = true;
+    }
+
+    /// <summary>
     /// These use exact speed values of 0 and 1, unlike AniPlay's thresholds.
     /// </summary>
     void AniResume()

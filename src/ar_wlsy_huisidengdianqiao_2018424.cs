@@ -48,7 +48,7 @@ public class ar_wlsy_huisidengdianqiao_2018424 : MonoBehaviour
         WxlManagerCtrl.CameraManager.SetGuiWei(34, 45, 42);
         // The CeLiang state is registered under "CeLiang". BtnDo's "btn_3" case switches to it by
         // that same string.
-        celiang = WxlUtil.ManagerIntance(celiang);
+        celiang = WxlUtil.ManagerIntance<CeLiang>();
         WxlClassStateManager.Instance.AddState("CeLiang", celiang);
         DraButtonManager.AddButtonParent(mainBtnParent, BtnDo);
         WxlManagerCtrl.CameraManager.SetCanDo(true);

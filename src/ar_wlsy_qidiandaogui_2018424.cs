@@ -239,7 +239,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
                 mMonitor.SetShowNumber(mModel.mAllData[mModel.State][mModel.Index]);
                 mModel.Index++;
             }
-        });
+        }, 1);
     }
     void GuiWei()
     {
@@ -357,11 +357,11 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
             basePsition = new float[3] { gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z };
             text = transform.Find("Show").GetComponent<TextMesh>();
             text.gameObject.SetActive(false);
-            basePosition = WxlHelper.WxlHelper.CopyObjPosition(gameObject);
+            basePosition = WxlHelper.CopyObjPosition(gameObject);
 
             if (gameObject.name.Equals("HuaKuai1"))
             {
-                WxlHelper.WxlHelper.EventTriggerListener.Get(gameObject).onDown = m =>
+                WxlHelper.EventTriggerListener.Get(gameObject).onDown = m =>
                 {
                     // The stage values move 0 to 1 to 2 and cannot be re-entered, so the glider
                     // can be grabbed and released only once per Init. Camera control is turned off
@@ -373,7 +373,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
                         state = 1;
                     }
                 };
-                WxlHelper.WxlHelper.EventTriggerListener.Get(gameObject).onUp = m =>
+                WxlHelper.EventTriggerListener.Get(gameObject).onUp = m =>
                 {
                     if (isCanDoHuaKuai1OnDown == 1)
                     {
@@ -415,7 +415,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
                     // The glider moves by Speed/200, rounded to three places, on every frame. For
                     // example, 25 m/s moves it 0.125 local units per frame, so the motion depends
                     // on the frame rate.
-                    gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x + WxlHelper.WxlHelper.GetFloatPoint(Speed / 200, 3), basePsition[1], basePsition[2]);
+                    gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x + WxlHelper.GetFloatPoint(Speed / 200, 3), basePsition[1], basePsition[2]);
                 }
                 else if (state == 4)
                 {
@@ -436,7 +436,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
             TextShow();//初始化文字
             // The transform is restored from the copy made in Start, so Init called before Start
             // would not move the glider.
-            WxlHelper.WxlHelper.SameTransform(gameObject, basePosition);
+            WxlHelper.SameTransform(gameObject, basePosition);
             Stop();
         }
         private void TextShow()
@@ -843,7 +843,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
                 WxlDebug.Debu.Log("显示器的内容操作");
                 mNumber = transform.Find("Number").GetComponent<TextMesh>();
                 mBigNumber = transform.Find("BigNumber").GetComponent<TextMesh>();
-                WxlHelper.WxlHelper.EventTriggerListener.Get(gameObject).onClick = m =>
+                WxlHelper.EventTriggerListener.Get(gameObject).onClick = m =>
                 {
                     // Toggling the large display is throttled through WxlExplosionProofClicks,
                     // which is given 1 as an argument.

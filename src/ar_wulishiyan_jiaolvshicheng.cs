@@ -66,22 +66,22 @@ public class ar_wulishiyan_jiaolvshicheng : MonoBehaviour
         switch (obj.name)
         {
             case "btn_1": //实验器材介绍
-                WxlManagerCtrl.SoundManager.Play("B(1)", () => { SoundManager.Play("Main (1)"); });
+                WxlManagerCtrl.SoundManager.Play("B(1)", () => { WxlManagerCtrl.SoundManager.Play("Main (1)"); });
                 WxlClassStateManager.Instance.ChangeState(null);
                 TipManager.ShowTip("点击“按钮”显示对应模型，再次点击可以单独显示模型。");
                 break;
             case "btn_2": //实验步骤介绍
-                WxlManagerCtrl.SoundManager.Play("B(2)", () => { SoundManager.Play("Main (2)"); });
+                WxlManagerCtrl.SoundManager.Play("B(2)", () => { WxlManagerCtrl.SoundManager.Play("Main (2)"); });
                 WxlClassStateManager.Instance.ChangeState(null);
                 break;
             case "btn_3": //实验操作
-                WxlManagerCtrl.SoundManager.Play("B(3)", () => { SoundManager.Play("Main (3)"); });
+                WxlManagerCtrl.SoundManager.Play("B(3)", () => { WxlManagerCtrl.SoundManager.Play("Main (3)"); });
                 WxlClassStateManager.Instance.ChangeState("CeLiang");
                 TipManager.ShowTip("安装好实验仪器，调节三脚架上的三个水平调节螺丝，使支架呈垂直状态，" +
                                    "拖动砝码到挂钩下面，再打开表格填入读取的数据。");
                 break;
             case "btn_4": //实验原理
-                WxlManagerCtrl.SoundManager.Play("B(4)", () => { SoundManager.Play("Main (4)"); });
+                WxlManagerCtrl.SoundManager.Play("B(4)", () => { WxlManagerCtrl.SoundManager.Play("Main (4)"); });
                 WxlClassStateManager.Instance.ChangeState(null);
 
                 break;

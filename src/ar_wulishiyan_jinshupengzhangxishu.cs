@@ -136,35 +136,35 @@ public class ar_wulishiyan_jinshupengzhangxishu : MonoBehaviour
         switch (obj.name)
         {
             case "btn_1":
-                SoundManager.Play("B(1)", () =>
+                WxlManagerCtrl.SoundManager.Play("B(1)", () =>
                 {
-                    SoundManager.Play("Main (1)");
+                    WxlManagerCtrl.SoundManager.Play("Main (1)");
                 });
                 WxlClassStateManager.Instance.ChangeState();
                 TipManager.ShowTip("点击“按钮”显示对应模型，再次点击可以单独显示模型。");
                 break;
 
             case "btn_2":
-                SoundManager.Play("B(2)", () =>
+                WxlManagerCtrl.SoundManager.Play("B(2)", () =>
                 {
-                    SoundManager.Play("Main (2)");
+                    WxlManagerCtrl.SoundManager.Play("Main (2)");
                 });
                 WxlClassStateManager.Instance.ChangeState();
                 break;
 
             case "btn_3":
-                SoundManager.Play("B(3)", () =>
+                WxlManagerCtrl.SoundManager.Play("B(3)", () =>
                 {
-                    SoundManager.Play("Main (3)");
+                    WxlManagerCtrl.SoundManager.Play("Main (3)");
                 });
                 WxlClassStateManager.Instance.ChangeState("CeLiang");
                 TipManager.ShowTip("点击“开始测试”，将读出的温度填写到表格中，再验证数据，然后再次点击“开始测试”按钮");
                 break;
 
             case "btn_4":
-                SoundManager.Play("B(4)", () =>
+                WxlManagerCtrl.SoundManager.Play("B(4)", () =>
                 {
-                    SoundManager.Play("Main (4)");
+                    WxlManagerCtrl.SoundManager.Play("Main (4)");
                 });
                 WxlClassStateManager.Instance.ChangeState();
                 break;
@@ -500,12 +500,12 @@ public class ar_wulishiyan_jinshupengzhangxishu : MonoBehaviour
         }
         public void OnEnter()
         {
-            ManagerCtrl.ModelManager.ChangeModel(1);
+            WxlManagerCtrl.ModelManager.ChangeModel(1);
             ar_wulishiyan_jinshupengzhangxishu.Instance.OnEnter();
         }
         public void OnExit()
         {
-            ManagerCtrl.ModelManager.ChangeModel(0);
+            WxlManagerCtrl.ModelManager.ChangeModel(0);
             ar_wulishiyan_jinshupengzhangxishu.Instance.OnExit();
         }
     }

@@ -114,9 +114,9 @@ public class ar_wulishiyan_qianfenchi : MonoBehaviour
             //游标卡尺显示我读数方法按键
             case "btn_1":
                 {
-                    SoundManager.Play("B(1)", delegate ()
+                    WxlManagerCtrl.SoundManager.Play("B(1)", delegate ()
                       {
-                          SoundManager.Play("Main (1)", null);
+                          WxlManagerCtrl.SoundManager.Play("Main (1)", null);
                       });
                     WxlClassStateManager.Instance.ChangeState(null);
                     TipManager.ShowTip("点击“按钮”显示对应模型，再次点击可以单独显示模型。");
@@ -125,9 +125,9 @@ public class ar_wulishiyan_qianfenchi : MonoBehaviour
             //游标卡尺使用方法按键
             case "btn_2":
                 {
-                    SoundManager.Play("B(2)", delegate ()
+                    WxlManagerCtrl.SoundManager.Play("B(2)", delegate ()
                       {
-                          SoundManager.Play("Main (2)", null);
+                          WxlManagerCtrl.SoundManager.Play("Main (2)", null);
                       });
                     WxlClassStateManager.Instance.ChangeState(null);
                 }
@@ -136,9 +136,9 @@ public class ar_wulishiyan_qianfenchi : MonoBehaviour
             //测量一个小球的状态切换方法按键
             case "btn_3":
                 {
-                    SoundManager.Play("B(3)", delegate ()
+                    WxlManagerCtrl.SoundManager.Play("B(3)", delegate ()
                     {
-                        SoundManager.Play("Main (3)", null);
+                        WxlManagerCtrl.SoundManager.Play("Main (3)", null);
                     });
                     TipManager.ShowTip("将铜丝拖到千分尺测砧附近，然后上下滑动屏幕转动微分筒。");
                     WxlClassStateManager.Instance.ChangeState("CeLiang");
@@ -147,9 +147,9 @@ public class ar_wulishiyan_qianfenchi : MonoBehaviour
             //游标卡尺测量
             case "btn_4":
                 {
-                    SoundManager.Play("B(4)", delegate ()
+                    WxlManagerCtrl.SoundManager.Play("B(4)", delegate ()
                    {
-                       SoundManager.Play("Main (4)", null);
+                       WxlManagerCtrl.SoundManager.Play("Main (4)", null);
                    });
                     WxlClassStateManager.Instance.ChangeState(null);
                 }
@@ -423,7 +423,7 @@ public class ar_wulishiyan_qianfenchi : MonoBehaviour
 
     void CamMove()
     {
-        ManagerCtrl.ModelManager.ModelMoveResh();
+        WxlManagerCtrl.ModelManager.ModelMoveResh();
         // Cleared first so that the next onDown or onUp does not start a second camera move.
         canMove = false;
         CameraManager.SetCanDo(false);
@@ -449,13 +449,13 @@ public class ar_wulishiyan_qianfenchi : MonoBehaviour
 
         public void OnEnter()
         {
-            ManagerCtrl.ModelManager.ChangeModel(1);
+            WxlManagerCtrl.ModelManager.ChangeModel(1);
             ar_wulishiyan_qianfenchi.Instance.OnEnter();
         }
 
         public void OnExit()
         {
-            ManagerCtrl.ModelManager.ChangeModel(0);
+            WxlManagerCtrl.ModelManager.ChangeModel(0);
             Debug.Log("on exit!");
             ar_wulishiyan_qianfenchi.Instance.OnExit();
         }

@@ -124,9 +124,9 @@ public class ar_wulishiyan_shiboqi : MonoBehaviour
             //委托逻辑测试按键
             case "btn_1":
                 {
-                    SoundManager.Play("B(1)", delegate ()
+                    WxlManagerCtrl.SoundManager.Play("B(1)", delegate ()
                       {
-                          SoundManager.Play("Main (1)", null);
+                          WxlManagerCtrl.SoundManager.Play("Main (1)", null);
                       });
                     WxlClassStateManager.Instance.ChangeState(null);
                     TipManager.ShowTip("点击“按钮”显示对应模型，再次点击可以单独显示模型。");
@@ -135,9 +135,9 @@ public class ar_wulishiyan_shiboqi : MonoBehaviour
             //游标卡尺使用方法按键
             case "btn_2":
                 {
-                    SoundManager.Play("B(2)", delegate ()
+                    WxlManagerCtrl.SoundManager.Play("B(2)", delegate ()
                       {
-                          SoundManager.Play("Main (2)", null);
+                          WxlManagerCtrl.SoundManager.Play("Main (2)", null);
                       });
                     WxlClassStateManager.Instance.ChangeState(null);
                 }
@@ -146,9 +146,9 @@ public class ar_wulishiyan_shiboqi : MonoBehaviour
             //测量一个小球的状态切换方法按键
             case "btn_3":
                 {
-                    SoundManager.Play("B(3)", delegate ()
+                    WxlManagerCtrl.SoundManager.Play("B(3)", delegate ()
                     {
-                        SoundManager.Play("Main (3)", null);
+                        WxlManagerCtrl.SoundManager.Play("Main (3)", null);
                     });
                     WxlClassStateManager.Instance.ChangeState("CeLiang");
                     TipManager.ShowTip("点击电源按钮，设定CH1的频率为50Hz，并将信号发生器切换到CH2频道");
@@ -157,9 +157,9 @@ public class ar_wulishiyan_shiboqi : MonoBehaviour
             //游标卡尺测量
             case "btn_4":
                 {
-                    SoundManager.Play("B(4)", delegate ()
+                    WxlManagerCtrl.SoundManager.Play("B(4)", delegate ()
                    {
-                       SoundManager.Play("Main (4)", null);
+                       WxlManagerCtrl.SoundManager.Play("Main (4)", null);
                    });
                     WxlClassStateManager.Instance.ChangeState(null);
                 }
@@ -228,9 +228,9 @@ public class ar_wulishiyan_shiboqi : MonoBehaviour
 
     public void MoveLerpToMiddle()
     {
-        if (ManagerCtrl.ModelManager != null)
+        if (WxlManagerCtrl.ModelManager != null)
         {
-            ManagerCtrl.ModelManager.ModelMoveResh();
+            WxlManagerCtrl.ModelManager.ModelMoveResh();
         }
         // Camera drag stays off from here until camBack or OnExit turns it on again.
         CameraManager.CameraMove(ToCamPosMiddle, flo2, 0.5f);
@@ -444,13 +444,13 @@ public class ar_wulishiyan_shiboqi : MonoBehaviour
 
         public void OnEnter()
         {
-            ManagerCtrl.ModelManager.ChangeModel(1);
+            WxlManagerCtrl.ModelManager.ChangeModel(1);
             ar_wulishiyan_shiboqi.Instance.OnEnter();
         }
 
         public void OnExit()
         {
-            ManagerCtrl.ModelManager.ChangeModel(0);
+            WxlManagerCtrl.ModelManager.ChangeModel(0);
             ar_wulishiyan_shiboqi.Instance.OnExit();
         }
     }

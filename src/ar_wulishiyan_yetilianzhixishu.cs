@@ -451,31 +451,31 @@ public class ar_wulishiyan_yetilianzhixishu : MonoBehaviour {
         ManagerCtrl.BaseState();
         switch (obj.name) {
             case "btn_1":
-                SoundManager.Play("B(1)", () => {
-                    SoundManager.Play("Main (1)", null);
+                WxlManagerCtrl.SoundManager.Play("B(1)", () => {
+                    WxlManagerCtrl.SoundManager.Play("Main (1)", null);
                 });
 
                 WxlClassStateManager.Instance.ChangeState(null);
                 WxlManagerCtrl.TipManager.ShowTip("点击“按钮”显示对应模型，再次点击可以单独显示模型。");
                 break;
             case "btn_2":
-                SoundManager.Play("B(2)", () => {
-                    SoundManager.Play("Main (2)", null);
+                WxlManagerCtrl.SoundManager.Play("B(2)", () => {
+                    WxlManagerCtrl.SoundManager.Play("Main (2)", null);
                 });
 
                 WxlClassStateManager.Instance.ChangeState(null);
                 break;
             case "btn_3":
-                SoundManager.Play("B(3)", () => {
-                    SoundManager.Play("Main (3)", null);
+                WxlManagerCtrl.SoundManager.Play("B(3)", () => {
+                    WxlManagerCtrl.SoundManager.Play("Main (3)", null);
                 });
 
                 WxlClassStateManager.Instance.ChangeState("CeLiang");
                 WxlManagerCtrl.TipManager.ShowTip("拖动托盘里的小钢球到测量圆筒上，使其掉入圆筒中");
                 break;
             case "btn_4":
-                SoundManager.Play("B(4)", () => {
-                    SoundManager.Play("Main (4)", null);
+                WxlManagerCtrl.SoundManager.Play("B(4)", () => {
+                    WxlManagerCtrl.SoundManager.Play("Main (4)", null);
                 });
 
                 WxlClassStateManager.Instance.ChangeState(null);

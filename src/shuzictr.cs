@@ -20,7 +20,7 @@ public class shuzictr : MonoBehaviour
     public char[] wode;
 
 
-    public event myClickHandle PointerClickEts;
+    public event ar_wulishiyan_shiboqi.myClickHandle PointerClickEts;
     public void aniDo()
     {
         // The move and the scale run together; startIni resets position and scale when the move

@@ -234,6 +234,14 @@ namespace UnityEngine
         }
     }
 
+    // the device camera is not rebuilt: the texture only keeps whether it plays
+    public class WebCamTexture : Texture
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
     public class RenderTexture : Texture
     {
         bool created;

@@ -1,0 +1,7 @@
+/// <summary>
+/// 章节
+/// </summary>
+public enum Chapter
+{
+    ChapterOne
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// 碰撞事件的委托
+/// </summary>
+public delegate void CollisionHandle();
