@@ -337,6 +337,7 @@ public class RenvozaWulishiyanCommon:MonoBehaviour  {
         {
             allBtn.Add(i.gameObject);
         }
+        DraButtonManager.AddButton(allBtn, (m) => { ErJiErJijieGouRenZh(m.name); });
         erJiState = 0;
         tempBtnName = new System.Text.StringBuilder();
         tempBtnName.Length = 0;
@@ -682,13 +683,13 @@ public class RenvozaWulishiyanCommon:MonoBehaviour  {
         InitBackBtn();
         ButtonInit();
         JieGouInit();
-        CameraInit();
         SoundInit();
         BgInit();
         //------------文本
         TextInt();
         ModelMoveInit();
         ModelInit();
+        CameraInit();
         BaseState();
         StateChange();
 	}

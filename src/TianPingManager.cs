@@ -358,7 +358,7 @@ public class TianPingManager : MonoBehaviour
         ResultTipText.text = string.Empty;
         ResultTip.SetActive(false);
         mCtrlYouMa.gameObject.SetActive(false);
-        mCtrlYouMa.GetComponentInChildren<Text>().text = "查看游码读数";
+        mCtrlYouMa.GetComponentInChildren<Text>(true).text = "查看游码读数";
     }
 
     /// <summary>
