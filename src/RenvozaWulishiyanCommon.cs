@@ -697,6 +697,16 @@ public class RenvozaWulishiyanCommon:MonoBehaviour  {
     {
         CameraUpdate();//更新位置
     }
+
+    void Start()
+    {
+        BsaseStart();
+    }
+
+    void Update()
+    {
+        BsaseUpdate();
+    }
     #region 有限状态机
     //初始化
     void StateChange()

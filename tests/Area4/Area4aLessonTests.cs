@@ -421,20 +421,13 @@ public class Area4aLessonTests : SceneTest, IDisposable
         NoErrors();
     }
 
-    // the lesson script a Renvoza scene puts on GameLoop: it starts the viewer and drives it each frame
-    class Area4aRenvozaLesson : RenvozaWulishiyanCommon
-    {
-        void Start() { BsaseStart(); }
-        void Update() { BsaseUpdate(); }
-    }
-
     [Fact]
     public void A4_05_RenvozaViewerStartsOrbitsSwitchesBackgroundsNarratesAndShowsParts()
     {
         var loop = Objects(new[] { "Gear", "Axle" });
         Text("Text", At(loop, "UIManager/UI/CanvasMenuCtr/ShowTextBG").transform);
         loop.transform.Find("ModelManager/Shader/Base").GetComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard")) { name = "Base" };
-        Add<Area4aRenvozaLesson>(loop).IsUseTextShow = true;
+        Add<RenvozaWulishiyanCommon>(loop).IsUseTextShow = true;
         loop.SetActive(true);
         StandInEngine.Step();
         var bgm = loop.transform.Find("SoundManager/BG").GetComponent<AudioSource>();
