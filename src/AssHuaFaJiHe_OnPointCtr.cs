@@ -31,9 +31,7 @@ public class AssHuaFaJiHe_OnPointCtr : MonoBehaviour,IPointerClickHandler {
         }
         else
         {
-            // Needs at least two entries; a first click that fails checkNum would index at -1 and
-            // throw.
-            if (core.NameList[core.NameList.Count-1] != core.NameList[core.NameList.Count - 2] && core.NameList.Count % 2 ==0)
+            if (core.NameList.Count % 2 ==0 && core.NameList[core.NameList.Count-1] != core.NameList[core.NameList.Count - 2])
             {
                
                 core.DesappearError();

@@ -337,7 +337,7 @@ public void OnEnable()
             child.material = redMat;
 
         }
-        alphabetF.GetComponentInChildren<Renderer>().material =FbackMat ;
+        alphabetF.GetComponentInChildren<Renderer>(true).material =FbackMat ;
         yellowArrowR.transform.localPosition = yellowArrowRPos;
         yellowArrowRO.transform.localPosition =  yellowArrowROPos; 
         // The clip was set to null above, so this Play has no clip to play.
