@@ -78,6 +78,10 @@ public class AssXianDaiGongChengTuXue_MyDrag : MonoBehaviour, IPointerDownHandle
     public void OnPointerUp(PointerEventData eventData)
     {
         offset = Vector3.zero;
+        myG.mleft = 5;
+        myG.mright = 5;
+        myG.mup = 5;
+        myG.mdown = 5;
     }
 
     public void OnEndDrag(PointerEventData eventData)
