@@ -32,6 +32,21 @@ public class AsyEnterSceneHelper : MonoBehaviour {
         int i = 0;
         int m_KeyIndex = 0; //多少帧了
         float m_Number1 = 0;
+        // Counts 1 to 8 one frame apart, starts build index 2 with activation off, then shows 9.
+        if (m_KeyIndex==0)
+        {
+            for (int j = 0; j < 8; j++)
+            {
+                yield return 30;
+                i++;
+                m_Number.text = i.ToString();
+            }
+            m_KeyIndex = 1;         
+            asy = Application.LoadLevelAsync(2);
+            asy.allowSceneActivation = false;
+            i++;
+            m_Number.text = i.ToString();
+        }
         while (true)
         {
             if (asy != null)
@@ -41,7 +56,7 @@ public class AsyEnterSceneHelper : MonoBehaviour {
                     // For example, i = 9 and progress 0.5 show 49.
                     m_Number1 = i + asy.progress * 80f;
                     m_Number.text = m_Number1.ToString();
-                    if (asy.progress > 90f)
+                    if (asy.progress >= 0.9f)
                     {
                         m_KeyIndex = 2;
                     }
@@ -59,22 +74,7 @@ public class AsyEnterSceneHelper : MonoBehaviour {
                     }
                 }
             }
-        }
-        // Counts 1 to 8 one frame apart, starts build index 2 with activation off, then shows 9.
-        if (m_KeyIndex==0)
-        {
-            for (int j = 0; j < 8; j++)
-            {
-                yield return 30;
-                i++;
-                m_Number.text = i.ToString();
-            }
-            m_KeyIndex = 1;         
-            asy = Application.LoadLevelAsync(2);
-            asy.allowSceneActivation = false;
-            i++;
-            m_Number.text = i.ToString();
-            yield return asy;         
+            yield return null;
         }
     }
 

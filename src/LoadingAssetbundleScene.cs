@@ -164,14 +164,14 @@ public class LoadingAssetbundleScene : MonoBehaviour {
 
 		yield return www;
 
-		// Kept statically so Clean can unload this bundle from a later scene.
-		tempWWW = www;
-
 		// On error the routine stops and m_Asy stays null, so progress stays at 5%.
 		if (!string.IsNullOrEmpty (www.error)) {
 			WxlDebug.Debu.Log ("错误", www.error);
 			yield break;
 		}
+
+		// Kept statically so Clean can unload this bundle from a later scene.
+		tempWWW = www;
 		WxlDebug.Debu.Log ("正常运行没有错误");
 
 		WxlDebug.Debu.Log("加载完成");

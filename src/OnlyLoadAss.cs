@@ -46,7 +46,11 @@ public class OnlyLoadAss : MonoBehaviour
     {
         downLoadProgressNumber.text = ProgressManager.Instance.GetShowProgress() + "%";
 
-        hintTextNoWifi.gameObject.GetComponent<Text>().text = ProgressManager.Instance.GetTiShi();
+        // An empty hint keeps the text shown, so "资源不存在！" stays up.
+        if (ProgressManager.Instance.GetTiShi() != string.Empty)
+        {
+            hintTextNoWifi.gameObject.GetComponent<Text>().text = ProgressManager.Instance.GetTiShi();
+        }
 
         // The flag is cleared after InitData, so each raise starts one load.
         if (ARScanMainScene. GetIsDownAssetbundle())

@@ -78,8 +78,10 @@ namespace UnityEngine
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
         public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
-        // a request to this machine finishes at the first look, so that frames stay deterministic
-        public bool isDone { get { task.Wait(TimeSpan.FromSeconds(30)); return task.IsCompleted; } }
+        // as in Unity, a request is not done in the frame it was made; after that, a request to this
+        // machine finishes at the first look, so that frames stay deterministic
+        readonly int madeInFrame = Time.frameCount;
+        public bool isDone { get { if (Time.frameCount == madeInFrame) return false; task.Wait(TimeSpan.FromSeconds(30)); return task.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
         public float progress { get { return isDone ? 1f : 0f; } }
         public float uploadProgress { get { return isDone ? 1f : 0f; } }

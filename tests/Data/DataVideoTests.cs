@@ -1,0 +1,120 @@
+using System.IO;
+using System.Linq;
+using cn.bmob.api;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class DataVideoTests : DataTest
+{
+    // the Bmob course table: one row per video, each with its file in the store
+    static void BmobRows(params string[] names)
+    {
+        Directory.CreateDirectory(Path.Combine(BmobUnity.StoreFolder, "files"));
+        foreach (var n in names) File.WriteAllText(Path.Combine(BmobUnity.StoreFolder, "files", n + ".mp4"), n + " video");
+        File.WriteAllText(Path.Combine(BmobUnity.StoreFolder, "BmobFileData.json"), "[" + string.Join(",", names.Select(n =>
+            "{\"CourseName\":\"" + n + "\",\"Version\":\"1\",\"Assetbundle\":{\"__type\":\"File\",\"filename\":\"" + n + ".mp4\",\"url\":\"files/" + n + ".mp4\"}}")) + "]");
+    }
+
+    static BmobUnity Bmob() { return Add<BmobUnity>(Go("BmobUnity")); }
+    static string Saved(string name) { return Path.Combine(Application.persistentDataPath, name + ".mp4"); }
+
+    static BombDownMoveTool VideoButton(string name, BmobUnity bmob, GameObject hint)
+    {
+        var canvas = GameObject.Find("Canvas") ?? Go("Canvas");
+        var tool = Add<BombDownMoveTool>(Button(name, canvas.transform).gameObject);
+        tool.downLoadProgressNumber = Text(name + "Progress", canvas.transform);
+        tool.myBmobUnity = bmob;
+        tool.hintWindow = hint;
+        return tool;
+    }
+
+    [Fact]
+    public void A2_13_ACourseVideoIsFetchedFromBmobThenPlayed()
+    {
+        BmobRows("Movie1");
+        var hint = Go("HintWindow", null, false);
+        var tool = VideoButton("Movie1", Bmob(), hint);
+        StandInEngine.Step();
+        StandInEngine.Click(tool.gameObject);
+        Assert.True(hint.activeSelf);
+        StandInEngine.Run(0.1f);
+        Assert.Equal("Movie1 video", File.ReadAllText(Saved("Movie1")));
+        Assert.False(hint.activeSelf);
+        Assert.True(Logged("播放的影片的位置的是：" + Saved("Movie1")));
+        Assert.Equal("正在下载资源，请稍等:100%", tool.downLoadProgressNumber.text);
+        Assert.False(tool.downLoadProgressNumber.gameObject.activeSelf);
+
+        StandInEngine.Logs.Clear();
+        StandInEngine.Click(tool.gameObject);
+        Assert.True(Logged("播放的影片的位置的是："));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void A2_13_AVideoMissingFromBmobOrItsStoreIsNotSaved()
+    {
+        BmobRows("Movie1");
+        File.Delete(Path.Combine(BmobUnity.StoreFolder, "files", "Movie1.mp4"));
+        var hint = Go("HintWindow", null, false);
+        var bmob = Bmob();
+        var unknown = VideoButton("Movie2", bmob, hint);
+        var lost = VideoButton("Movie1", bmob, hint);
+        StandInEngine.Step();
+        StandInEngine.Click(unknown.gameObject);
+        StandInEngine.Run(0.1f);
+        Assert.True(Logged("没有找到课程：Movie2"));
+        Assert.False(File.Exists(Saved("Movie2")));
+
+        StandInEngine.Click(lost.gameObject);
+        StandInEngine.Run(0.1f);
+        Assert.False(File.Exists(Saved("Movie1")));
+        Assert.True(hint.activeSelf);
+        Assert.False(BmobDataBaseHelper.isDownload);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void A4_26_TheListDownloadsEachMissingVideoInTurn()
+    {
+        BmobRows("Movie1", "Movie2", "Movie4");
+        File.WriteAllText(Saved("Movie2"), "kept");
+        var list = Add<ShuXunDownAss>(Go("ShuXunDownAss"));
+        list.m_AssName = new[] { "Movie1", " Movie2 ", "Movie3", "Movie4" };
+        list.myBmobUnity = Bmob();
+        list.downLoadProgressNumber = Text("Progress", Go("Canvas").transform);
+        list.hintWindow = Go("HintWindow", null, false);
+        StandInEngine.Run(1);
+        Assert.Equal("Movie1 video", File.ReadAllText(Saved("Movie1")));
+        Assert.Equal("kept", File.ReadAllText(Saved("Movie2")));
+        Assert.True(Logged("没有找到课程：Movie3"));
+        Assert.True(list.hintWindow.activeSelf);
+        Assert.False(File.Exists(Saved("Movie4")));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void A0_16_APartButtonShowsItsVideoPanelAndFetchesTheVideoOnConfirm()
+    {
+        BmobRows("CPU");
+        var canvas = Go("Canvas");
+        var part = Add<AssDianNaoZuZhuang_BombDownMoveTool>(Button("CPU", canvas.transform).gameObject);
+        part.downLoadProgressNumber = Text("Progress", canvas.transform);
+        part.bujiantext = Text("BuJian", canvas.transform);
+        part.Panel = Go("Panel", canvas.transform, false);
+        part.hintWindow = Go("HintWindow", canvas.transform);
+        part.myBmobUnity = Bmob();
+        var sure = Button("Sure", part.hintWindow.transform);
+        sure.onClick.AddListener(part.HintMakeSure);
+        StandInEngine.Step();
+        StandInEngine.Click(part.gameObject);
+        Assert.True(part.Panel.activeSelf);
+
+        StandInEngine.Click(sure.gameObject);
+        StandInEngine.Run(0.1f);
+        Assert.Equal("CPU video", File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "CPU.mp4")));
+        Assert.StartsWith("CPU的下载时间为:", part.bujiantext.text);
+        Assert.False(part.hintWindow.activeSelf);
+        NoExceptions();
+    }
+}
