@@ -1,8 +1,14 @@
 // The program's start: plays Unity's part for the PC launcher scene (its objects built with the
 // real classes), runs frames, clicks the entry named on the command line and prints what is shown.
+// With --scan <page> it begins at the AR scan screen and sees that page; with --apk <panel> it runs
+// the APK launcher catalogue.
 using System;
+using System.IO;
 using System.Linq;
+using EasyAR;
+using EasyARSample;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 static class Program
@@ -49,11 +55,107 @@ static class Program
         new GameObject("PcScene").AddComponent<PcScene>();
     }
 
+    // the assets the scan screen loads from Resources: the AR camera, the image target, the image-target data
+    static void ScanAssets()
+    {
+        var startup = new GameObject("EasyAR_Startup");
+        StandInEngine.AddResource("EasyAR_Startup", startup);
+        startup.AddComponent<EasyARBehaviour>();
+        Go("ImageTracker", startup.transform).AddComponent<ImageTrackerBehaviour>();
+        Go("CameraDevice", startup.transform).AddComponent<CameraDeviceBehaviour>();
+        var target = new GameObject("Target");
+        StandInEngine.AddResource("AR/Target", target);
+        target.AddComponent<DynamicImageTagetBehaviour>();
+        StandInEngine.AddResource("ImageTargetData", new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ImageTargetData.json"))));
+    }
+
+    // the scan scenes: the main one with its success sound and loading screen, the init one, the reset one
+    static void ScanScenes()
+    {
+        StandInEngine.RegisterScene("ARScanMainScene", () =>
+        {
+            new GameObject("ARScanMainScene").AddComponent<ARScanMainScene>();
+            new GameObject("ScanSuccessSound").AddComponent<AudioSource>().playOnAwake = false;
+            var canvas = Go("Canvas", null);
+            var load = new GameObject("OnlyLoadAss").AddComponent<OnlyLoadAss>();
+            load.downLoadProgressNumber = Go("Progress", canvas.transform).AddComponent<Text>();
+            load.hintTextNoWifi = Go("Hint", canvas.transform);
+            load.hintTextNoWifi.AddComponent<Text>();
+        });
+        StandInEngine.RegisterScene("ARScanInitScene", () => new GameObject("ARScanInitScene").AddComponent<ARScanInitScene>());
+        StandInEngine.RegisterScene("AssetbundleRestScene", () => new GameObject("AssetbundleRestScene").AddComponent<AssetbundleRestScene>());
+    }
+
+    // begins at the AR scan screen and shows it the page; EasyAR's licence check fails as it does without a key
+    static int Scan(string page)
+    {
+        StandInEngine.SetDataRoot(Path.Combine(Path.GetTempPath(), "ar-teaching-start"));
+        ScanAssets();
+        ScanScenes();
+        // the page's course: its scene (art only, so a placeholder) and its bundle, as a download leaves it
+        string course = StringHelper.GetFistString(page, '#').Trim(), scene = JosnHelper.UsePicNameGetSceneName(course);
+        StandInEngine.RegisterScene(scene, () => new GameObject(scene));
+        File.WriteAllText(GlobalPathHelper.GetAssetbundlePath(course.ToLower(), true), scene + ".unity\n");
+        TheGlobalDataManager.jieShouShuJu = "start";
+        TheGlobalDataManager.m_PicNames.AddRange(JsonDataManager.m_ImageTargetName);
+        SceneManager.LoadScene("ARScanMainScene");
+        StandInEngine.Run(0.2f);
+        if (StandInTracker.Found(page) == 0) { Console.WriteLine("no page named " + page + " on the scan screen"); return 1; }
+        StandInEngine.Run(0.2f);
+        foreach (var l in StandInEngine.Logs.Where(l => l.StartsWith("Error") || l.StartsWith("Exception"))) Console.WriteLine("log: " + l);
+        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+        foreach (var t in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine("text: " + t.text);
+        return 0;
+    }
+
+    // the APK launcher catalogue: a list of panels that open and close, and the back button
+    static void BuildApk()
+    {
+        var canvas = Go("Canvas", null);
+        foreach (var n in new[] { "Fang", "Shou" })
+            Go(n, Go("Jiantou", Go("BG", canvas.transform).transform).transform).AddComponent<Image>().sprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);
+        var data = Go("Data", Go("ShowWindow", canvas.transform).transform);
+        for (int i = 0; i < 3; i++)
+        {
+            var panel = Go(i.ToString(), data.transform);
+            panel.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(-218, -300 * i, 0);
+            Go("Title", panel.transform).AddComponent<Text>().text = "Catalogue " + i;
+            Go("Data", panel.transform);
+            var up = Go("Up", Go("Image", panel.transform).transform);
+            up.AddComponent<Image>();
+            var btn = Go("Btn", up.transform);
+            btn.AddComponent<Button>();
+            Go(i.ToString(), btn.transform);
+        }
+        new GameObject("_ApkScene").AddComponent<ApkScene>().m_BackBtn = Button("Back", canvas.transform, "Back").GetComponent<Button>();
+    }
+
+    static int Apk(string[] entries)
+    {
+        StandInEngine.RegisterScene("ApkScene", BuildApk);
+        SceneManager.LoadScene("ApkScene");
+        StandInEngine.Run(0.1f);
+        foreach (var entry in entries)
+        {
+            var target = GameObject.Find("Canvas/ShowWindow/Data/" + entry + "/Image/Up/Btn") ?? GameObject.Find("Canvas/" + entry);
+            if (target == null) { Console.WriteLine("no entry named " + entry); return 1; }
+            StandInEngine.Click(target);
+            StandInEngine.Run(0.1f);
+        }
+        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+        foreach (Transform p in GameObject.Find("Canvas/ShowWindow/Data").transform)
+            Console.WriteLine("panel " + p.name + (p.Find("Data").gameObject.activeSelf ? " open" : " closed") + " at y " + p.GetComponent<RectTransform>().anchoredPosition3D.y);
+        if (StandInEngine.QuitRequested) Console.WriteLine("application quit");
+        return 0;
+    }
+
     static int Main(string[] args)
     {
         StandInEngine.Reset();
+        if (args.Length == 2 && args[0] == "--scan") return Scan(args[1]);
+        if (args.Length > 0 && args[0] == "--apk") return Apk(args.Skip(1).ToArray());
         StandInEngine.RegisterScene("PcScene", BuildLauncher);
-        UnityEngine.SceneManagement.SceneManager.LoadScene("PcScene");
+        SceneManager.LoadScene("PcScene");
         StandInEngine.Run(0.1f);
         foreach (var entry in args)
         {
@@ -63,7 +165,7 @@ static class Program
             StandInEngine.Click(target);
             StandInEngine.Run(0.1f);
         }
-        Console.WriteLine("scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
         var shown = GameObject.Find("Canvas/ALL/BG").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name);
         Console.WriteLine("panel shown: " + string.Join(", ", shown));
         foreach (var t in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine("text: " + t.text);

@@ -55,9 +55,14 @@ public class DataScanTests : DataTest
         Assert.Equal("资源不存在！", hint.text);
         Assert.Equal("ARScanMainScene", Scene);
 
+        Bundle(Application.persistentDataPath, "bycj.assetbundle", "BYCJMainScene");
+        EnterUnityHelper.DataDo("BYCJ");
+        StandInEngine.Run(0.1f);
+        Assert.Equal("场景不存在！", hint.text);
+
         Bundle(Application.persistentDataPath, "bywl.assetbundle", "BYWLMainScene");
-        ARScanMainScene.SetIsDownAssetbundle(true);
-        StandInEngine.Step();
+        EnterUnityHelper.DataDo("BYWL#2");
+        StandInEngine.Run(0.1f);
         Assert.Equal("BYWLMainScene", Scene);
         Assert.Equal(EnumDefine.SceneState.MainScene, EnumDefine.GetSceneState());
         NoExceptions();
@@ -112,7 +117,6 @@ public class DataScanTests : DataTest
         SceneManager.LoadScene("ARScanInitScene");
         StandInEngine.Step();
         SceneManager.LoadScene("BYWLMainScene");
-        StandInEngine.Step();
         Exit();
         StandInEngine.Run(0.1f);
         Assert.Equal("ARScanInitScene", Scene);
@@ -120,7 +124,6 @@ public class DataScanTests : DataTest
 
         EnumDefine.SetSceneState(EnumDefine.SceneState.Test);
         SceneManager.LoadScene("BYWLMainScene");
-        StandInEngine.Step();
         Exit();
         Assert.True(StandInEngine.QuitRequested);
         NoExceptions();

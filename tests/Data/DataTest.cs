@@ -56,7 +56,7 @@ public abstract class DataTest : SceneTest
         StandInEngine.AddResource("ImageTargetData", new TextAsset(File.ReadAllText(RepoFile("src/Resources/ImageTargetData.json"))));
     }
 
-    // the two scan scenes and the loading screen that comes with the main one
+    // the scan scenes (the main one holds the loading screen) and the reset scene
     protected static Text hint, progress;
     protected static void ScanScenes()
     {
@@ -93,12 +93,10 @@ public abstract class DataTest : SceneTest
     protected static void CourseScene(string name) { StandInEngine.RegisterScene(name, () => Go(name + "Root")); }
 
     // a course bundle on disk, as a download leaves it: the list of the scene names it holds
-    protected static string Bundle(string folder, string file, params string[] scenes)
+    protected static void Bundle(string folder, string file, params string[] scenes)
     {
         Directory.CreateDirectory(folder);
-        var path = Path.Combine(folder, file);
-        File.WriteAllLines(path, scenes.Select(s => s + ".unity"));
-        return path;
+        File.WriteAllLines(Path.Combine(folder, file), scenes.Select(s => s + ".unity"));
     }
 
     protected static void StartScan(params string[] pages)
