@@ -296,6 +296,10 @@ public class JieGouRenZhiManagerGai_shiboqi : MonoBehaviour
         else
         {
             Debug.Log("09");
+            foreach (Transform child in model.transform)
+            {
+                child.gameObject.SetActive(true);
+            }
         }
     }
 

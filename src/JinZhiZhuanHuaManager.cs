@@ -167,11 +167,10 @@ public class JinZhiZhuanHuaManager {
             }
             m_XiaoShu.Add(dfd*2);
         }
-        // This repeats the first read-out, so the returned string holds the integer bits twice.
-        // For example, 6 returns "110110".
-        for (int hjg = 0; hjg < HaveNum; hjg++)
+        // The fractional digits are read into kjfsdlkj2, which is not returned.
+        for (int hjg = 0; hjg < HaveNum2; hjg++)
         {
-            kjfsdlkj += m_ZhengShu[HaveNum - (hjg + 1)].ToString();
+            kjfsdlkj2 += m_XiaoShu[hjg].ToString();
         }
         Debuger.Log(kjfsdlkj);
         return kjfsdlkj;

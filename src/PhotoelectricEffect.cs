@@ -36,14 +36,6 @@ public class PhotoelectricEffect : MonoBehaviour
     void Start()
     {
         Init();
-    }
-
-    /// <summary>
-    /// This runs every physics step, so every Invoke below is queued again on each step. After the
-    /// first 23 s, each method fires on every step.
-    /// </summary>
-    void FixedUpdate()
-    {
         AniController();
     }
 

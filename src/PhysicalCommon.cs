@@ -528,7 +528,7 @@ public class PhysicalCommon : MonoBehaviour {
   // 初始化
   void TextInt() {
     if (showTextPanel != null) {
-      showText = showTextPanel.GetComponentInChildren<Text>();
+      showText = showTextPanel.GetComponentInChildren<Text>(true);
     }
     SetTextPanel(false);
   }
