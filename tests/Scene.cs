@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,6 +17,38 @@ public abstract class SceneTest
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         StandInEngine.Reset();
+        RestoreStatics();
+    }
+
+    // each test starts the program afresh: the scripts' static fields get back their first values
+    static List<(FieldInfo field, object value)> statics;
+
+    static void RestoreStatics()
+    {
+        if (statics == null)
+        {
+            statics = new List<(FieldInfo, object)>();
+            foreach (var t in typeof(PcScene).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                try { RuntimeHelpers.RunClassConstructor(t.TypeHandle); } catch (Exception) { continue; }
+                foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral) statics.Add((f, Copy(f.GetValue(null))));
+            }
+        }
+        foreach (var (f, v) in statics)
+        {
+            if (!f.IsInitOnly) f.SetValue(null, Copy(v));
+            else if (f.GetValue(null) is IList l && v is IList first) { l.Clear(); foreach (var e in first) l.Add(e); }
+            else if (f.GetValue(null) is IDictionary d && v is IDictionary firstD) { d.Clear(); foreach (DictionaryEntry e in firstD) d.Add(e.Key, e.Value); }
+        }
+    }
+
+    static object Copy(object v)
+    {
+        if ((v is IList || v is IDictionary) && !(v is Array) && v.GetType().GetConstructor(new[] { v.GetType() }) != null)
+            return Activator.CreateInstance(v.GetType(), v);
+        return v is Array a ? a.Clone() : v;
     }
 
     protected static GameObject Go(string name, Transform parent = null, bool active = true)

@@ -61,6 +61,7 @@ public class Area3WidgetTests : Area3Test
     [InlineData(typeof(LookObjHelper_MoDian))]
     public void A3_19_RigOrbitsZoomsAndReturnsHome(Type kind)
     {
+        Call(kind, "SetCanDo", true);
         var rig = Go("Rig");
         rig.transform.localEulerAngles = new Vector3(10, 20, 0);
         var cam = At(rig, "CameraCtr(UPDown)/Main Camera").AddComponent<Camera>();
