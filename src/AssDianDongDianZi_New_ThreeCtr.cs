@@ -21,6 +21,10 @@ public class AssDianDongDianZi_New_ThreeCtr : MonoBehaviour {
     public AudioClip[] clips;
     public AudioSource mySouce;
     public AudioSource bgSounds;
+    private void Awake()
+    {
+        mainCtr = GetComponent<Animator>();
+    }
     void Start () {
         AniStart();
     }

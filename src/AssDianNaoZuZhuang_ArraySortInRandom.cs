@@ -89,12 +89,12 @@ public class AssDianNaoZuZhuang_ArraySortInRandom : MonoBehaviour {
     }
 
     /// <summary>
-    /// Position is looked up by the shuffled slot name, but scale and rotation by the object's own
-    /// name; Myobj.name must match a nameSort entry.
+    /// Position is looked up by the shuffled slot name (the object's own name before any shuffle),
+    /// but scale and rotation by the object's own name.
     /// </summary>
     public void objBack ( GameObject targetobj , GameObject Myobj )
     {
-        targetobj.transform.position = myAGC.targetDic["Position"][nameindex[Myobj.name]];
+        targetobj.transform.position = myAGC.targetDic["Position"][nameindex.ContainsKey(Myobj.name) ? nameindex[Myobj.name] : Myobj.name];
         targetobj.transform.localScale = myAGC.targetDic["Scale"][Myobj.name];
         targetobj.transform.rotation = Quaternion.Euler(myAGC.targetDic["Rotation"][Myobj.name]);
     }
