@@ -64,8 +64,8 @@ public class UIMangerGai_shiboqi
     public void OpenPanel(WxlBaseUIPanel a, WxlBaseUIPanel b)
     {
         a.gameObject.SetActive(true);
-        a.OnEnter();
         b.OnExit();
+        a.OnEnter();
         a.SetLastPanel(b);
         runingPanel = a;
 

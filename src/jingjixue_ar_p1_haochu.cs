@@ -53,7 +53,7 @@ public class jingjixue_ar_p1_haochu : BaseFingerHelper
 
     void Awake()
     {
-        AutoRotationHelper.LeftAndRight();
+        StartCoroutine(AutoRotationHelper.LeftAndRight());
     }
 
     void Start()

@@ -53,7 +53,7 @@ public class jingjixue_ar_p4_shengchanzheshengyu : BaseFingerHelper
     #region 基础信息
     private void Awake()
     {
-        AutoRotationHelper.LeftAndRight();
+        StartCoroutine(AutoRotationHelper.LeftAndRight());
 
 
     }

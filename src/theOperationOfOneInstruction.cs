@@ -365,7 +365,7 @@ public class theOperationOfOneInstruction : MonoBehaviour
         ir1.color = Color.red;
         ir2.text = "110100";
         ir2.color = Color.yellow;
-        ir3.text = "110100";
+        ir3.text = "110110";
         ir3.color = Color.green;
 
     }
