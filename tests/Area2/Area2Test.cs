@@ -34,6 +34,19 @@ public abstract class Area2Test : SceneTest, IDisposable
 
     protected static Sprite Sprite(string name) { return new Sprite { name = name }; }
 
+    // the orbit camera rig of the physics scenes: yaw/pitch on the rig, field of view on its camera
+    protected static Camera LookRig<T>(out GameObject rig) where T : LookObjHelper
+    {
+        LookObjHelper.SetCanDo(true);
+        rig = Go("CameraFinger");
+        var upDown = Go("CameraCtr(UPDown)", rig.transform);
+        var cam = Add<Camera>(Go("Main Camera", upDown.transform));
+        var look = Add<T>(rig);
+        look.m_LeftRight = rig; look.m_UpDown = upDown; look.m_Camera = cam.gameObject;
+        look.m_FuDu = 2; look.m_MaxUp = 60; look.m_MaxYuan = 80; look.m_Mixjin = 20;
+        return cam;
+    }
+
     protected static Touch Finger(TouchPhase phase, float x = 600, float y = 600, int id = 0)
     {
         return new Touch { fingerId = id, phase = phase, position = new Vector2(x, y) };
