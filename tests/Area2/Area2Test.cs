@@ -82,6 +82,16 @@ public abstract class Area2Test : SceneTest, IDisposable
         StandInEngine.SetTouches();
     }
 
+    // runs frames until the condition holds, failing after max seconds
+    protected static void RunUntil(Func<bool> done, float max, string what)
+    {
+        for (float t = 0; !done(); t += 0.02f)
+        {
+            Xunit.Assert.True(t < max, what + " not within " + max + " s");
+            StandInEngine.Step();
+        }
+    }
+
     protected static void Near(float expected, float actual, float eps = 1e-3f)
     {
         Xunit.Assert.True(Math.Abs(expected - actual) < eps, "expected " + expected + " got " + actual);
