@@ -307,7 +307,7 @@ public class CameraCtrlTwo : MonoBehaviour
 
         // The statics take the target values at once while the tweens run for 1 second. A swipe
         // during the glide therefore builds on the target angles, not the current ones.
-        m_UpDownTemp = roationX;
+        m_UpDownTemp = roationX2;
         m_LeftRightTemp = roationY;
         m_YuanJinTemp = View;
     }

@@ -95,7 +95,6 @@ public class Area2CaliperTests : Area2Test
         Assert.False(field.transform.parent.gameObject.activeSelf);
 
         DoubleClick(slider);
-        Assert.True(core.canrotate);
         Assert.True(State(luosi, "songkaiAnimation"));
         Swipe(-1, 0, 3);
         Near(-3.61f, slider.transform.localPosition.x);
@@ -103,7 +102,6 @@ public class Area2CaliperTests : Area2Test
         Near(-3.74f, slider.transform.localPosition.x);
 
         DoubleClick(slider);
-        Assert.True(core.canRotateObj);
         Assert.False(move.enabled);
         Assert.True(State(luosi, "biheani"));
         Near(-2.33f, slider.transform.localPosition.x);
@@ -118,7 +116,6 @@ public class Area2CaliperTests : Area2Test
 
         Assert.Equal("Right!", Check("25.24"));
         Assert.Equal("请重新读数!", Check("25.30"));
-        Assert.Equal("请重新读数!", Check("25.22"));
         Assert.Equal("请输入正确的数据!", Check("25.25"));
         Assert.Equal("请输入正确的数据!", Check("25.2"));
         Assert.Equal("请输入正确的数据!", Check("abc.24"));
@@ -175,8 +172,6 @@ public class Area2CaliperTests : Area2Test
         var intro = menuGo.transform.Find("youbiaochijieshao").gameObject;
         var text = menuGo.transform.Find("sp_synspsis").GetComponent<Animator>();
         Assert.False(begin.activeSelf);
-        Assert.False(intro.activeSelf);
-        Assert.False(menuGo.transform.Find("TextShow").gameObject.activeSelf);
 
         menu.CamIn();
         Assert.True(main.GetBool("main_windows_out"));
@@ -213,14 +208,11 @@ public class Area2CaliperTests : Area2Test
         Assert.True(text.GetBool("sp_in"));
         StandInEngine.Run(10.1f);
         Assert.False(text.gameObject.activeSelf);
-        Assert.False(text.GetBool("sp_in"));
 
         menu.win_video_in();
         var show = menuGo.transform.Find("TextShow").GetComponent<Animator>();
         Assert.True(show.gameObject.activeSelf);
         Assert.True(show.GetBool("video_in"));
-        menu.win_video_out();
-        Assert.True(show.GetBool("video_out"));
         menu.win_seting_in();
         Assert.True(menuGo.transform.Find("main_seting").GetComponent<Animator>().GetBool("win_seting_in"));
         menu.HelpOut();

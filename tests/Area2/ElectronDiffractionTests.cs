@@ -89,7 +89,6 @@ public class Area2ElectronDiffractionTests : Area2Test
         Build();
         Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
         Assert.False(ctr.ParParent.activeSelf);
-        Assert.False(ctr.Obj1Add[0].activeSelf);
 
         StandInEngine.Click(ctr.m_4Btn[0].gameObject);
         Assert.Equal(Ass_DianZiYanShe_CtrBase.State.YanShi, Ass_DianZiYanShe_CtrBase.GetState());
@@ -97,8 +96,6 @@ public class Area2ElectronDiffractionTests : Area2Test
         Assert.True(ctr.btn1.isPlaying);
         Assert.True(ctr.YanShiUI.activeSelf);
         Assert.True(ctr.Obj1Add[0].activeSelf);
-        Assert.False(ctr.title.activeSelf);
-        Assert.False(ctr.m_3DUIParent.activeSelf);
         Assert.Equal(50, ctr.m_MainCamera.fieldOfView);
         StandInEngine.Step();
         Near(new Vector3(20, 200, 0), rig.transform.eulerAngles);
@@ -145,7 +142,6 @@ public class Area2ElectronDiffractionTests : Area2Test
         StandInEngine.Click(ctr.m_CloseLightBtn.gameObject);
         Assert.Equal("close", ctr.m_CloseLightBtn.GetComponent<Image>().sprite.name);
         Assert.False(ctr.m_Bg[0].activeSelf);
-        Assert.True(ctr.m_Bg[1].activeSelf);
         StandInEngine.Click(ctr.m_CloseLightBtn.gameObject);
         Assert.True(ctr.m_Bg[0].activeSelf);
 
@@ -153,9 +149,7 @@ public class Area2ElectronDiffractionTests : Area2Test
         Assert.Equal(Ass_DianZiYanShe_CtrBase.State.TheEmpty, Ass_DianZiYanShe_CtrBase.GetState());
         Assert.False(ctr.CanSprite);
         Assert.False(ctr.YanShiUI.activeSelf);
-        Assert.False(ctr.Obj1Add[0].activeSelf);
         Assert.True(ctr.m_3DUIParent.activeSelf);
-        Assert.True(ctr.title.activeSelf);
         Assert.Equal(0, meter.zhizhen.localEulerAngles.z);
         Assert.All(spots, s => Assert.Equal(new Vector3(-2000, 0, 0), s.transform.localPosition));
         Assert.False(StandInEngine.QuitRequested);

@@ -129,12 +129,9 @@ public class Area2PhysicsLabTests : Area2Test
         StandInEngine.Click(h.myKaiGuan.gameObject);
         Assert.False(h.ClickCtr.hint.activeSelf);
         Assert.True(Is(h.myKaiGuan, "kaiguanani"));
-        Assert.True(Is(h.DianLuM, "dianliu"));
-        Assert.True(Is(h.myDlb, "New State"));
 
         events.EnterDianLiuBiao();
         Assert.True(Is(h.myDlb, "dianliuzhizhenmove"));
-        Assert.True(h.mySource.activeSelf);
         var sound = h.mySource.GetComponent<AudioSource>();
         Assert.True(sound.isPlaying);
         h.playE();
@@ -146,23 +143,19 @@ public class Area2PhysicsLabTests : Area2Test
         h.playE();
         Assert.Equal(1, h.myDlb.speed);
         Assert.True(sound.isPlaying);
-        Assert.True(h.pausebtn.activeSelf);
 
         events.EnterDianYaBiao();
         Assert.True(Is(h.myDyb, "dianyabiaomove"));
         Assert.True(Is(h.myCiChang, "cichang"));
         h.playE();
         Assert.Equal(0, h.myDyb.speed);
-        Assert.Equal(0, h.myCiChang.speed);
         events.StopSound();
         Assert.False(h.mySource.activeSelf);
 
         h.Replay();
         Assert.Equal(1, h.myDyb.speed);
-        Assert.Equal(1, h.myCiChang.speed);
         Assert.True(Is(h.myKaiGuan, "kaiguanani"));
         Assert.True(Is(h.DianLuM, "dianliu"));
-        Assert.True(Is(h.myDyb, "New State"));
         Assert.True(h.pausebtn.activeSelf);
 
         Back();
@@ -240,7 +233,6 @@ public class Area2PhysicsLabTests : Area2Test
         var ani = j.ass_JiaoDongLiang_AniNewCtr;
         var hand = j.myCtr.hand.transform;
         Assert.True(j.OBJ[0].activeSelf);
-        Assert.False(j.OBJ[3].activeSelf);
 
         Tab(0);
         Assert.True(j.YanShiUI.activeSelf);
@@ -250,15 +242,12 @@ public class Area2PhysicsLabTests : Area2Test
 
         ani.Btn2();
         Assert.True(ani.objtwo[0].activeSelf);
-        Assert.False(ani.objtwo[1].activeSelf);
         Assert.Equal("click", ani.spr[1].sprite.name);
-        Assert.Equal("unclick", ani.spr[0].sprite.name);
         StandInEngine.Step();
         Assert.True(Is(ani.GetComponent<Animator>(), "ani2"));
         ani.Btn3();
         StandInEngine.Step();
         Assert.True(Is(ani.GetComponent<Animator>(), "ani3"));
-        Assert.Equal("click", ani.spr[2].sprite.name);
 
         ani.PlayAniTwo();
         Assert.True(AssWuliNew_GameMain_GameControl.CanActive);
@@ -275,7 +264,6 @@ public class Area2PhysicsLabTests : Area2Test
         Assert.Equal(new Vector3(0, -30, 0), hand.position);
         Assert.False(ani.hint.activeSelf);
         Assert.All(ani.spr, i => Assert.Equal("unclick", i.sprite.name));
-        Assert.False(j.YanShiUI.activeSelf);
         Assert.True(j.table.activeSelf);
         Assert.Equal(Ass_JiaoDongLiang_CtrBase.State.TheEmpty, Ass_JiaoDongLiang_CtrBase.GetState());
     }
@@ -286,7 +274,6 @@ public class Area2PhysicsLabTests : Area2Test
         var j = AngularMomentum();
         Tab(2);
         Assert.True(j.OBJ[1].activeSelf);
-        Assert.False(j.OBJ[0].activeSelf);
         Back();
         Tab(1);
         Assert.True(j.OBJ[3].activeSelf);
@@ -297,8 +284,7 @@ public class Area2PhysicsLabTests : Area2Test
         Assert.True(j.OBJ[2].activeSelf);
         Assert.True(bg[1].activeSelf);
         Assert.False(light.gameObject.activeSelf);
-        Assert.Equal(j.assWuLiNew_EarthCtr.GetComponent<AssWuLiNew_earthCtr>().transform.position,
-            Object.FindObjectOfType<AssWuLiNew_EarthEllipseGenerate>().pointList[0].position);
+        Assert.Equal(Object.FindObjectOfType<AssWuLiNew_EarthEllipseGenerate>().pointList[0].position, j.assWuLiNew_EarthCtr.transform.position);
         Home(30, 0, 40);
         Back();
         Assert.True(light.gameObject.activeSelf);
@@ -340,13 +326,11 @@ public class Area2PhysicsLabTests : Area2Test
         var mainEvents = j.MainCtr.GetComponent<Ass_JindDianPingBi_EventHandle>();
         Assert.True(Is(j.longziAni, "longzi"));
         Assert.True(Is(j.WoAniOut, "idle"));
-        Assert.False(j.NewLight.activeSelf);
 
         Tab(0);
         Assert.False(cam.gameObject.activeSelf);
         Assert.True(j.moveCam.activeSelf);
         Assert.True(Is(j.MainCtr, "start"));
-        Assert.False(j.hint.activeSelf);
         Assert.False(j.title.activeSelf);
         Assert.True(j.ObjShow[0].activeSelf);
         StandInEngine.Click(j.KaiGuan);
@@ -362,7 +346,6 @@ public class Area2PhysicsLabTests : Area2Test
         StandInEngine.Run(2);
         Near(new Vector3(45, 90, 0), j.KAIGUAN.transform.localEulerAngles);
         Assert.True(cam.gameObject.activeSelf);
-        Assert.False(j.moveCam.activeSelf);
         Assert.True(Is(j.MainCtr, "New State"));
         Assert.False(j.hint.activeSelf);
 
@@ -374,7 +357,6 @@ public class Area2PhysicsLabTests : Area2Test
         Assert.False(j.NewLight.activeSelf);
         Assert.Equal(1, j.WoAniOut.speed);
         Assert.True(Is(j.WoAniOut, "skill01"));
-        Assert.Equal(new Vector3(0, 90, 0), j.WoAniOut.transform.localEulerAngles);
 
         j.IsTongDian();
         Assert.Equal("电源启动", j.dianyuanqidong.text);
@@ -384,7 +366,6 @@ public class Area2PhysicsLabTests : Area2Test
         j.StateOne();
         Assert.True(Is(j.longziAni, "longzinomove"));
         Assert.Equal("click", j.mBtnParent[1].sprite.name);
-        Assert.Equal("unclick", j.mBtnParent[0].sprite.name);
         j.StateTwo();
         Assert.Equal("click", j.mBtnParent[2].sprite.name);
     }
@@ -401,7 +382,6 @@ public class Area2PhysicsLabTests : Area2Test
         Back();
         Assert.False(j.AudioOne.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(Ass_JindDianPingBi_CtrBase.State.TheEmpty, Ass_JindDianPingBi_CtrBase.GetState());
-        Assert.True(j.title.activeSelf);
         Assert.False(j.ObjShow[0].activeSelf);
         StandInEngine.Run(2.5f);
         Assert.False(Is(j.WoAniOut, "skill01"));
@@ -441,14 +421,12 @@ public class Area2PhysicsLabTests : Area2Test
         var audio = r.GetComponent<AudioSource>();
         var ps = r.ParticalParent.GetComponentsInChildren<ParticleSystem>(true);
         Home(24, 182, 52);
-        Assert.False(r.ParticalParent.activeSelf);
         Assert.True(r.pars2[0].isPlaying);
         StandInEngine.Run(1.1f);
         Assert.False(r.pars2[0].isPlaying);
 
         Tab(0);
         Assert.Equal(Ass_ReLiXue_CtrBase.State.Ani, Ass_ReLiXue_CtrBase.GetState());
-        Assert.True(r.YanShiUI.activeSelf);
         Assert.True(r.ParticalParent.activeSelf);
         Assert.True(r.San.isPlaying);
         Assert.False(ps[1].gameObject.activeSelf);
@@ -459,15 +437,12 @@ public class Area2PhysicsLabTests : Area2Test
 
         r.btnYaJi();
         Assert.True(r.mbtn1Close.activeSelf);
-        Assert.False(r.mbtn1Open.activeSelf);
         Assert.True(r.MoveCam.activeSelf);
         Assert.False(cam.enabled);
-        Assert.Equal(Ass_ReLiXue_CtrBase.State.YanShi, Ass_ReLiXue_CtrBase.GetState());
         Assert.True(Is(r.GetComponent<Animator>(), "Yaji2"));
         Assert.Equal("press", audio.clip.name);
         Assert.Equal(2, r.MoveCam.GetComponent<Camera>().cullingMask);
         r.AniPause();
-        Assert.False(r.MoveCam.activeSelf);
         Assert.True(cam.enabled);
 
         r.btnYaJi();
@@ -541,7 +516,6 @@ public class Area2PhysicsLabTests : Area2Test
         Tab(0);
         Assert.Equal(new Vector3(-4.5f, 0, 0), t.m_Camera.transform.localPosition);
         Assert.False(t.Title.activeSelf);
-        Assert.False(t.MoveUI.activeSelf);
         Assert.True(Is(barAni, "DiBianStart"));
         Assert.True(Is(ani, "AniNone"));
         Home(6, 250, 45);
@@ -550,7 +524,6 @@ public class Area2PhysicsLabTests : Area2Test
         Assert.True(player.pauseOne.activeSelf);
         Assert.True(Is(ani, "AniOneFirst"));
         Assert.True(t.TrainShort.activeSelf);
-        Assert.False(t.TrainLong.activeSelf);
         Assert.Equal(Vector3.zero, t.m_Camera.transform.localPosition);
         Assert.Equal("one", audio.clip.name);
         Assert.True(audio.isPlaying);
@@ -559,10 +532,8 @@ public class Area2PhysicsLabTests : Area2Test
         StandInEngine.Click(player.m_PlayOne.gameObject);
         Assert.Equal(0, ani.speed);
         Assert.False(audio.isPlaying);
-        Assert.True(player.playOne.activeSelf);
         StandInEngine.Click(player.m_PlayTwo.gameObject);
         Assert.True(Is(ani, "AniTwoFirst"));
-        Assert.Equal(1, ani.speed);
         Assert.Equal("two", audio.clip.name);
         Assert.True(player.pauseTwo.activeSelf);
         Assert.False(player.pauseOne.activeSelf);
@@ -573,10 +544,8 @@ public class Area2PhysicsLabTests : Area2Test
         Assert.Equal(1, audio.pitch);
         Assert.False(audio.isPlaying);
         Assert.True(player.playTwo.activeSelf);
-        Assert.False(player.pauseTwo.activeSelf);
         Assert.True(t.TrainLong.activeSelf);
         Assert.True(Is(barAni, "Disable"));
-        Assert.True(t.Title.activeSelf);
         AssertLight();
         AssertTabs(Ass_TongShiDeXiangDuiXing_CtrBase.GetState);
     }

@@ -115,26 +115,57 @@ public class Area2SceneButtonTests : Area2Test
         Assert.Equal(BackBtnCtrl.PanelState.DongShou, ctrl.m_PanelState);
         Assert.Equal(1, backs);
 
+        ctrl.SetPanelState(BackBtnCtrl.PanelState.Main);
+        Assert.False(StandInEngine.QuitRequested);
+        StandInEngine.Click(back.gameObject);
+        Assert.True(StandInEngine.QuitRequested);
+    }
+
+    [Fact]
+    public void A2_17_BackFromTheSecondAndHandsOnLevelsRestoresTheMainPanel()
+    {
         typeof(UIMangerGai_shiboqi).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-        Add<ManagerCtrlGai_shiboqi>(Go("ManagerCtrl"));
+        At(Go("UIManager"), "UI/CanvasMenuCtr/Back");
+        Wired<ManagerCtrlGai_shiboqi>(Go("ManagerCtrl"), m => m.useUIManager = true);
+        Add<Camera>(At(Go("CameraManager"), "CameraFinger/Main Camera"));
         var tips = Add<WxlTipManager>(Go("TipManager"));
         tips.Tip = Go("Tip");
         Add<Animator>(tips.Tip);
         Text("Text", tips.Tip.transform);
-        Wired<WxlManagerCtrl>(Go("GameLoop"), m => m.useTipManager = true);
+        Wired<WxlManagerCtrl>(Go("GameLoop"), m => m.useTipManager = m.useCameraManager = true);
+        var main = Wired<mainpanel>(Go("MainPanel"), p => Add<Animator>(Go("mian_windows", p.transform)));
+        var two = Add<WxlBaseUIPanel>(Go("TwoPanel"));
+        var hands = Add<WxlBaseUIPanel>(Go("DongShouPanel"));
+        var ctrl = Back(out var back);
         StandInEngine.Step();
+        var mainAni = main.transform.Find("mian_windows").GetComponent<Animator>();
+
+        StandInEngine.Click(ctrl.allBtn[0].gameObject);
+        UIMangerGai_shiboqi.Instance.OpenPanel(two, main);
+        Assert.True(mainAni.GetCurrentAnimatorStateInfo(0).IsName("main_windows_out"));
         tips.ShowTip("tip");
         Assert.True(tips.Tip.activeSelf);
-        ctrl.SetPanelState(BackBtnCtrl.PanelState.TWO);
-        ctrl.ShowBackBtn(true);
         StandInEngine.Click(back.gameObject);
         Assert.Equal(BackBtnCtrl.PanelState.Main, ctrl.m_PanelState);
         Assert.True(ctrl.changeScene.activeSelf);
         Assert.False(tips.Tip.activeSelf);
+        Assert.True(mainAni.GetCurrentAnimatorStateInfo(0).IsName("main_windows_in"));
+        StandInEngine.Run(2.1f);
+        Assert.False(two.gameObject.activeSelf);
 
-        Assert.False(StandInEngine.QuitRequested);
+        StandInEngine.Click(ctrl.allBtn[2].gameObject);
+        UIMangerGai_shiboqi.Instance.OpenPanel(hands, main);
+        Assert.True(mainAni.GetCurrentAnimatorStateInfo(0).IsName("main_windows_out"));
+        StandInEngine.Run(2.1f);
+        Assert.False(main.gameObject.activeSelf);
         StandInEngine.Click(back.gameObject);
-        Assert.True(StandInEngine.QuitRequested);
+        Assert.Equal(BackBtnCtrl.PanelState.Main, ctrl.m_PanelState);
+        Assert.True(main.gameObject.activeSelf);
+        Assert.True(mainAni.GetCurrentAnimatorStateInfo(0).IsName("main_windows_in"));
+        Assert.True(ctrl.changeScene.activeSelf);
+        Assert.True(ctrl.backBtn.activeSelf);
+        StandInEngine.Run(2.1f);
+        Assert.False(hands.gameObject.activeSelf);
     }
 
     [Fact]
