@@ -115,8 +115,10 @@ public class analyze_analyseCtr : MonoBehaviour
     {
 
         trailAni.Play("TrailAnimation");//播放轨迹需要几秒
-        // Each step adds the next handler to the event raised by the animation it just started.
-        // The chain therefore advances on those events, not on timers.
+        // Each step adds the next handler to the event raised by the animation it just started,
+        // removing it first so that a restart does not add it twice. The chain therefore advances
+        // on those events, not on timers.
+        trailAni.gameObject.GetComponent<anim0103_AnimationEventBehaviour>().attackHandler -= ani22;
         trailAni.gameObject.GetComponent<anim0103_AnimationEventBehaviour>().attackHandler += ani22;
     }
     void ani22()
@@ -124,6 +126,7 @@ public class analyze_analyseCtr : MonoBehaviour
         trail.gameObject.GetComponent<Image>().enabled = false;
         redArrowDown.SetActive(true);
         redArrowDownAnichild.Play("redarrowPchild");
+        redArrowDownChild.GetComponent<anim0103_AnimationEventBehaviour>().attackHandler -= ani23;
         redArrowDownChild.GetComponent<anim0103_AnimationEventBehaviour>().attackHandler += ani23;
         // Invoke finds the method by its string name, so renaming appearP (or appearN, appearF)
         // stops the label appearing without any compile error.
@@ -137,6 +140,7 @@ public class analyze_analyseCtr : MonoBehaviour
     {
         redArrowUp.SetActive(true);
         redArrowUpAnichild.Play("redarrowNchild");
+        redArrowUpChild.GetComponent<anim0103_AnimationEventBehaviour>().attackHandler -= ani24;
         redArrowUpChild.GetComponent<anim0103_AnimationEventBehaviour>().attackHandler += ani24;
         Invoke("appearN", 1f);
     }
@@ -148,6 +152,7 @@ public class analyze_analyseCtr : MonoBehaviour
     {
         redArrowCenter.SetActive(true);
         redArrowCenterAnichild.Play("redarrowFchild");
+        redArrowCenterChild.GetComponent<anim0103_AnimationEventBehaviour>().attackHandler -= ani25;
         redArrowCenterChild.GetComponent<anim0103_AnimationEventBehaviour>().attackHandler += ani25;
         Invoke("appearF", 1f);
     }
@@ -367,7 +372,7 @@ public class analyze_analyseCtr : MonoBehaviour
         {
             obj.material = redMat;
         }
-        alphabetF.GetComponentInChildren<Renderer>().material = FbackMat;
+        alphabetF.GetComponentInChildren<Renderer>(true).material = FbackMat;
         yellowArrowR.transform.localPosition = yellowArrowRPos;
         yellowArrowRO.transform.localPosition = yellowArrowROPos;
         myAudio.Play();

@@ -69,6 +69,10 @@ public class apply_earthCtr : MonoBehaviour
         StartCoroutine(voice());                                    //播放语音
         trail1.fillAmount = 0;
         trail2.fillAmount = 0;
+        line1.fillAmount = 0;
+        line2.fillAmount = 0;
+        line1.gameObject.SetActive(true);
+        line2.gameObject.SetActive(true);
         transform.localPosition = new Vector3(-2.142f, 0.025f, 0);
     }
     #endregion

@@ -66,11 +66,10 @@ public class ar_fadongjiysanjiaolianjiehanjie_2018_1_29 : MonoBehaviour
     /// </summary>
     private void Open()
     {
-        FaDongJiZhuanOpen();
-        // Close is called after the spin starts but only resets the spin to its idle state inside
-        // InitFadongjiAni, so the order matters: calling Close after FaDongJiZhuanOpen stops the
-        // spin again.
+        // Close resets the spin to its idle state inside InitFadongjiAni, so it must run before
+        // FaDongJiZhuanOpen starts the spin.
         Close();
+        FaDongJiZhuanOpen();
         m_DianLiuBiaoTiShi.gameObject.SetActive(true);
 
 
