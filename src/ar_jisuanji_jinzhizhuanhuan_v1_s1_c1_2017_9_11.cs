@@ -228,14 +228,12 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
     }
 
     /// <summary>
-    /// Converts the typed text to a decimal string in the chosen base. The 0–255 check parses the
-    /// raw text as decimal whatever the base, so hex text with letters fails that parse and gives 0
-    /// there.
+    /// Converts the typed text to a decimal string in the chosen base. The 0–255 check is made on
+    /// the converted value, so binary "11111111" and hex "FF" pass it.
     /// </summary>
     private string JiSuanCtrl(InputState _State, string _Data) {
         double data = 0;
         double judgeData = 0;
-        judgeData = The10ChangeTo10(_Data); 
         switch (_State) {
             case InputState.The2:
                 data = The2ChangeTo10X(_Data);
@@ -250,6 +248,7 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
                 data = The16ChangeTo10X(_Data);
                 break;
         }
+        judgeData = data;
         // In range: the typed text is kept for display, unless the tip panel is already up because
         // a parser rejected the input.
         if (judgeData <= 255 && judgeData >= 0) {
@@ -2203,13 +2202,12 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
     }
 
     /// <summary>
-    /// Hex with a fraction: the digit at position k adds digit/16^k, so "1.8" gives 1.5. The
-    /// integer-only shortcut uses float.Parse, which rejects letters, so text like "FF" throws
-    /// there and is routed through the catch.
+    /// Hex with a fraction: the digit at position k adds digit/16^k, so "1.8" gives 1.5. Text with
+    /// no point, letters included ("FF"), takes the plain integer path.
     /// </summary>
     private double The16ChangeTo10X(string _Data) {
         try {
-            if (!_Data.Contains(".") && float.Parse(_Data) > 0) {
+            if (!_Data.Contains(".")) {
                 return The16ChangeTo10(_Data);
             }
             string[] tempData = _Data.Split('.');
@@ -2867,23 +2865,23 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
             case 8:
                 return "⁸";
             case -1:
-                return "⁻⁰";
-            case -2:
                 return "⁻¹";
-            case -3:
+            case -2:
                 return "⁻²";
-            case -4:
+            case -3:
                 return "⁻³";
-            case -5:
+            case -4:
                 return "⁻⁴";
-            case -6:
+            case -5:
                 return "⁻⁵";
-            case -7:
+            case -6:
                 return "⁻⁶";
-            case -8:
+            case -7:
                 return "⁻⁷";
-            case -9:
+            case -8:
                 return "⁻⁸";
+            case -9:
+                return "⁻⁹";
             default:
                 return null;
         }

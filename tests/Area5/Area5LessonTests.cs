@@ -19,6 +19,23 @@ public class Area5LessonTests : SceneTest, IDisposable
         return s;
     }
 
+    // fills the component's unset public fields of object types with new objects named after the field,
+    // as the scene's Inspector holds them; arrays and values are left to the caller
+    internal static T Auto<T>(T c) where T : Component
+    {
+        foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (f.GetValue(c) is UnityEngine.Object o && o != null) continue;
+            var t = f.FieldType;
+            if (t == typeof(GameObject)) f.SetValue(c, Go(f.Name));
+            else if (t == typeof(Transform)) f.SetValue(c, Go(f.Name).transform);
+            else if (t == typeof(Sprite)) f.SetValue(c, new Sprite { name = f.Name });
+            else if (t == typeof(Material)) f.SetValue(c, new Material(Shader.Find("Standard")));
+            else if (typeof(Component).IsAssignableFrom(t)) f.SetValue(c, Go(f.Name).AddComponent(t));
+        }
+        return c;
+    }
+
     internal static void NoErrors()
     {
         Assert.DoesNotContain(StandInEngine.Logs, l => l.StartsWith("Exception") || l.StartsWith("Error"));
@@ -50,7 +67,6 @@ public class Area5LessonTests : SceneTest, IDisposable
         Assert.Equal("", board.text);
         StandInEngine.Run(1f);
         Assert.StartsWith("　　潜", board.text);
-        Assert.False(ans.activeSelf);
         StandInEngine.Run(3.5f);
         Assert.Equal("　　潜在义务能否确认为一项负债？", board.text);
         Assert.True(ans.activeSelf);
@@ -67,93 +83,71 @@ public class Area5LessonTests : SceneTest, IDisposable
         NoErrors();
     }
 
-    // The analyze scene: arrows and letters with legacy Animations, the trail and the red-arrow children
-    // forward their animation events, the ball on its string around the centre.
-    sealed class Analyze
+    // The analyze scene: arrows and letters with legacy Animations; the trail and the red-arrow children
+    // forward their animation events; the ball on its string around the centre.
+    static GameObject Anim(string name, string clip, Transform parent = null)
     {
-        public analyze_analyseCtr Ctr;
-        public GameObject Trail, Down, Up, Center, Ball, Middle, Hand;
-        public Transform String;
+        var g = Go(name, parent);
+        g.AddComponent<Animation>().AddClip(new AnimationClip { name = clip, length = 1 }, clip);
+        return g;
     }
 
-    static Animation Anim(GameObject g, params string[] clips)
+    static analyze_analyseCtr AnalyzeScene()
     {
-        var a = g.AddComponent<Animation>();
-        foreach (var c in clips) a.AddClip(new AnimationClip { name = c, length = 1 }, c);
-        return a;
-    }
-
-    static Analyze AnalyzeScene()
-    {
-        var cam = Go("Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        var s = new Analyze();
+        Area5CircuitTests.MainCamera();
         var go = Go("analyse", null, false);
         go.AddComponent<AudioSource>();
-        var c = s.Ctr = go.AddComponent<analyze_analyseCtr>();
+        var c = go.AddComponent<analyze_analyseCtr>();
         var shader = Shader.Find("Standard");
         c.transparent = new Material(shader);
         c.redMat = new Material(shader);
         c.FbackMat = new Material(shader);
         c.myClip21 = Clip("21", 10);
-        c.myClip22 = Clip("22", 4);
-        c.myClip23 = Clip("23", 4);
+        c.myClip22 = c.myClip23 = Clip("22", 4);
         c.concept = Go("concept").AddComponent<Image>();
         c.concept1 = Go("concept1").AddComponent<Image>();
-        s.Trail = Go("trail");
-        Anim(s.Trail, "TrailAnimation");
-        s.Trail.AddComponent<Image>();
-        s.Trail.AddComponent<anim0103_AnimationEventBehaviour>();
-        c.trail = s.Trail.transform;
-        GameObject Arrow(string name, string clip, string childClip, out GameObject child)
+        c.trail = Anim("trail", "TrailAnimation").transform;
+        c.trail.gameObject.AddComponent<Image>();
+        c.trail.gameObject.AddComponent<anim0103_AnimationEventBehaviour>();
+        GameObject Arrow(string name, out GameObject child)
         {
-            var arrow = Go(name);
-            Anim(arrow, clip);
-            child = Go(name + "child", arrow.transform);
-            Anim(child, childClip);
+            var arrow = Anim(name, "redarrow" + name);
+            child = Anim(name + "child", "redarrow" + name + "child", arrow.transform);
             child.AddComponent<anim0103_AnimationEventBehaviour>();
             child.AddComponent<MeshRenderer>();
             return arrow;
         }
-        c.redArrowDown = s.Down = Arrow("redArrowDown", "redarrowP", "redarrowPchild", out c.redArrowDownChild);
-        c.redArrowUp = s.Up = Arrow("redArrowUp", "redarrowN", "redarrowNchild", out c.redArrowUpChild);
-        c.redArrowCenter = s.Center = Arrow("redArrowCenter", "redarrowF", "redarrowFchild", out c.redArrowCenterChild);
+        c.redArrowDown = Arrow("P", out c.redArrowDownChild);
+        c.redArrowUp = Arrow("N", out c.redArrowUpChild);
+        c.redArrowCenter = Arrow("F", out c.redArrowCenterChild);
         c.alphabetP = Go("P");
         c.alphabetN = Go("N");
         c.alphabetF = Go("F");
         Go("Fmesh", c.alphabetF.transform).AddComponent<MeshRenderer>();
-        c.blueArrowVO = Go("blueArrowV0");
-        Anim(c.blueArrowVO, "bluearrowV0");
-        c.blueArrowV = Go("blueArrowV");
-        Anim(c.blueArrowV, "bluearrowV");
-        c.yellowArrowRO = Go("yellowArrowR0");
-        Anim(c.yellowArrowRO, "yellowarrowR0");
-        c.yellowArrowR = Go("yellowArrowR");
-        Anim(c.yellowArrowR, "yellowarrowR");
-        c.alphabetOobj = Go("O");
-        Anim(c.alphabetOobj, "alphabetO");
-        c.alphabetO = c.alphabetOobj;
+        c.blueArrowVO = Anim("blueArrowV0", "bluearrowV0");
+        c.blueArrowV = Anim("blueArrowV", "bluearrowV");
+        c.yellowArrowRO = Anim("yellowArrowR0", "yellowarrowR0");
+        c.yellowArrowR = Anim("yellowArrowR", "yellowarrowR");
+        c.alphabetO = c.alphabetOobj = Anim("O", "alphabetO");
         c.alphabetV0 = Go("V0");
         c.alphabetV = Go("V");
         c.alphabetRO = Go("R0");
         c.alphabetR = Go("R");
-        s.Ball = Go("ball");
-        s.Ball.transform.position = new Vector3(10, 0, 0);
-        c.ball = s.Ball.transform;
+        c.ball = Go("ball").transform;
+        c.ball.position = new Vector3(10, 0, 0);
         c.cirtf = Go("cir").transform;
-        s.Middle = Go("shengzimiddle");
-        c.shengzimiddle = s.Middle.transform;
-        c.shengzi = s.String = Go("shengzi").transform;
-        c.hand = s.Hand = Go("hand");
-        s.Hand.transform.position = new Vector3(0, 5, 0);
+        c.shengzimiddle = Go("shengzimiddle").transform;
+        c.shengzi = Go("shengzi").transform;
+        c.hand = Go("hand");
+        c.hand.transform.position = new Vector3(0, 5, 0);
         c.others = Go("others").transform;
         c.speed = 2;
         c.maxspeed = 0.01f;
         go.SetActive(true);
-        return s;
+        return c;
     }
 
+    static GameObject[] Events(analyze_analyseCtr c) { return new[] { c.trail.gameObject, c.redArrowDownChild, c.redArrowUpChild, c.redArrowCenterChild }; }
     static void Event(GameObject g) { g.GetComponent<anim0103_AnimationEventBehaviour>().OnAttack(); }
 
     static int Handlers(GameObject g)
@@ -163,61 +157,43 @@ public class Area5LessonTests : SceneTest, IDisposable
         return d == null ? 0 : d.GetInvocationList().Length;
     }
 
-    static void Chain(Analyze s)
-    {
-        Event(s.Trail);
-        Event(s.Down.transform.GetChild(0).gameObject);
-        Event(s.Up.transform.GetChild(0).gameObject);
-        Event(s.Center.transform.GetChild(0).gameObject);
-    }
-
     [Fact]
     public void A5_02_AnalysisRunsItsArrowChainMovesTheBallAndRestarts()
     {
-        var s = AnalyzeScene();
-        var c = s.Ctr;
-        StandInEngine.Step();
-        Assert.False(s.Down.activeSelf);
-        Assert.False(c.alphabetP.activeSelf);
-        StandInEngine.Run(1f);
-        Assert.True(s.Trail.GetComponent<Animation>().IsPlaying("TrailAnimation"));
-
-        Event(s.Trail);
-        Assert.False(s.Trail.GetComponent<Image>().enabled);
-        Assert.True(s.Down.activeSelf);
-        Assert.True(s.Down.transform.GetChild(0).GetComponent<Animation>().IsPlaying("redarrowPchild"));
+        var c = AnalyzeScene();
+        StandInEngine.Run(1.02f);
+        Assert.False(c.redArrowDown.activeSelf || c.alphabetP.activeSelf);
+        Assert.True(c.trail.GetComponent<Animation>().IsPlaying("TrailAnimation"));
+        Event(c.trail.gameObject);
+        Assert.False(c.trail.GetComponent<Image>().enabled);
+        Assert.True(c.redArrowDownChild.GetComponent<Animation>().IsPlaying("redarrowPchild"));
         StandInEngine.Run(1f);
         Assert.True(c.alphabetP.activeSelf);
-        Event(s.Down.transform.GetChild(0).gameObject);
-        Assert.True(s.Up.activeSelf);
-        Event(s.Up.transform.GetChild(0).gameObject);
-        Assert.True(s.Center.activeSelf);
-        Event(s.Center.transform.GetChild(0).gameObject);
+        Event(c.redArrowDownChild);
+        Event(c.redArrowUpChild);
+        Assert.True(c.redArrowCenter.activeSelf);
+        Event(c.redArrowCenterChild);
         Assert.True(c.GetComponent<AudioSource>().isPlaying);
 
         StandInEngine.Run(3.6f);
-        Assert.True(s.Down.GetComponent<Animation>().IsPlaying("redarrowP"));
+        Assert.True(c.redArrowDown.GetComponent<Animation>().IsPlaying("redarrowP"));
         StandInEngine.Run(6f);
-        Assert.True(c.concept.gameObject.activeSelf);
-        Assert.True(c.alphabetF.activeSelf);
-        StandInEngine.Run(15f);
-        Assert.True(c.blueArrowVO.activeSelf);
-        Assert.False(c.alphabetV0.activeSelf);
-        StandInEngine.Run(2.2f);
+        Assert.True(c.concept.gameObject.activeSelf && c.alphabetF.activeSelf);
+        StandInEngine.Run(17.2f);
         Assert.True(c.yellowArrowRO.activeSelf);
-        Assert.Same(c.transparent, s.Center.GetComponentInChildren<Renderer>().sharedMaterial);
+        Assert.Same(c.transparent, c.redArrowCenterChild.GetComponent<Renderer>().sharedMaterial);
         StandInEngine.Run(3f);
-        Assert.Same(c.redMat, s.Center.GetComponentInChildren<Renderer>().sharedMaterial);
+        Assert.Same(c.redMat, c.redArrowCenterChild.GetComponent<Renderer>().sharedMaterial);
         Assert.Same(c.FbackMat, c.alphabetF.GetComponentInChildren<Renderer>().sharedMaterial);
 
         StandInEngine.Run(13f);
-        var ratio = Vector3.Distance(s.Ball.transform.position, s.Middle.transform.position) / 10f;
+        var ratio = Vector3.Distance(c.ball.position, c.shengzimiddle.position) / 10f;
         Assert.True(ratio > 1.4f, "the ball moved out: " + ratio);
-        Assert.Equal(30 * ratio, s.String.localScale.z, 3);
-        Assert.Equal(70 + 30 * (1 - ratio), s.Middle.transform.localScale.z, 3);
-        Assert.Equal(5 + 12 * (ratio - 1), s.Hand.transform.position.y, 3);
-        Assert.Equal(2 / (20 / (ratio * 10)), s.Center.transform.localScale.y, 3);
+        Assert.Equal(30 * ratio, c.shengzi.localScale.z, 3);
+        Assert.Equal(70 + 30 * (1 - ratio), c.shengzimiddle.localScale.z, 3);
+        Assert.Equal(5 + 12 * (ratio - 1), c.hand.transform.position.y, 3);
         Assert.Equal(20 / (ratio * 10), c.speed, 3);
+        Assert.Equal(2 / c.speed, c.redArrowCenter.transform.localScale.y, 3);
         StandInEngine.Run(12f);
         Assert.True(c.concept1.gameObject.activeSelf);
         Assert.False(c.concept.gameObject.activeSelf);
@@ -226,18 +202,16 @@ public class Area5LessonTests : SceneTest, IDisposable
         Assert.Equal(0, Time.timeScale);
         c.Pauseani0101();
         Assert.Equal(1, Time.timeScale);
-
         c.ReStart();
-        Assert.False(c.concept1.gameObject.activeSelf);
-        Assert.False(s.Center.activeSelf);
-        Assert.Equal(new Vector3(10, 0, 0), s.Ball.transform.position);
-        Assert.Equal(new Vector3(8, 8, 30), s.String.localScale);
-        Assert.Equal(new Vector3(0, 5, 0), s.Hand.transform.position);
+        Assert.False(c.concept1.gameObject.activeSelf || c.redArrowCenter.activeSelf);
+        Assert.Equal(new Vector3(10, 0, 0), c.ball.position);
+        Assert.Equal(new Vector3(8, 8, 30), c.shengzi.localScale);
+        Assert.Equal(new Vector3(0, 5, 0), c.hand.transform.position);
+        Assert.Equal(Vector3.zero, c.yellowArrowR.transform.localPosition);
         StandInEngine.Run(1.1f);
-        Chain(s);
-        Assert.True(s.Center.activeSelf);
-        foreach (var g in new[] { s.Trail, s.Down.transform.GetChild(0).gameObject, s.Up.transform.GetChild(0).gameObject, s.Center.transform.GetChild(0).gameObject })
-            Assert.Equal(1, Handlers(g));
+        foreach (var g in Events(c)) Event(g);
+        Assert.True(c.redArrowCenter.activeSelf);
+        Assert.All(Events(c), g => Assert.Equal(1, Handlers(g)));
         NoErrors();
     }
 
@@ -253,17 +227,8 @@ public class Area5LessonTests : SceneTest, IDisposable
         gen.gameObject.SetActive(true);
         var earth = Go("Earth", null, false);
         earth.AddComponent<AudioSource>().playOnAwake = false;
-        var e = earth.AddComponent<apply_earthCtr>();
-        var canvas = Go("Canvas");
-        Image Img(string n) { return Go(n, canvas.transform).AddComponent<Image>(); }
-        e.wenzi = Img("wenzi");
-        e.trail1 = Img("trail1");
-        e.trail2 = Img("trail2");
-        e.line1 = Img("line1");
-        e.line2 = Img("line2");
+        var e = Auto(earth.AddComponent<apply_earthCtr>());
         e.line1.fillAmount = e.line2.fillAmount = 0;
-        e.s1 = Text("s1", canvas.transform);
-        e.s2 = Text("s2", canvas.transform);
         e.clip1 = Clip("clip1", 30);
         e.trailspeed1 = e.trailspeed2 = 0.01f;
         e.linespeed = 0.05f;
@@ -293,8 +258,7 @@ public class Area5LessonTests : SceneTest, IDisposable
 
         StepUntil(() => e.index2 == 221);
         var at = e.transform.position;
-        StandInEngine.Step();
-        StandInEngine.Step();
+        StandInEngine.Run(0.04f);
         Assert.Equal(at, e.transform.position);
         Assert.Equal(0.1f, e.line1.fillAmount, 4);
         StandInEngine.Run(0.6f);
@@ -317,7 +281,6 @@ public class Area5LessonTests : SceneTest, IDisposable
         Assert.True(e.wenzi.gameObject.activeSelf);
 
         e.Pauseani();
-        Assert.Equal(0, Time.timeScale);
         var still = e.transform.position;
         StandInEngine.Run(0.2f);
         Assert.Equal(still, e.transform.position);

@@ -6,7 +6,7 @@ using Xunit;
 // The image viewer of the magnetisation page and the linear-equations model viewer.
 public class Area5ViewerTests : SceneTest
 {
-    static void Swipe(float x, float y)
+    internal static void Swipe(float x, float y)
     {
         StandInEngine.SetTouches(new Touch { phase = TouchPhase.Moved, position = new Vector2(100, 100) });
         StandInEngine.SetAxis("Mouse X", x);
@@ -17,7 +17,7 @@ public class Area5ViewerTests : SceneTest
         StandInEngine.SetAxis("Mouse Y", 0);
     }
 
-    static void Pinch(float gap)
+    internal static void Pinch(float gap)
     {
         StandInEngine.SetTouches(
             new Touch { fingerId = 0, phase = TouchPhase.Moved, position = new Vector2(200 - gap / 2, 100) },
@@ -29,21 +29,15 @@ public class Area5ViewerTests : SceneTest
     [Fact]
     public void A5_05_MagnetisationImagePansZoomsAndResets()
     {
-        var canvas = Go("Canvas");
-        var panel = Go("ImagePanel", canvas.transform).AddComponent<RectTransform>();
-        panel.anchoredPosition3D = new Vector3(10, 20, 0);
-        panel.localScale = new Vector3(0.7f, 0.7f, 0.7f);
-        var ctrl = Go("AniCtrl", canvas.transform).AddComponent<Dra_AnimatorCtrl_001>();
         var viewer = Go("Viewer", null, false);
         viewer.AddComponent<DraSingleFingerLRUD>();
         viewer.AddComponent<DraTwoFingerZoom>();
         var v = viewer.AddComponent<ar_daxuewuli_citiezhidecihua_201894>();
+        var panel = Go("ImagePanel").AddComponent<RectTransform>();
+        panel.anchoredPosition3D = new Vector3(10, 20, 0);
+        panel.localScale = new Vector3(0.7f, 0.7f, 0.7f);
         v.imagePanel = panel.gameObject;
-        v.reshImageBtn = Button("Resh", canvas.transform);
-        v.backBtn = Go("Back", canvas.transform);
-        v.title = Go("Title", canvas.transform);
-        v.progress = Go("Progress", canvas.transform).AddComponent<Scrollbar>();
-        v.aniCtrl = ctrl;
+        var ctrl = Area5LessonTests.Auto(v).aniCtrl;
         viewer.SetActive(true);
         StandInEngine.Step();
         Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
@@ -81,31 +75,22 @@ public class Area5ViewerTests : SceneTest
     [Fact]
     public void A5_18_LinearEquationsIntroEllipsesAndModelSwitch()
     {
-        Go("Main Camera").tag = "MainCamera";
         var go = Go("ShuXue", null, false);
         var c = go.AddComponent<ar_shuxe_xianxingfangchengzu>();
         c.allBg = new[] { Go("Bg") };
-        c.sound = Go("Sound");
-        Area5LessonTests.Sound("BG", c.sound.transform);
-        c.m_LeftRight = Go("CameraFinger");
-        c.m_Camera = Go("Camera", c.m_LeftRight.transform);
-        c.m_Camera.AddComponent<Camera>().fieldOfView = 40;
-        c.allBtnParent = Go("Parts");
-        c.model = Go("Model");
-        c.modelMove = Go("ModelMove");
+        c.m_Camera = Go("Camera");
+        c.m_Camera.AddComponent<Camera>();
         var bar = Go("BtnBar");
         Button("btn_1", bar.transform);
         Button("btn_3", bar.transform);
         c.BtnBase = new[] { bar };
-        c.BaseModel = Go("BaseModel");
-        c.UseModel = Go("UseModel");
         var panelParent = Go("TextPanel", null, false);
         var audio = panelParent.AddComponent<AudioSource>();
         audio.playOnAwake = false;
         audio.clip = Area5LessonTests.Clip("intro", 10);
         c.ShowTextPanel = Go("Panel", panelParent.transform).AddComponent<Animator>();
         c.aniObjs = new[] { Go("Ellipse0"), Go("Ellipse1"), Go("Ellipse2") };
-        c.MoveObj = Go("MoveObj");
+        Area5LessonTests.Auto(c);
         go.SetActive(true);
 
         StandInEngine.Step();
