@@ -248,7 +248,7 @@ namespace UnityEngine
                 Disable(c, true);
                 if (c.awoken) { c.EngineDestroy(); Send(c, "OnDestroy"); }
                 c.destroyed = true;
-                c.go?.components.Remove(c);
+                c.go?.components.RemoveAll(x => ReferenceEquals(x, c));
                 if (c is MonoBehaviour mb) { StopCoroutines(mb, x => true); CancelInvoke(mb, null); }
             }
             else obj.destroyed = true;
@@ -263,7 +263,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb) { StopCoroutines(mb, x => true); CancelInvoke(mb, null); }
             }
             g.destroyed = true;
-            all.Remove(g);
+            all.RemoveAll(x => ReferenceEquals(x, g));
         }
 
         // ---- frame ----

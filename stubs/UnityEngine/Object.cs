@@ -31,8 +31,8 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object other)
         {
-            if (other == null) return destroyed;
-            return ReferenceEquals(this, other) && !destroyed;
+            if (other != null && !(other is Object)) return false;
+            return this == (Object)other;
         }
         public override int GetHashCode() { return instanceId; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
