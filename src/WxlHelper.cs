@@ -63,10 +63,11 @@ public static class WxlHelper
     }
 
     /// <summary>
-    /// 物体与目标同位置同旋转（世界坐标）
+    /// 物体与目标同位置同旋转（世界坐标）；目标还没有记下（null）时不动
     /// </summary>
     public static void SameTransform(GameObject obj, GameObject target)
     {
+        if (target == null) return;
         obj.transform.position = target.transform.position;
         obj.transform.rotation = target.transform.rotation;
     }

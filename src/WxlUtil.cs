@@ -6,13 +6,13 @@ using UnityEngine;
 public static class WxlUtil
 {
     /// <summary>
-    /// 取得管理器：找到场景中名为 name 的物体（没有就创建），取它身上的 T，没有就添加；name 为空时用类名
+    /// 取得管理器：找到场景中名为 name 的物体（没有就创建），取它身上的 T，没有就添加；name 为空时挂在 GameLoop 上
     /// </summary>
     public static T ManagerIntance<T>(string name = null) where T : Component
     {
         if (name == null)
         {
-            name = typeof(T).Name;
+            name = "GameLoop";
         }
         GameObject obj = GameObject.Find(name);
         if (obj == null)

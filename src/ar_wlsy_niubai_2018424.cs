@@ -348,7 +348,6 @@ public class ar_wlsy_niubai_2018424 : MonoBehaviour
             // anything measures Pan once it has been placed.
             runBeiCe = allModelNiuBai[0].GetComponent<BeiCeObj>();
             ShowData(false);
-            ar_wlsy_niubai_2018424.Instance.mNiuBaiUI.Init();
         }
 
         private void ShowData()

@@ -1,0 +1,131 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// A7.01 torsion pendulum and A7.02 air track.
+public class Area7aPendulumTests : Area7aScene
+{
+    static GameObject Line(GameObject parent, Vector3 local, bool gate = false)
+    {
+        var line = Go("Line", parent.transform);
+        line.transform.localPosition = local;
+        line.AddComponent<BoxCollider>().size = Vector3.one * 0.1f;
+        if (gate)
+        {
+            line.GetComponent<BoxCollider>().isTrigger = true;
+            line.AddComponent<Rigidbody>();
+        }
+        return line;
+    }
+
+    [Fact]
+    public void A7_01_TorsionPendulumTimesTheSwingsAndFillsTheTrialTable()
+    {
+        var loop = Loop();
+        var lab = Add<ar_wlsy_niubai_2018424>(loop);
+        lab.cameraMoveObj = Go("CameraTo", loop.transform);
+        lab.cameraMoveObj.transform.localPosition = new Vector3(0, 1, 2);
+        lab.mDSoundParent = Go("Sounds", loop.transform);
+        Button("btn_1 (1)", lab.mDSoundParent.transform);
+        var data = Add<WlsyNiuBaiDataItem>(Ui(loop, "ShowData/Surface"));
+        data.mPanShowText = Enumerable.Range(0, 4).Select(i => Text("Pan" + i, data.transform)).ToArray();
+        data.mJinShowText = Enumerable.Range(0, 4).Select(i => Text("Jin" + i, data.transform)).ToArray();
+        data.mJinInput = Text("Input", data.transform);
+        data.mJinResult = Go("Result", data.transform);
+        data.mRight = Go("Right", data.transform);
+        data.mWrong = Go("Wrong", data.transform);
+        lab.mNiuBaiUI = data;
+        var btns = new[] { "StartCeLiang", "ReCeLiang", "ShowData", "YanZhengJieGuo", "CloseTip" }.Select(n => Btn(loop, "GongNengBtn/" + n)).ToArray();
+        Text("Text", btns[2].transform);
+        var pan = Part(loop, "Pan");
+        Line(pan, Vector3.right);
+        var jin = Part(loop, "Jin");
+        Line(jin, Vector3.right);
+        var disc = At(jin, "KongXinYuanZhuTi/Pan");
+        Part(loop, "DownInterface").transform.position = new Vector3(0, 0, 10);
+        var gate = Line(Part(loop, "GuangDianMen"), new Vector3(1, 0, 10), true);
+        var passes = Mesh(gate, "TextShow");
+        var shown = Part(loop, "XianShiQi");
+        var timer = Mesh(shown, "TextShow");
+        var big = Mesh(shown, "BigText");
+        Begin(loop);
+        var side = Camera.main.transform.right * 3;
+        pan.transform.position = new Vector3(0, 0, 10) - side;
+        jin.transform.position = new Vector3(0, 0, 10) + side;
+
+        StandInEngine.Click(lab.mDSoundParent.transform.GetChild(0).gameObject);
+        Assert.True(Plays(loop, "D (1)"));
+        Menu(loop, 3);
+        Assert.True(Plays(loop, "Main (3)"));
+        Assert.True(Shown(btns[0]));
+        Assert.Equal(Wrapped("按住托盘，把托盘移动到扭摆底座上。"), Tip(loop));
+
+        // dropped short of the base, the tray cannot be measured
+        DragTo(pan, new Vector3(0, 0, 10) - side * 0.8f);
+        Press(btns[0]);
+        StandInEngine.Run(0.5f);
+        Assert.Equal(0, pan.transform.localEulerAngles.y);
+        Assert.False(Shown(jin));
+
+        // three trials of the tray: each after the first needs ReCeLiang, which sends the tray back,
+        // and the readings stay side by side
+        var expected = new[] { "0.723", "0.724", "0.723" };
+        for (int run = 0; run < 3; run++)
+        {
+            if (run > 0) Press(btns[1]);
+            DragTo(pan, new Vector3(0, 0, 10) - side / 6);
+            Assert.Equal(new Vector3(0, 0, 10), pan.transform.position);
+            Assert.True(Shown(jin));
+            if (run == 0)
+            {
+                StandInEngine.Run(1);
+                Assert.Equal(35, Fov(loop));
+                Assert.Equal(new Vector3(0, 1, 2), loop.transform.Find("CameraManager/CameraFinger").localPosition);
+            }
+            Press(btns[0]);
+            Assert.False(Shown(jin));
+            StandInEngine.Run(9);
+            Assert.Equal("10次", passes.text);
+            Assert.Equal(float.Parse(expected[run]) * 10, float.Parse(timer.text.Replace(" S", "")), 3);
+            Assert.True(Shown(data.gameObject));
+            Assert.Equal("关闭数据", btns[2].GetComponentInChildren<Text>().text);
+            Assert.Equal(expected.Take(run + 1), data.mPanShowText.Take(run + 1).Select(t => t.text));
+        }
+        Assert.Equal("7.230 S", timer.text);
+        Assert.Equal("0.723", data.mPanShowText[3].text);
+        var turned = pan.transform.localEulerAngles.y;
+        Press(btns[0]);
+        StandInEngine.Run(1);
+        Assert.Equal(turned, pan.transform.localEulerAngles.y);
+
+        // the hollow cylinder, shown once the tray is back on the base: its disc shows, the tray
+        // hides, and the run takes the cylinder's time
+        Press(btns[1]);
+        Assert.Equal("0.723", data.mPanShowText[0].text);
+        Assert.False(Shown(jin));
+        DragTo(pan, new Vector3(0, 0, 10) - side / 6);
+        DragTo(jin, new Vector3(0, 0, 10) + side / 6);
+        Assert.True(Shown(disc));
+        Assert.False(Shown(pan));
+        Press(btns[0]);
+        StandInEngine.Run(17);
+        Assert.Equal("14.750 S", timer.text);
+        Assert.Equal("14.750S", big.text);
+        Assert.Equal("1.475", data.mJinShowText[0].text);
+        StandInEngine.PointerDown(shown);
+        Assert.False(Shown(big));
+
+        Press(btns[2]);
+        Assert.False(Shown(data.gameObject));
+        Assert.Equal("显示数据", btns[2].GetComponentInChildren<Text>().text);
+        foreach (var (typed, right, wrong) in new[] { ("6.0210", false, true), ("6.021", true, false), ("", false, false) })
+        {
+            data.mJinInput.text = typed;
+            Press(btns[3]);
+            Assert.Equal((right, wrong), (data.mRight.activeSelf, data.mWrong.activeSelf));
+        }
+        Assert.True(data.mJinResult.activeSelf);
+        NoErrors();
+    }
+}
