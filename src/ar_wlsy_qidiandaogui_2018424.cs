@@ -218,10 +218,10 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
         ChangeHuaKuai();
 
         mModel = new Model();
-        mShowDataUI = GameObject.Find("GameLoop/UIManager/UI/CanvasMenuCtr/ShowData/ShowData (2)").AddComponent<ShowDataUI>();
+        mShowDataUI = transform.Find("UIManager/UI/CanvasMenuCtr/ShowData/ShowData (2)").gameObject.AddComponent<ShowDataUI>();
         mShowDataUI.Init(mModel.mAllData);
 
-        mMonitor = GameObject.Find("GameLoop/ModelManager/BaseModel/MoveObj/ModelDo/Monitor").AddComponent<Monitor>();
+        mMonitor = transform.Find("ModelManager/BaseModel/MoveObj/ModelDo/Monitor").gameObject.AddComponent<Monitor>();
         mMonitor.Init();
         // The observer is registered on every ShiYanInit call as well. The handler ignores a
         // repeated sender name, so the same collider passing two gates back to back sets only one
@@ -744,7 +744,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
                 for (int b = 1; b < 4; b++)
                 {
                     GameObject _Obj = mShowData[i].transform.Find("InputField (" + b + ")").gameObject;
-                    _Obj.transform.Find("Text").GetComponentInChildren<Text>().text = string.Empty;
+                    _Obj.transform.Find("Text").GetComponentInChildren<Text>(true).text = string.Empty;
                     SetRightWrong(_Obj, 0);
                 }
                 mShowData[i].SetActive(false);

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -126,6 +127,102 @@ public class Area7aPendulumTests : Area7aScene
             Assert.Equal((right, wrong), (data.mRight.activeSelf, data.mWrong.activeSelf));
         }
         Assert.True(data.mJinResult.activeSelf);
+        NoErrors();
+    }
+
+    static GameObject Box(GameObject loop, string name, float x, bool trigger = false)
+    {
+        var g = Part(loop, name);
+        g.transform.localPosition = new Vector3(x, 0, 0);
+        g.AddComponent<BoxCollider>().isTrigger = trigger;
+        if (name.StartsWith("HuaKuai")) g.AddComponent<Rigidbody>();
+        if (name != "End") Mesh(g, "Show");
+        return g;
+    }
+
+    [Fact]
+    public void A7_02_AirTrackPushShowsGateSpeedsRevealsARowAndChecksTheAnswers()
+    {
+        var loop = Loop();
+        var lab = Add<ar_wlsy_qidiandaogui_2018424>(loop);
+        var g1 = lab.HuaKuai1 = Box(loop, "HuaKuai1", 0);
+        var g2 = lab.HuaKuai2 = Box(loop, "HuaKuai2", 4);
+        lab.GuangDianMen1 = Box(loop, "GuangDianMen1", 2, true);
+        lab.GuangDianMen2 = Box(loop, "GuangDianMen2", 6, true);
+        Box(loop, "End", 9);
+        var monitor = Part(loop, "Monitor");
+        var number = Mesh(monitor, "Number");
+        var bigNumber = Mesh(monitor, "BigNumber");
+        lab.ShowDataPanel = Ui(loop, "ShowData");
+        var panel1 = Ui(loop, "ShowData/ShowData (1)");
+        var rows = Enumerable.Range(1, 5).Select(r => Ui(loop, "ShowData/ShowData (2)/TextParent/Text" + r)).ToArray();
+        foreach (var row in rows)
+            for (int b = 1; b <= 3; b++)
+            {
+                Text("Text (" + b + ")", row.transform);
+                var input = Go("InputField (" + b + ")", row.transform);
+                Text("Text", input.transform);
+                Go("Right", input.transform);
+                Go("Wrong", input.transform);
+            }
+        lab.ShiYanBtnPanel = Ui(loop, "ShiYan");
+        var btns = new[] { "TuiDong", "ChongZhi", "Clean", "Change", "Check" }.ToDictionary(n => n, n => Btn(loop, "ShiYan/" + n));
+        lab.Panel2BtnParent = Go("Panel2", loop.transform);
+        Button("btn_1 (3)", lab.Panel2BtnParent.transform);
+        lab.Panel4BtnParent = Go("Panel4", loop.transform);
+        Begin(loop);
+        Func<int, int, GameObject> field = (r, b) => rows[r].transform.Find("InputField (" + b + ")").gameObject;
+
+        StandInEngine.Click(lab.Panel2BtnParent.transform.GetChild(0).gameObject);
+        Assert.True(Plays(loop, "B (3)"));
+        Menu(loop, 3);
+        StandInEngine.Step();
+        Assert.True(Shown(lab.ShiYanBtnPanel));
+        Assert.Equal(250, lab.M1);
+        Assert.Equal(new[] { "27.94", "39.38", "37.33" }, Enumerable.Range(1, 3).Select(b => rows[0].transform.Find("Text (" + b + ")").GetComponent<Text>().text));
+
+        for (int run = 0; run < 2; run++)
+        {
+            if (run > 0) Press(btns["TuiDong"]);
+            Assert.Equal("0.00 m/s", number.text);
+            StandInEngine.PointerDown(g1);
+            StandInEngine.Run(0.5f);
+            Assert.Equal(0, g1.transform.localPosition.x);
+            StandInEngine.PointerUp(g1);
+            StandInEngine.Run(0.2f);
+            Assert.Equal(25, lab.V10);
+            Assert.Equal(1.25f, g1.transform.localPosition.x, 3);
+            StandInEngine.Run(6);
+            Assert.Equal(3.75f, lab.V1, 4);
+            Assert.Equal(20, lab.V2);
+            Assert.Equal(run == 0 ? "37.33 m/s" : "85.32 m/s", number.text);
+            Assert.True(Shown(lab.ShowDataPanel));
+            Assert.Equal(new[] { true, run > 0, false, false, false }, rows.Select(Shown));
+        }
+        Assert.True(g2.transform.localPosition.x < 9);
+
+        StandInEngine.Click(monitor);
+        Assert.Equal("85.32 m/s", bigNumber.text);
+        Assert.False(Shown(bigNumber));
+
+        foreach (var (typed, mark) in new[] { ("-0.37", "right"), ("-0.370", "wrong"), ("", "") })
+        {
+            field(0, 1).transform.Find("Text").GetComponent<Text>().text = typed;
+            field(1, 3).transform.Find("Text").GetComponent<Text>().text = "99.94";
+            Press(btns["Check"]);
+            Assert.Equal(mark, Mark(field(0, 1)));
+            Assert.Equal("right", Mark(field(1, 3)));
+        }
+
+        Press(btns["Change"]);
+        Assert.Equal(200, lab.M1);
+        Assert.True(panel1.activeSelf);
+        Assert.False(rows[0].transform.parent.parent.gameObject.activeSelf);
+        Assert.Equal(0, g1.transform.localPosition.x);
+        Press(btns["Clean"]);
+        Assert.Equal("", field(1, 3).transform.Find("Text").GetComponent<Text>().text);
+        Assert.False(rows[1].activeSelf);
+        Assert.Equal("0.00 m/s", number.text);
         NoErrors();
     }
 }
