@@ -82,4 +82,136 @@ public class Area7aMeasureTests : Area7aScene
         Assert.Equal(lab.endPosition.transform.position - side * 3, weights[0].transform.position);
         NoErrors();
     }
+
+    static GameObject[] Parts(GameObject loop, string name, int n, Func<int, Vector3> at = null)
+    {
+        return Enumerable.Range(0, n).Select(i =>
+        {
+            var g = Part(loop, name + i);
+            if (at != null) g.transform.localPosition = at(i);
+            return g;
+        }).ToArray();
+    }
+
+    static void HoldAt(GameObject g, Vector3 at)
+    {
+        StandInEngine.PointerDown(g);
+        g.transform.position = at;
+        StandInEngine.Step();
+        StandInEngine.PointerUp(g);
+        StandInEngine.Step();
+    }
+
+    [Fact]
+    public void A7_06_JollyBalanceStretchesTheSpringPerWeightAndChecksTheTable()
+    {
+        var loop = Loop();
+        var lab = Add<ar_wulishiyan_jiaolvshicheng>(loop);
+        lab.tanhuang = Part(loop, "tanghuang");
+        lab.tanhuang.AddComponent<BoxCollider>();
+        lab.beiPengZhuangWu = Part(loop, "Hook");
+        lab.beiPengZhuangWu.transform.localPosition = new Vector3(0, 5, 0);
+        lab.beiPengZhuangWu.AddComponent<BoxCollider>().isTrigger = true;
+        lab.beiPengZhuangWu.AddComponent<Rigidbody>();
+        Part(loop, "TangHuangGua");
+        lab.fama = Enumerable.Range(0, 5).Select(i =>
+        {
+            var w = Go("fama", Part(loop, "modelw").transform);
+            w.transform.localPosition = new Vector3(3 + 2 * i, -3, 0);
+            Mesh(w, "Name");
+            Go("NieZi", w.transform);
+            w.AddComponent<BoxCollider>();
+            return w;
+        }).ToArray();
+        lab.Pos6 = Parts(loop, "Pos", 6, i => new Vector3(0, -i, 0)).Select(g => g.transform).ToArray();
+        lab.moveToBack = Part(loop, "MoveBack").transform;
+        lab.moveObj = Part(loop, "MoveObj");
+        lab.movePos = Parts(loop, "MovePos", 5, i => new Vector3(1, i, 0)).Select(g => g.transform).ToArray();
+        lab.diSanXian = Part(loop, "DiSanXian");
+        lab.huadonggan = Part(loop, "HuaDongGan");
+        lab.ganziPos = Parts(loop, "GanZi", 6, i => new Vector3(2, i, 0)).Select(g => g.transform).ToArray();
+        lab.buchongObj = Parts(loop, "BuChong", 6);
+        lab.duibiao = Part(loop, "DuiBiao").transform;
+        lab.renderCam = Part(loop, "RenderCam");
+        lab.CanTo = Part(loop, "CanTo");
+        lab.CanBack = Part(loop, "CanBack");
+        lab.gongnengBtn = Ui(loop, "GongNengBtn");
+        lab.lajint = Text("LaJin", lab.gongnengBtn.transform);
+        lab.t2 = Text("T2", lab.gongnengBtn.transform);
+        lab.ShowData = Ui(loop, "ShowData");
+        lab.AniWindows = Ui(loop, "AniWindows");
+        lab.myText = Enumerable.Range(0, 3).Select(i => Text("Result" + i, lab.ShowData.transform)).ToArray();
+        lab.myObjs = new[] { Go("Final0", lab.ShowData.transform, false), Go("Final1", lab.ShowData.transform, false) };
+        lab.input = Enumerable.Range(0, 6).Select(i => Cell("Cell" + i, lab.ShowData.transform)).ToArray();
+        lab.finaltwo = new[] { Cell("DeltaX", lab.ShowData.transform), Cell("K", lab.ShowData.transform) };
+        lab.MinArray = new float[] { 9, 11, 13, 15, 17, 19 };
+        lab.MaxArray = new float[] { 11, 13, 15, 17, 19, 21 };
+        lab.ShowData.SetActive(false);
+        Begin(loop);
+
+        Menu(loop, 3);
+        Assert.True(Shown(lab.gongnengBtn) && Shown(lab.renderCam) && Shown(lab.AniWindows));
+        StandInEngine.Run(3);
+        Assert.Equal(0.9f, lab.tanhuang.transform.localScale.z, 4);
+        Assert.Equal(3187, lab.duibiao.localPosition.y);
+        Assert.Equal(new[] { true, false, false, false, false, false }, lab.buchongObj.Select(Shown));
+
+        // a weight before the spring is hooked goes back
+        var hook = lab.beiPengZhuangWu.transform.position;
+        var home = lab.fama[0].transform.position;
+        HoldAt(lab.fama[0], hook);
+        Assert.Equal(home, lab.fama[0].transform.position);
+        HoldAt(lab.tanhuang, hook);
+        Assert.Equal(new Vector3(0, 0, 2.108f), lab.tanhuang.transform.localPosition);
+
+        HoldAt(lab.fama[0], hook);
+        Assert.False(lab.fama[0].GetComponent<BoxCollider>().enabled);
+        Assert.Equal(lab.movePos[0].position, lab.moveObj.transform.position);
+        StandInEngine.Run(0.6f);
+        Assert.Same(lab.Pos6[1], lab.fama[0].transform.parent);
+        Assert.Equal(Vector3.zero, lab.fama[0].transform.localPosition);
+        Assert.True(lab.duibiao.localPosition.y < 3187 && lab.duibiao.localPosition.y > 1617);
+        StandInEngine.Run(2.5f);
+        Assert.Equal(1617, lab.duibiao.localPosition.y);
+        Assert.Equal(0.92f, lab.tanhuang.transform.localScale.z, 4);
+        Assert.Equal(lab.ganziPos[1].position, lab.huadonggan.transform.position);
+        HoldAt(lab.fama[1], hook);
+        StandInEngine.Run(3);
+        Assert.Equal(149, lab.duibiao.localPosition.y);
+        Assert.Equal(0.94f, lab.tanhuang.transform.localScale.z, 4);
+        Assert.Equal(new[] { false, false, true, false, false, false }, lab.buchongObj.Select(Shown));
+
+        lab.CloseData();
+        Assert.True(Shown(lab.ShowData));
+        Assert.Equal("关闭表格", lab.t2.text);
+        var cells = new[] { "10", "12", "14", "16", "25", "20" };
+        for (int i = 0; i < 6; i++) Type(lab.input[i], cells[i]);
+        Type(lab.finaltwo[0], "6.1");
+        Type(lab.finaltwo[1], "1.2");
+        lab.CheckData();
+        Assert.Equal(new[] { "right", "right", "right", "right", "wrong", "right" }, lab.input.Select(Mark));
+        Assert.False(Shown(lab.myObjs[0]));
+        Type(lab.input[4], "18");
+        lab.CheckData();
+        Assert.True(lab.myObjs.All(Shown));
+        Assert.Equal(new[] { "6.00mm", "6.00" }, lab.myText.Take(2).Select(t => t.text));
+        Assert.Equal(0.98f, float.Parse(lab.myText[2].text), 4);
+        Assert.Equal(new[] { "right", "wrong" }, lab.finaltwo.Select(Mark));
+
+        lab.LaJin();
+        Assert.Equal("模型复位", lab.lajint.text);
+        lab.LaJin();
+        Assert.Equal("模型拉近读数", lab.lajint.text);
+
+        lab.reSetAll();
+        StandInEngine.Run(1);
+        Assert.Equal(home, lab.fama[0].transform.position);
+        Assert.True(lab.fama[0].GetComponent<BoxCollider>().enabled);
+        Assert.Equal(3187, lab.duibiao.localPosition.y);
+        Assert.False(Shown(lab.ShowData));
+        Assert.Equal("", lab.input[0].transform.Find("Text").GetComponent<Text>().text);
+        HoldAt(lab.fama[2], hook);
+        Assert.False(lab.fama[2].GetComponent<BoxCollider>().enabled);
+        NoErrors();
+    }
 }
