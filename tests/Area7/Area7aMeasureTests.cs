@@ -214,4 +214,75 @@ public class Area7aMeasureTests : Area7aScene
         Assert.False(lab.fama[2].GetComponent<BoxCollider>().enabled);
         NoErrors();
     }
+
+    [Fact]
+    public void A7_07_ExpansionHeatsTheRodShowsTheTemperatureAndStepsOnCorrectReadings()
+    {
+        var loop = Loop();
+        var lab = Add<ar_wulishiyan_jinshupengzhangxishu>(loop);
+        lab.MetelBar = Part(loop, "Bar");
+        lab.Mechine = Part(loop, "Pointer").transform;
+        lab.Shenchang = Part(loop, "Brace");
+        lab.hot = Part(loop, "Heater").AddComponent<MeshRenderer>();
+        lab.hot.material = new Material(Shader.Find("Standard"));
+        lab.StartClolor = Color.white;
+        lab.OverClolor = Color.red;
+        lab.guang1 = Part(loop, "Light1");
+        lab.guang2 = Part(loop, "Light2");
+        lab.wendu = Mesh(Part(loop, "Thermometer"), "Label");
+        lab.rules1 = Part(loop, "Rule1");
+        lab.rules2 = Part(loop, "Rule2");
+        lab.allRulePos = Parts(loop, "RulePos", 9, i => new Vector3(0, i + 1, 0)).Select(g => g.transform).ToArray();
+        lab.FuncFrame = Ui(loop, "GongNengBtn/Frame");
+        lab.startCeShi = Btn(loop, "GongNengBtn/Frame/Start");
+        lab.ShowData = Ui(loop, "ShowData");
+        lab.ShowDataText = Text("Label", lab.FuncFrame.transform);
+        lab.Fangdajing = Ui(loop, "FangDaJing");
+        lab.WindowShow = Ui(loop, "WindowShow");
+        lab.allFields = Enumerable.Range(0, 9).Select(i => Cell("Field" + i, lab.ShowData.transform)).ToArray();
+        lab.allWenDu = Enumerable.Range(0, 9).Select(i => Text("WenDu" + i, lab.ShowData.transform)).ToArray();
+        lab.MinArray = new[] { 29.5f, 30.8f };
+        lab.MaxArray = new[] { 29.7f, 31f };
+        Begin(loop);
+        Assert.Equal(1, lab.MetelBar.transform.localScale.z);
+        Assert.Equal(1.0198f, lab.Shenchang.transform.localScale.x, 4);
+
+        Menu(loop, 3);
+        Assert.True(Shown(lab.FuncFrame) && !Shown(lab.ShowData) && !Shown(lab.WindowShow));
+        lab.StartExperimemt();
+        Assert.False(lab.startCeShi.enabled);
+        Assert.Equal(1.001f, lab.MetelBar.transform.localScale.z, 5);
+        Assert.Equal(0.433f, lab.Mechine.localEulerAngles.x, 3);
+        Assert.Equal("29.6", lab.allWenDu[0].text);
+        StandInEngine.Run(1.5f);
+        Assert.True(Shown(lab.guang2) && Shown(lab.wendu));
+        StandInEngine.Run(0.6f);
+        Assert.Equal("29.6°", lab.wendu.text);
+        Assert.Equal(Color.red, lab.hot.material.color);
+        Assert.True(Shown(lab.rules1) && !Shown(lab.guang1) && lab.startCeShi.enabled);
+        StandInEngine.Run(5.1f);
+        Assert.Equal(1, lab.rules1.transform.position.y, 3);
+        Assert.True(Shown(lab.ShowData));
+        Assert.Equal("关闭数据", lab.ShowDataText.text);
+
+        Func<GameObject, string, string> check = (f, typed) => { Type(f, typed); lab.CheckOne(); return Mark(f); };
+        Assert.Equal("wrong", check(lab.allFields[0], "29.7"));
+        Assert.Equal("right", check(lab.allFields[0], "29.6"));
+        lab.StartExperimemt();
+        StandInEngine.Run(7.3f);
+        Assert.Equal("30.9", lab.allWenDu[1].text);
+        Assert.Equal("30.9°", lab.wendu.text);
+        Assert.Equal(2, lab.rules1.transform.position.y, 3);
+        Assert.Equal(1.002f, lab.MetelBar.transform.localScale.z, 5);
+        Assert.Equal("right", check(lab.allFields[1], "30.9"));
+        lab.CloseOrOpenData();
+        Assert.False(Shown(lab.ShowData));
+
+        Menu(loop, 1);
+        Assert.Equal(1, lab.rules1.transform.position.y, 3);
+        Assert.Equal(Color.white, lab.hot.material.color);
+        Assert.Equal("请输入", lab.allFields[0].transform.Find("Text").GetComponent<Text>().text);
+        Assert.Equal("", lab.allWenDu[1].text);
+        NoErrors();
+    }
 }
