@@ -1,0 +1,112 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The instrument labs: A7.09 micrometer, A7.10 oscilloscope, A7.11 viscosity, A7.12 caliper.
+public class Area7aInstrumentTests : Area7aScene
+{
+    static void HoldAt(GameObject g, Vector3 at)
+    {
+        StandInEngine.PointerDown(g);
+        g.transform.position = at;
+        StandInEngine.Step();
+        StandInEngine.PointerUp(g);
+        StandInEngine.Step();
+    }
+
+    static GameObject Trigger(GameObject g)
+    {
+        g.AddComponent<BoxCollider>().isTrigger = true;
+        g.AddComponent<Rigidbody>();
+        return g;
+    }
+
+    // one-finger swipe frames, up (+1) or down (-1)
+    static void Swipe(float y, int frames)
+    {
+        StandInEngine.SetTouches(new Touch { phase = TouchPhase.Moved });
+        StandInEngine.SetAxis("Mouse Y", y);
+        for (int i = 0; i < frames; i++) StandInEngine.Step();
+        StandInEngine.SetTouches();
+        StandInEngine.SetAxis("Mouse Y", 0);
+    }
+
+    [Fact]
+    public void A7_09_MicrometerTakesTheWireTurnsTheThimbleToTheStopAndChecksTheReading()
+    {
+        var loop = Loop();
+        Add<DraSingleFingerLRUD>(loop);
+        var lab = Add<ar_wulishiyan_qianfenchi>(loop);
+        lab.rotate1 = Part(loop, "Thimble").transform;
+        lab.rotate1.gameObject.AddComponent<BoxCollider>();
+        lab.rotate2 = Part(loop, "Sleeve").transform;
+        lab.move = Part(loop, "Spindle").transform;
+        lab.valueMax = 50;
+        lab.TongSiObj = Part(loop, "TongSi");
+        lab.TongSiObj.AddComponent<BoxCollider>();
+        Part(loop, "tongsiBase").transform.localPosition = new Vector3(-5, 0, 0);
+        Part(loop, "tongsiTopos").transform.localPosition = new Vector3(0, 1, 0);
+        var hint = Trigger(Part(loop, "HintObj"));
+        hint.transform.localPosition = new Vector3(0, 3, 0);
+        lab.toMovePos = Part(loop, "CameraTo");
+        lab.toMovePos.transform.position = new Vector3(0, 2, -3);
+        lab.GongNengObj = Ui(loop, "GongNengBtn/Frame");
+        lab.InputValue = Text("Input", lab.GongNengObj.transform);
+        lab.CheckObj = Ui(loop, "Check");
+        lab.CheckText = Text("Text", lab.CheckObj.transform);
+        Begin(loop);
+
+        Menu(loop, 3);
+        Assert.True(Shown(lab.GongNengObj));
+        Assert.False(lab.rotate1.GetComponent<BoxCollider>().enabled);
+        Swipe(1, 5);
+        Assert.Equal(0, lab.baseValue);
+
+        HoldAt(lab.TongSiObj, hint.transform.position);
+        StandInEngine.Run(0.6f);
+        Assert.Equal(new Vector3(0, 1, 0), lab.TongSiObj.transform.localPosition);
+        Assert.True(lab.cutiao && lab.rotate1.GetComponent<BoxCollider>().enabled);
+        Assert.Equal(Wrapped("上下滑动屏幕转动微分筒来测量铜丝直径"), Tip(loop));
+
+        StandInEngine.PointerDown(lab.rotate1.gameObject);
+        Swipe(1, 10);
+        Assert.Equal(2, lab.baseValue, 3);
+        Assert.Equal(0.2f, lab.rotate1.localPosition.z, 3);
+        Assert.Equal(358, lab.rotate1.localEulerAngles.z, 3);
+        Swipe(-1, 20);
+        Assert.Equal(-2, lab.baseValue, 3);
+        Assert.Equal(-0.2f, lab.move.localPosition.z, 3);
+        Swipe(1, 2300);
+        Assert.InRange(lab.baseValue, 454, 454.2f);
+        Assert.Equal(lab.baseValue / 10, lab.rotate1.localPosition.z, 3);
+        Assert.False(lab.cutiao);
+        Assert.Equal(Wrapped("读数，并填入输入框中并检查"), Tip(loop));
+        StandInEngine.PointerUp(lab.rotate1.gameObject);
+        StandInEngine.Run(2.1f);
+        Assert.Equal(new Vector3(0, 2, -3), loop.transform.Find("CameraManager/CameraFinger").position);
+        Assert.False(lab.canMove);
+
+        foreach (var (typed, shown) in new[] { ("5.07", "读数错误，请仔细读数"), ("5.0680", "请保留3位小数"), ("5.068", "读数正确！") })
+        {
+            lab.InputValue.text = typed;
+            lab.CheckEvents();
+            Assert.Equal(shown, lab.CheckText.text);
+        }
+        Assert.True(Shown(lab.CheckObj));
+        StandInEngine.Run(1.1f);
+        Assert.False(Shown(lab.CheckObj));
+        lab.InputValue.text = "abc";
+        Assert.Throws<FormatException>(() => lab.CheckEvents());
+        Assert.Equal("读数错误，请仔细读数", lab.CheckText.text);
+
+        lab.ReSet();
+        Assert.Equal(new Vector3(-5, 0, 0), lab.TongSiObj.transform.localPosition);
+        Assert.Equal(0, lab.rotate1.localPosition.z);
+        Assert.Equal("", lab.InputValue.text);
+        Menu(loop, 1);
+        Assert.Equal("请输入答案/mm", lab.InputValue.text);
+        NoErrors();
+    }
+}
