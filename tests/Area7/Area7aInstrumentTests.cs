@@ -109,4 +109,78 @@ public class Area7aInstrumentTests : Area7aScene
         Assert.Equal("请输入答案/mm", lab.InputValue.text);
         NoErrors();
     }
+
+    [Fact]
+    public void A7_10_OscilloscopePowersOnDrawsBothTracesAndStepsTheFrequencyRatios()
+    {
+        var loop = Loop();
+        var lab = Add<ar_wulishiyan_shiboqi>(loop);
+        var display = Part(loop, "Display");
+        var sprites = Enumerable.Range(0, 11).Select(i => new Sprite { name = i < 10 ? i.ToString() : "." }).ToArray();
+        for (int i = 0; i < 6; i++)
+        {
+            var digit = Go("Digit" + i, display.transform);
+            digit.AddComponent<Image>();
+            digit.AddComponent<shuzi>().allsprite = sprites;
+        }
+        lab.myCtr = Add<shuzictr>(display);
+        lab.myCtr.ani = Go("Ani", display.transform);
+        lab.DianYuan = Part(loop, "DianYuan");
+        lab.Anniu = Part(loop, "Anniu");
+        lab.linex = Part(loop, "LineX");
+        lab.liney = Part(loop, "LineY");
+        lab.sixlines = Enumerable.Range(0, 6).Select(i => Part(loop, "Figure" + i)).ToArray();
+        lab.xianLan = Part(loop, "Cable");
+        lab.ToCamPosMiddle = Part(loop, "CamMiddle");
+        lab.ToCamPosMiddle.transform.position = new Vector3(1, 1, -2);
+        lab.huadong = Part(loop, "HuaDong").transform;
+        lab.GongnengFrame = Ui(loop, "GongNengBtn/Frame");
+        lab.CamerAdd = Ui(loop, "CamerAdd");
+        lab.hintpl = Ui(loop, "HintPanel");
+        lab.bilv = Ui(loop, "BiLv");
+        lab.bilvText = Text("Text", Ui(loop, "BiLv/Ratio").transform);
+        lab.twohints = new[] { Ui(loop, "HintX"), Ui(loop, "HintY") };
+        Begin(loop);
+        Assert.False(Shown(lab.GongnengFrame) || Shown(lab.bilv));
+        Func<string> digits = () => string.Concat(display.GetComponentsInChildren<Image>().Select(d => d.sprite.name));
+
+        Menu(loop, 3);
+        StandInEngine.Step();
+        Assert.True(Shown(lab.GongnengFrame) && Shown(lab.twohints[0]) && !Shown(lab.myCtr.ani));
+        StandInEngine.Click(lab.DianYuan);
+        Assert.Equal("050.00", digits());
+        Assert.Equal(355, lab.linex.transform.localEulerAngles.z, 3);
+        StandInEngine.Run(3.1f);
+        Assert.Equal(0, lab.linex.transform.localEulerAngles.z, 3);
+        Assert.True(Shown(lab.myCtr.ani));
+        StandInEngine.Run(2);
+        Assert.Equal(5, lab.myCtr.ani.transform.localScale.x, 3);
+        Assert.True(Shown(lab.liney) && !Shown(lab.linex) && Shown(lab.twohints[1]));
+        StandInEngine.Run(3.1f);
+        Assert.True(Shown(lab.bilv) && Shown(lab.hintpl) && Shown(lab.CamerAdd) && !Shown(lab.xianLan));
+        Assert.Equal(Wrapped("依次点击调节频率按钮，调节CH2的频率，观察对应的李萨如图形"), Tip(loop));
+        StandInEngine.Run(1);
+        Assert.True(Shown(lab.xianLan));
+        Assert.Equal(new Vector3(1, 1, -2), loop.transform.Find("CameraManager/CameraFinger").position);
+
+        var ratios = new[] { ("1:1", "050.00"), ("1:2", "100.00"), ("1:3", "150.00"), ("2:3", "075.00"), ("3:2", "033.33"), ("2:1", "025.00"), ("1:1", "050.00") };
+        for (int i = 0; i < ratios.Length; i++)
+        {
+            StandInEngine.Click(lab.Anniu);
+            Assert.Equal("CH1与CH2频率之比为" + ratios[i].Item1, lab.bilvText.text);
+            Assert.Equal(ratios[i].Item2, digits());
+            Assert.Equal(lab.sixlines.Select((f, n) => n == i % 6), lab.sixlines.Select(Shown));
+        }
+
+        lab.HuaDongGuiWei();
+        Assert.Equal(new Vector3(0, -60, 0), lab.huadong.localPosition);
+        lab.ResetFor();
+        Assert.True(!Shown(lab.bilvText) && !Shown(lab.CamerAdd) && !Shown(lab.myCtr.ani) && Shown(lab.linex));
+        Assert.True(lab.sixlines.All(f => !Shown(f)));
+        StandInEngine.Click(lab.Anniu);
+        Assert.Equal("CH1与CH2频率之比为1:1", lab.bilvText.text);
+        Menu(loop, 1);
+        Assert.False(Shown(lab.GongnengFrame) || Shown(lab.bilv) || Shown(lab.xianLan));
+        NoErrors();
+    }
 }
