@@ -183,4 +183,97 @@ public class Area7aInstrumentTests : Area7aScene
         Assert.False(Shown(lab.GongnengFrame) || Shown(lab.bilv) || Shown(lab.xianLan));
         NoErrors();
     }
+
+    [Fact]
+    public void A7_11_ViscosityTimesThreeFallingBallsAndWorksOutTheResult()
+    {
+        UnityEngine.Random.InitState(7);
+        var loop = Loop();
+        var lab = Add<ar_wulishiyan_yetilianzhixishu>(loop);
+        lab.shanObj = new[] { 3f, -1f }.Select((y, i) =>
+        {
+            var gate = Trigger(Part(loop, "Gate" + i));
+            gate.transform.localPosition = new Vector3(0, y, 0);
+            gate.GetComponent<BoxCollider>().size = new Vector3(2, 0.2f, 2);
+            At(gate, "A/B/Flash").AddComponent<MeshRenderer>();
+            return gate;
+        }).ToArray();
+        lab.xiaoGangQiu = Enumerable.Range(0, 3).Select(i =>
+        {
+            var ball = Go("gangqiu", Part(loop, "Tray").transform);
+            ball.transform.localPosition = new Vector3(4 + i, -3, 0);
+            Go("NieZi", ball.transform);
+            ball.AddComponent<BoxCollider>().size = Vector3.one * 0.2f;
+            ball.AddComponent<Rigidbody>();
+            return ball;
+        }).ToArray();
+        var drop = Trigger(Part(loop, "dropobj"));
+        drop.transform.localPosition = new Vector3(0, 6, 0);
+        Part(loop, "dropDownStartPos").transform.localPosition = new Vector3(0, 5, 0);
+        Part(loop, "dropDownOverPos").transform.localPosition = new Vector3(0, -3, 0);
+        Part(loop, "dropDownOverPos2").transform.localPosition = new Vector3(0.3f, -3, 0);
+        Part(loop, "dropDownOverPos3").transform.localPosition = new Vector3(-0.3f, -3, 0);
+        lab.TimeText = Mesh(Part(loop, "Timer"), "Text");
+        lab.gongnengList = Ui(loop, "GongNengBtn/List");
+        lab.jisuantext = Text("Label", lab.gongnengList.transform);
+        lab.JiSuanChuangKou = Ui(loop, "Window");
+        lab.allText = Enumerable.Range(0, 6).Select(i => Text("Value" + i, lab.JiSuanChuangKou.transform)).ToArray();
+        lab.gongShiAni = new[] { Go("Formula", lab.JiSuanChuangKou.transform) };
+        lab.input = Text("Input", lab.JiSuanChuangKou.transform);
+        lab.CheckObj = Ui(loop, "Check");
+        lab.CheckData = Text("Text", lab.CheckObj.transform);
+        Begin(loop);
+
+        Menu(loop, 3);
+        StandInEngine.Step();
+        Assert.True(Shown(lab.gongnengList) && !Shown(lab.JiSuanChuangKou));
+        var ball = lab.xiaoGangQiu[0];
+        var home = ball.transform.position;
+        HoldAt(ball, new Vector3(3, 3, 0));
+        Assert.Equal(home, ball.transform.position);
+
+        var flash = lab.shanObj[0].transform.Find("A/B").gameObject;
+        var times = new float[3];
+        for (int i = 0; i < 3; i++)
+        {
+            HoldAt(lab.xiaoGangQiu[i], drop.transform.position);
+            StandInEngine.Run(1.6f);
+            Assert.True(Shown(flash));
+            var start = float.Parse(lab.TimeText.text.Substring(3).TrimEnd('s'));
+            Assert.InRange(start, 10, 10.99f);
+            StandInEngine.Run(2);
+            Assert.False(Shown(flash));
+            times[i] = float.Parse(lab.TimeText.text.Substring(3).TrimEnd('s')) - start;
+            Assert.InRange(times[i], 39.01f, 40.99f);
+            Assert.Equal(times[i].ToString("f2"), lab.allText[i].text);
+            Assert.True(Shown(lab.JiSuanChuangKou));
+        }
+        Assert.Equal(new Vector3(-0.3f, -3, 0), lab.xiaoGangQiu[2].transform.localPosition);
+        var average = (times[0] + times[1] + times[2]) / 3;
+        Assert.Equal(average, float.Parse(lab.allText[3].text), 1);
+        Assert.True(Shown(lab.gongShiAni[0]));
+        Assert.Equal(average * 0.01665f, float.Parse(lab.allText[4].text), 2);
+        Assert.Equal(average * 0.01665f - 0.6f, float.Parse(lab.allText[5].text), 2);
+
+        foreach (var (typed, shown) in new[] { ((average * 0.01665f).ToString("0.000"), "输入正确"), ("1", "输入错误") })
+        {
+            lab.input.text = typed;
+            lab.Check();
+            Assert.Equal(shown, lab.CheckData.text);
+        }
+        Assert.True(Shown(lab.CheckObj));
+        StandInEngine.Run(0.6f);
+        Assert.False(Shown(lab.CheckObj));
+        lab.input.text = "";
+        lab.Check();
+        Assert.False(Shown(lab.CheckObj));
+
+        lab.CloseJiSuanChuangKou();
+        Assert.Equal("打开数据", lab.jisuantext.text);
+        lab.Reset();
+        Assert.Equal(home, ball.transform.position);
+        Assert.True(lab.allText.All(t => t.text == ""));
+        Assert.Equal(0, lab.indexJiShu);
+        NoErrors();
+    }
 }
