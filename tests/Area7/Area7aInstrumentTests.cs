@@ -276,4 +276,79 @@ public class Area7aInstrumentTests : Area7aScene
         Assert.Equal(0, lab.indexJiShu);
         NoErrors();
     }
+
+    static void SwipeX(float x, int frames)
+    {
+        StandInEngine.SetTouches(new Touch { phase = TouchPhase.Moved });
+        StandInEngine.SetAxis("Mouse X", x);
+        for (int i = 0; i < frames; i++) StandInEngine.Step();
+        StandInEngine.SetTouches();
+        StandInEngine.SetAxis("Mouse X", 0);
+    }
+
+    [Fact]
+    public void A7_12_CaliperTakesTheCoinClosesTheJawAndChecksTheReading()
+    {
+        var loop = Loop();
+        Add<DraSingleFingerLRUD>(loop);
+        var lab = Add<ar_wulishiyan_youbiaokachi>(loop);
+        lab.coin = Part(loop, "Coin");
+        lab.coin.transform.localPosition = new Vector3(3, -2, 0);
+        lab.coin.AddComponent<BoxCollider>();
+        lab.coin.AddComponent<Rigidbody>();
+        var hit = Trigger(Part(loop, "hitpos"));
+        hit.transform.localPosition = new Vector3(0, 1, 0);
+        lab.huadongkuai = Part(loop, "Jaw");
+        lab.huadongkuai.transform.localPosition = new Vector3(-3, 0, 0);
+        lab.topos = Part(loop, "CameraTo");
+        lab.topos.transform.position = new Vector3(0, 1, -4);
+        lab.suoDingAni = Part(loop, "Lock").AddComponent<Animator>();
+        lab.gongNengBtn = Ui(loop, "GongNengBtn/Frame");
+        lab.input = Text("Input", lab.gongNengBtn.transform);
+        lab.Result = Ui(loop, "Result");
+        lab.resultText = Text("Text", lab.Result.transform);
+        Begin(loop);
+
+        Menu(loop, 3);
+        Assert.True(Shown(lab.gongNengBtn));
+        SwipeX(-1, 5);
+        Assert.Equal(-3, lab.huadongkuai.transform.localPosition.x);
+
+        HoldAt(lab.coin, hit.transform.position + Vector3.right * 0.3f);
+        Assert.Equal(hit.transform.position, lab.coin.transform.position);
+        Assert.Equal(Wrapped("左右滑动游标，测量硬币"), Tip(loop));
+        DragTo(lab.coin, Vector3.zero);
+        Assert.Equal(hit.transform.position, lab.coin.transform.position);
+
+        StandInEngine.PointerDown(lab.huadongkuai);
+        SwipeX(1, 4);
+        Assert.Equal(-0.2f, lab.huadongkuai.transform.localPosition.x, 4);
+        SwipeX(-1, 20);
+        Assert.Equal(0.5f, lab.huadongkuai.transform.localPosition.x, 4);
+        Assert.True(lab.suoDingAni.GetCurrentAnimatorStateInfo(0).IsName("suoding"));
+        Assert.Equal(Wrapped("读取游标卡尺的读数，将数据填入输入框并检查。"), Tip(loop));
+        SwipeX(1, 4);
+        Assert.Equal(0.5f, lab.huadongkuai.transform.localPosition.x, 4);
+        StandInEngine.PointerUp(lab.huadongkuai);
+        StandInEngine.Run(2.1f);
+        Assert.Equal(new Vector3(0, 1, -4), loop.transform.Find("CameraManager/CameraFinger").position);
+        Assert.Equal(10, Fov(loop), 1);
+
+        foreach (var (typed, shown) in new[] { ("25.03", "读数错误"), ("abc", "读数错误"), ("25.04", "读数正确"), ("25.02", "读数正确") })
+        {
+            lab.input.text = typed;
+            lab.CheckResult();
+            Assert.Equal(shown, lab.resultText.text);
+        }
+        Assert.True(Shown(lab.Result));
+        StandInEngine.Run(0.6f);
+        Assert.False(Shown(lab.Result));
+
+        Menu(loop, 1);
+        Assert.Equal(new Vector3(3, -2, 0), lab.coin.transform.localPosition);
+        Assert.Equal(-3, lab.huadongkuai.transform.localPosition.x);
+        Assert.Equal("请输入答案/g", lab.input.text);
+        Assert.True(lab.suoDingAni.GetCurrentAnimatorStateInfo(0).IsName("none"));
+        NoErrors();
+    }
 }
