@@ -149,6 +149,10 @@ public class Area7aMeasureTests : Area7aScene
         lab.ShowData.SetActive(false);
         Begin(loop);
 
+        // left before the spring has settled, then entered again
+        Menu(loop, 3);
+        Menu(loop, 1);
+        Assert.False(Shown(lab.gongnengBtn) || Shown(lab.renderCam));
         Menu(loop, 3);
         Assert.True(Shown(lab.gongnengBtn) && Shown(lab.renderCam) && Shown(lab.AniWindows));
         StandInEngine.Run(3);
