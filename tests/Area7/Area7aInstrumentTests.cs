@@ -7,32 +7,6 @@ using Xunit;
 // The instrument labs: A7.09 micrometer, A7.10 oscilloscope, A7.11 viscosity, A7.12 caliper.
 public class Area7aInstrumentTests : Area7aScene
 {
-    static void HoldAt(GameObject g, Vector3 at)
-    {
-        StandInEngine.PointerDown(g);
-        g.transform.position = at;
-        StandInEngine.Step();
-        StandInEngine.PointerUp(g);
-        StandInEngine.Step();
-    }
-
-    static GameObject Trigger(GameObject g)
-    {
-        g.AddComponent<BoxCollider>().isTrigger = true;
-        g.AddComponent<Rigidbody>();
-        return g;
-    }
-
-    // one-finger swipe frames, up (+1) or down (-1)
-    static void Swipe(float y, int frames)
-    {
-        StandInEngine.SetTouches(new Touch { phase = TouchPhase.Moved });
-        StandInEngine.SetAxis("Mouse Y", y);
-        for (int i = 0; i < frames; i++) StandInEngine.Step();
-        StandInEngine.SetTouches();
-        StandInEngine.SetAxis("Mouse Y", 0);
-    }
-
     [Fact]
     public void A7_09_MicrometerTakesTheWireTurnsTheThimbleToTheStopAndChecksTheReading()
     {
@@ -61,7 +35,7 @@ public class Area7aInstrumentTests : Area7aScene
         Menu(loop, 3);
         Assert.True(Shown(lab.GongNengObj));
         Assert.False(lab.rotate1.GetComponent<BoxCollider>().enabled);
-        Swipe(1, 5);
+        Swipe("Mouse Y", 1, 5);
         Assert.Equal(0, lab.baseValue);
 
         HoldAt(lab.TongSiObj, hint.transform.position);
@@ -71,14 +45,14 @@ public class Area7aInstrumentTests : Area7aScene
         Assert.Equal(Wrapped("上下滑动屏幕转动微分筒来测量铜丝直径"), Tip(loop));
 
         StandInEngine.PointerDown(lab.rotate1.gameObject);
-        Swipe(1, 10);
+        Swipe("Mouse Y", 1, 10);
         Assert.Equal(2, lab.baseValue, 3);
         Assert.Equal(0.2f, lab.rotate1.localPosition.z, 3);
         Assert.Equal(358, lab.rotate1.localEulerAngles.z, 3);
-        Swipe(-1, 20);
+        Swipe("Mouse Y", -1, 20);
         Assert.Equal(-2, lab.baseValue, 3);
         Assert.Equal(-0.2f, lab.move.localPosition.z, 3);
-        Swipe(1, 2300);
+        Swipe("Mouse Y", 1, 2300);
         Assert.InRange(lab.baseValue, 454, 454.2f);
         Assert.Equal(lab.baseValue / 10, lab.rotate1.localPosition.z, 3);
         Assert.False(lab.cutiao);
@@ -277,15 +251,6 @@ public class Area7aInstrumentTests : Area7aScene
         NoErrors();
     }
 
-    static void SwipeX(float x, int frames)
-    {
-        StandInEngine.SetTouches(new Touch { phase = TouchPhase.Moved });
-        StandInEngine.SetAxis("Mouse X", x);
-        for (int i = 0; i < frames; i++) StandInEngine.Step();
-        StandInEngine.SetTouches();
-        StandInEngine.SetAxis("Mouse X", 0);
-    }
-
     [Fact]
     public void A7_12_CaliperTakesTheCoinClosesTheJawAndChecksTheReading()
     {
@@ -311,7 +276,7 @@ public class Area7aInstrumentTests : Area7aScene
 
         Menu(loop, 3);
         Assert.True(Shown(lab.gongNengBtn));
-        SwipeX(-1, 5);
+        Swipe("Mouse X", -1, 5);
         Assert.Equal(-3, lab.huadongkuai.transform.localPosition.x);
 
         HoldAt(lab.coin, hit.transform.position + Vector3.right * 0.3f);
@@ -321,13 +286,13 @@ public class Area7aInstrumentTests : Area7aScene
         Assert.Equal(hit.transform.position, lab.coin.transform.position);
 
         StandInEngine.PointerDown(lab.huadongkuai);
-        SwipeX(1, 4);
+        Swipe("Mouse X", 1, 4);
         Assert.Equal(-0.2f, lab.huadongkuai.transform.localPosition.x, 4);
-        SwipeX(-1, 20);
+        Swipe("Mouse X", -1, 20);
         Assert.Equal(0.5f, lab.huadongkuai.transform.localPosition.x, 4);
         Assert.True(lab.suoDingAni.GetCurrentAnimatorStateInfo(0).IsName("suoding"));
         Assert.Equal(Wrapped("读取游标卡尺的读数，将数据填入输入框并检查。"), Tip(loop));
-        SwipeX(1, 4);
+        Swipe("Mouse X", 1, 4);
         Assert.Equal(0.5f, lab.huadongkuai.transform.localPosition.x, 4);
         StandInEngine.PointerUp(lab.huadongkuai);
         StandInEngine.Run(2.1f);

@@ -83,25 +83,6 @@ public class Area7aMeasureTests : Area7aScene
         NoErrors();
     }
 
-    static GameObject[] Parts(GameObject loop, string name, int n, Func<int, Vector3> at = null)
-    {
-        return Enumerable.Range(0, n).Select(i =>
-        {
-            var g = Part(loop, name + i);
-            if (at != null) g.transform.localPosition = at(i);
-            return g;
-        }).ToArray();
-    }
-
-    static void HoldAt(GameObject g, Vector3 at)
-    {
-        StandInEngine.PointerDown(g);
-        g.transform.position = at;
-        StandInEngine.Step();
-        StandInEngine.PointerUp(g);
-        StandInEngine.Step();
-    }
-
     [Fact]
     public void A7_06_JollyBalanceStretchesTheSpringPerWeightAndChecksTheTable()
     {

@@ -95,6 +95,45 @@ public abstract class Area7aScene : SceneTest
         StandInEngine.Step();
     }
 
+    protected static GameObject[] Parts(GameObject loop, string name, int n, Func<int, Vector3> at = null)
+    {
+        return Enumerable.Range(0, n).Select(i =>
+        {
+            var g = Part(loop, name + i);
+            if (at != null) g.transform.localPosition = at(i);
+            return g;
+        }).ToArray();
+    }
+
+    protected static GameObject Trigger(GameObject g)
+    {
+        g.AddComponent<BoxCollider>().isTrigger = true;
+        g.AddComponent<Rigidbody>();
+        return g;
+    }
+
+    // held, moved there (as the drag moves it) for a physics frame, then let go
+    protected static void HoldAt(GameObject g, Vector3 at)
+    {
+        StandInEngine.PointerDown(g);
+        g.transform.position = at;
+        StandInEngine.Step();
+        StandInEngine.PointerUp(g);
+        StandInEngine.Step();
+    }
+
+    // one-finger swipe frames along an axis
+    protected static void Swipe(string axis, float value, int frames)
+    {
+        StandInEngine.SetTouches(new Touch { phase = TouchPhase.Moved });
+        StandInEngine.SetAxis(axis, value);
+        for (int i = 0; i < frames; i++) StandInEngine.Step();
+        StandInEngine.SetTouches();
+        StandInEngine.SetAxis(axis, 0);
+    }
+
+    protected static bool In(Animator a, string state) { return a.GetCurrentAnimatorStateInfo(0).IsName(state); }
+
     // an answer cell: child 0 "Text", children 2 and 3 the wrong and right marks (Image)
     protected static GameObject Cell(string name, Transform parent)
     {

@@ -8,8 +8,6 @@ using Xunit;
 // light, A7.13 engine cycle.
 public class Area7aShowTests : Area7aScene
 {
-    static bool In(Animator a, string state) { return a.GetCurrentAnimatorStateInfo(0).IsName(state); }
-
     // every empty public field of the balance gets what the Inspector holds there
     static TianPingManager Balance(GameObject loop)
     {
