@@ -25,6 +25,8 @@ public class ar_shuxue_JiSuanNiJuZhen : MonoBehaviour
     ar_shuxue_ShanShuoAndEvent[] aBig;
     ar_shuxue_ShanShuoAndEvent[] aBigDes;
     ar_shuxue_ShanShuoAndEvent[] aBigBack;
+    //大元素的初始位置，重播时回位
+    Vector3[] aBigPos;
 
     public GameObject PanelHintWindows;//弹出提示窗口
 
@@ -359,8 +361,8 @@ public class ar_shuxue_JiSuanNiJuZhen : MonoBehaviour
     public int[] JiSuanNiXuJuZhen(int[] input, int index)
     {
         // Returns the minor's four entries ordered {a, d, b, c}, so a*d - b*c is the minor. For
-        // index 5 the order {input[0], input[7], input[6], input[1]} still gives 0*7 - 6*1,
-        // matching JiSuanJuZhen.
+        // index 5 the order {input[0], input[7], input[1], input[6]} gives 0*7 - 1*6, matching
+        // JiSuanJuZhen.
         int[] result = new int[4];
         if (inputKeys.Length < 9)
         {
@@ -396,7 +398,7 @@ public class ar_shuxue_JiSuanNiJuZhen : MonoBehaviour
         }
         if (index == 5)
         {
-            result = new int[] { input[0], input[7], input[6], input[1] };
+            result = new int[] { input[0], input[7], input[1], input[6] };
             return result;
         }
         if (index == 6)
@@ -792,6 +794,7 @@ public class ar_shuxue_JiSuanNiJuZhen : MonoBehaviour
         {
             aSmall[a].gameObject.SetActive(false);
             aBig[a].gameObject.SetActive(false);
+            aBig[a].transform.position = aBigPos[a];
             aBigDes[a].gameObject.SetActive(false);
             aBigBack[a].gameObject.SetActive(false);
         }
@@ -807,12 +810,14 @@ public class ar_shuxue_JiSuanNiJuZhen : MonoBehaviour
         aBigBack = parentaBigBack.GetComponentsInChildren<ar_shuxue_ShanShuoAndEvent>();
         aBig = new ar_shuxue_ShanShuoAndEvent[16];
         aBigDes = new ar_shuxue_ShanShuoAndEvent[16];
+        aBigPos = new Vector3[16];
         for (int a = 0; a < 16; a++)
         {
             // parentaBig must hold 32 children: the first 16 are the moving items and the next 16
             // are their destinations.
             aBig[a] = parentaBig.transform.GetChild(a).GetComponent<ar_shuxue_ShanShuoAndEvent>();
             aBigDes[a] = parentaBig.transform.GetChild(a + 16).GetComponent<ar_shuxue_ShanShuoAndEvent>();
+            aBigPos[a] = aBig[a].transform.position;
         }
     }
     void ToRedResoveIma()
@@ -1005,9 +1010,9 @@ public class ar_shuxue_JiSuanNiJuZhen : MonoBehaviour
         resultThree[1].text = jiedian[2].ToString();
         resultThree[2].text = jiedian[3].ToString();
         resultThree[3].text = jiedian[1].ToString();
-        // With the {a, d, b, c} layout, jiedian[0]*jiedian[3] - jiedian[1]*jiedian[2] is a*c -
-        // d*b, which is not the a*d - b*c computed in JiSuanJuZhen.
-        int num = jiedian[0] * jiedian[3] - jiedian[1] * jiedian[2];
+        // With the {a, d, b, c} layout, jiedian[0]*jiedian[1] - jiedian[2]*jiedian[3] is the
+        // a*d - b*c computed in JiSuanJuZhen.
+        int num = jiedian[0] * jiedian[1] - jiedian[2] * jiedian[3];
         resultJieGuo.text = num + "";
         resultJieGuo.gameObject.SetActive(true);
         #endregion
