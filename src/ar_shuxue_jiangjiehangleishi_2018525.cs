@@ -136,7 +136,8 @@ public class ar_shuxue_jiangjiehangleishi_2018525 : MonoBehaviour
     /// </summary>
     IEnumerator ShowPanelSound()
     {
-        Text moveText = resultPanel.GetComponentInChildren<Text>();
+        // The panel is still hidden here, so the search includes inactive children.
+        Text moveText = resultPanel.GetComponentInChildren<Text>(true);
         moveText.text = string.Empty;
         moveText.text = FxManager.Text("从以上按照不同行、不同列分别展开的计算结果看，选择有较多零元素的行或列来展开计算，可以减少很多计算量。所以，利用行列式的性质把行列式的某一行或列化为只含有一个非零元素的行或列，然后再将行列式按该行或列展开计算，可以减少较多计算量。此方法称为降阶法。即降阶法的优势就是可以减少较多计算量。", 35);
         FxManager.ShowText("ShowText", moveText, moveText.text, 33);

@@ -31,6 +31,16 @@ public abstract class Area6Scene : SceneTest
         return a;
     }
 
+    // the lesson's sound manager: one child AudioSource per named clip
+    protected static WxlSoundManager Sounds(params string[] names)
+    {
+        var g = Go("SoundManager");
+        foreach (var n in names) Audio(Go(n, g.transform));
+        return WxlManagerCtrl.SoundManager = g.AddComponent<WxlSoundManager>();
+    }
+
+    protected static bool Playing(WxlSoundManager m, string name) { return m.transform.Find(name).GetComponent<AudioSource>().isPlaying; }
+
     // a keypad field: a Button with a child "Text"
     protected static T Field<T>(string name, Transform parent) where T : Component
     {
@@ -38,6 +48,28 @@ public abstract class Area6Scene : SceneTest
         Text("Text", b.transform);
         return b.gameObject.AddComponent<T>();
     }
+
+    // empties a private static collection of a src class, which outlives StandInEngine.Reset
+    protected static void ClearStatic(System.Type type, string field)
+    {
+        var v = type.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).GetValue(null);
+        v.GetType().GetMethod("Clear").Invoke(v, null);
+    }
+
+    protected static void SetStatic(System.Type type, string field, object value)
+    {
+        type.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).SetValue(null, value);
+    }
+
+    // a model group whose children grow one by one
+    protected static GameObject Parts(string name, Transform parent, int n = 3, bool active = true)
+    {
+        var g = Go(name, parent, active);
+        Gos(g.transform, name + "_", n);
+        return g;
+    }
+
+    protected static bool[] Shown(GameObject parent) { return parent.transform.Cast<Transform>().Select(x => x.gameObject.activeSelf).ToArray(); }
 
     protected static bool On(params GameObject[] g) { return g.All(x => x.activeSelf); }
     protected static bool Off(params GameObject[] g) { return g.All(x => !x.activeSelf); }
