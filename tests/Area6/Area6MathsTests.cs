@@ -403,4 +403,161 @@ public class Area6MathsTests : Area6Scene
         Assert.Equal(new[] { true, false, false }, Shown(c.m_RongHeQuan));
         NoErrors();
     }
+
+    [Fact]
+    public void A6_09_InversionNumberCountsEachEntryAndSumsAfterTheNinth()
+    {
+        var root = Go("NiXuShu", null, false);
+        var t = root.transform;
+        var c = root.AddComponent<ar_shuxue_nixushu>();
+        c.keys = Enumerable.Range(0, 9).Select(i => Text("Text", Img("Field" + i, t).transform)).ToArray();
+        var play = Img("PlayBtn", t).gameObject.AddComponent<Button>();
+        var clear = Img("Clear", t).gameObject.AddComponent<Button>();
+        c.myText = Enumerable.Range(0, 6).Select(i => Text("myText" + i, t)).ToArray();
+        c.BtnColor = new[] { Spr("done"), Spr("current"), Spr("todo") };
+        c.PlayColor = new[] { Spr("clear"), Spr("shown") };
+        c.bgSounds = Audio(Go("bg", t));
+        c.PanelHintWindows = Go("Hint", t, false);
+        c.panel = Img("panel", t).transform;
+        c.close = new[] { Text("close", t) };
+        c.ScaleBg = Go("ScaleBg", t, false);
+        root.SetActive(true);
+        StandInEngine.Step();
+        Assert.True(c.bgSounds.isPlaying);
+        string Field(int i) { return c.keys[i].GetComponentInParent<Image>().sprite?.name; }
+
+        for (int i = 0; i < 9; i++)
+        {
+            c.keys[i].text = (9 - i).ToString();
+            StandInEngine.Click(play.gameObject);
+            Assert.Equal(new[] { (9 - i).ToString(), i.ToString(), i.ToString() }, c.myText.Take(3).Select(x => x.text).ToArray());
+            if (i == 4) Assert.Equal(new[] { "done", "current", "todo" }, new[] { Field(3), Field(4), Field(5) });
+            if (i < 8) Assert.Equal("", c.myText[5].text);
+        }
+        Assert.Equal(new[] { "T=0+1+2+3+4+5+6+7+8", " =36" }, new[] { c.myText[4].text, c.myText[5].text });
+        Assert.Equal(new[] { "clear", "shown" }, new[] { play.GetComponent<Image>().sprite.name, clear.GetComponent<Image>().sprite.name });
+
+        StandInEngine.Click(clear.gameObject);
+        Assert.True(c.keys.All(k => k.text == "") && c.myText[5].text == "" && Field(0) == "todo");
+        var entries = new[] { "2", "1", "3", "4", "5", "6", "7", "8", "9" };
+        for (int i = 0; i < 9; i++) { c.keys[i].text = entries[i]; StandInEngine.Click(play.gameObject); }
+        Assert.Equal(new[] { "T=0+1+0+0+0+0+0+0+0", " =1" }, new[] { c.myText[4].text, c.myText[5].text });
+
+        c.ScaleBtn();
+        StandInEngine.Run(1.1f);
+        Assert.Equal(new Vector3(1.2f, 1.2f, 1), c.panel.localScale);
+        Assert.True(c.ScaleBg.activeSelf && !c.close[0].gameObject.activeSelf && !c.panel.GetComponent<Image>().enabled);
+        c.ScaleBtn();
+        StandInEngine.Run(1.1f);
+        Assert.Equal(new Vector3(250, 0, 0), c.panel.localPosition);
+        Assert.True(!c.ScaleBg.activeSelf && c.panel.GetComponent<Image>().enabled);
+        NoErrors();
+    }
+
+    [Fact]
+    public void A6_09_OnlyWholeNumbersOneToNinetyNineAreTaken()
+    {
+        var root = Go("NiXuShu");
+        var t = root.transform;
+        Img("PlayBtn", t).gameObject.AddComponent<Button>();
+        Img("Clear", t).gameObject.AddComponent<Button>();
+        var c = root.AddComponent<ar_shuxue_nixushu>();
+        c.keys = Enumerable.Range(0, 9).Select(i => Text("Text", Img("Field" + i, t).transform)).ToArray();
+        c.myText = Enumerable.Range(0, 6).Select(i => Text("myText" + i, t)).ToArray();
+        c.BtnColor = new[] { Spr("done"), Spr("current"), Spr("todo") };
+        c.PlayColor = new[] { Spr("clear"), Spr("shown") };
+        c.PanelHintWindows = Go("Hint", t, false);
+        StandInEngine.Step();
+        var play = GameObject.Find("PlayBtn");
+        c.keys[0].text = "5";
+        StandInEngine.Click(play);
+        foreach (var bad in new[] { "0", "100", "2.5", "", "x" })
+        {
+            c.keys[1].text = bad;
+            StandInEngine.Click(play);
+            Assert.Equal("", c.keys[1].text);
+            Assert.True(c.PanelHintWindows.activeSelf);
+            Assert.Equal("5", c.myText[0].text);
+            StandInEngine.Run(1.6f);
+            Assert.False(c.PanelHintWindows.activeSelf);
+        }
+        c.keys[1].text = "99";
+        StandInEngine.Click(play);
+        Assert.Equal(new[] { "99", "0" }, new[] { c.myText[0].text, c.myText[1].text });
+        NoErrors();
+    }
+
+    [Fact]
+    public void A6_10_EachPartialDerivativeShowsItsSurfaceAndHomesTheView()
+    {
+        var finger = Rig("CameraFinger", null, Vector3.zero, 0, 0);
+        var cam = finger.transform.Find("CameraCtr(UPDown)/Main Camera").gameObject.AddComponent<Camera>();
+        var look = finger.AddComponent<LookObjHelper>();
+        look.m_LeftRight = finger;
+        look.m_Camera = cam.gameObject;
+        var root = Go("PianDaoShu");
+        var t = root.transform;
+        var c = root.AddComponent<ar_shuxue_piandaoshu_v1_s1_c1_t2017_9_26>();
+        c.m_MainAnimaotr = Ani(Go("Main", t), 5, "MainAnimator", "Pian_1", "Pian_2");
+        c.m_AllState = Gos(t, "state", 2);
+        c.m_PianBtn1 = Button("Pian1", c.m_AllState[0].transform);
+        c.m_PianBtn2 = Button("Pian2", c.m_AllState[1].transform);
+        c.m_Result1 = Go("Result1", t);
+        c.m_Result2 = Go("Result2", t);
+        c.m_QuMian = Gos(t, "QuMian", 2);
+        c.backBtn = Button("Button", Go("Back", t).transform);
+        StandInEngine.Run(0.1f);
+        var back = c.backBtn.transform.parent.gameObject;
+        Assert.True(c.m_Result1.activeSelf && !c.m_Result2.activeSelf && On(c.m_AllState) && !back.activeSelf && c.m_QuMian[0].activeSelf && !c.m_QuMian[1].activeSelf);
+        Assert.True(In(c.m_MainAnimaotr, "MainAnimator"));
+        Assert.Equal(45f, finger.transform.eulerAngles.y, 3);
+        Assert.Equal(50f, cam.fieldOfView);
+
+        StandInEngine.Click(c.m_PianBtn2.gameObject);
+        StandInEngine.Step();
+        Assert.True(!c.m_Result1.activeSelf && c.m_Result2.activeSelf && Off(c.m_AllState) && back.activeSelf && !c.m_QuMian[0].activeSelf && c.m_QuMian[1].activeSelf);
+        Assert.True(In(c.m_MainAnimaotr, "Pian_2"));
+        Assert.Equal(new Vector3(22, 41, 0), new Vector3(Mathf.Round(finger.transform.eulerAngles.x), Mathf.Round(finger.transform.eulerAngles.y), 0));
+        Assert.Equal(27f, cam.fieldOfView);
+        c.CameraMove2();
+        StandInEngine.Run(0.6f);
+        Assert.Equal(new Vector3(15, 50, 0), new Vector3(Mathf.Round(finger.transform.localEulerAngles.x), Mathf.Round(finger.transform.localEulerAngles.y), 0));
+
+        StandInEngine.Click(c.backBtn.gameObject);
+        StandInEngine.Step();
+        Assert.True(On(c.m_AllState) && !back.activeSelf && c.m_QuMian[0].activeSelf && In(c.m_MainAnimaotr, "MainAnimator"));
+        Assert.Equal(45f, finger.transform.eulerAngles.y, 3);
+        Assert.Equal(50f, cam.fieldOfView);
+        StandInEngine.Click(c.m_PianBtn1.gameObject);
+        StandInEngine.Step();
+        Assert.True(c.m_Result1.activeSelf && !c.m_Result2.activeSelf && c.m_QuMian[0].activeSelf && In(c.m_MainAnimaotr, "Pian_1"));
+        Assert.Equal(50f, finger.transform.eulerAngles.y, 3);
+        NoErrors();
+    }
+
+    [Fact]
+    public void A6_11_ViewButtonsSlideTheMenuAndShowOneGroupBackHidesThemAfterASecond()
+    {
+        var root = Go("SinX");
+        var t = root.transform;
+        var c = root.AddComponent<ar_shuxue_sinxdemijishuzhankai_v1_s1_c1_t2017_9_15_17_58_04_w5>();
+        c.m_MenuGroup = Go("Menu", t);
+        var menu = Ani(c.m_MenuGroup, 1, "Left", "Right");
+        c.m_ChaKan = Enumerable.Range(0, 5).Select(i => Button("ChaKan" + i, c.m_MenuGroup.transform)).ToArray();
+        c.m_Group = Enumerable.Range(0, 5).Select(i => Go("Group" + i, t, false)).ToArray();
+        foreach (var g in c.m_Group) Ani(g, 1, "RightAll");
+        c.m_BackToMunu = c.m_Group.Select(g => Button("Back", g.transform)).ToArray();
+        StandInEngine.Step();
+
+        StandInEngine.Click(c.m_ChaKan[3].gameObject);
+        Assert.True(In(menu, "Left"));
+        Assert.Equal(new[] { false, false, false, true, false }, c.m_Group.Select(g => g.activeSelf).ToArray());
+        StandInEngine.Click(c.m_BackToMunu[3].gameObject);
+        Assert.True(In(menu, "Right") && In(c.m_Group[3].GetComponent<Animator>(), "RightAll") && c.m_Group[3].activeSelf);
+        StandInEngine.Run(1.05f);
+        Assert.True(Off(c.m_Group));
+        StandInEngine.Click(c.m_ChaKan[0].gameObject);
+        Assert.Equal(new[] { true, false, false, false, false }, c.m_Group.Select(g => g.activeSelf).ToArray());
+        NoErrors();
+    }
 }
