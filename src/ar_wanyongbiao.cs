@@ -252,7 +252,9 @@ public class ar_wanyongbiao : MonoBehaviour
         // Resets the slider to x = 0.2, which matches the "50Ω" label (30 + 100·0.2), and puts the
         // needle back at -45°, the zero mark used by ToRotate.
         huaKuaiObj.transform.localPosition = new Vector3(0.2f, 0, 0);
-        // HuaDongDianYa keeps its last value after this reset; only a drag updates it.
+        // The drag value and the resistance are reset with the slider, so they match "50Ω".
+        baseValue = 0.2f;
+        HuaDongDianYa = 50;
         huaKuaiText.text = "50Ω";
         rotate = -45;
         zhizhen.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, rotate));

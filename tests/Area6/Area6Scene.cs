@@ -41,6 +41,57 @@ public abstract class Area6Scene : SceneTest
 
     protected static bool Playing(WxlSoundManager m, string name) { return m.transform.Find(name).GetComponent<AudioSource>().isPlaying; }
 
+    // "GameLoop" as a Wxl lab lesson holds it: menu UI with btn_1..btn_4, sounds, camera rig, model
+    // (Model and ModelDo), tip box and backgrounds, with the hub's flags set as the Inspector sets
+    // them; it is left inactive so the lesson's own component and fields can be added first
+    protected static GameObject Lesson(params string[] sounds)
+    {
+        ArPcApkCtrl.State = 1;
+        var loop = Go("GameLoop", null, false);
+        var ui = At(loop, "UIManager/UI");
+        At(ui, "CanvasMenuCtr/Back");
+        Button("Button (1)", At(ui, "CanvasMenuCtr/Buttonbg/ChangeScene").transform);
+        var win = At(ui, "CanvasMenu/MainPanel/mian_windows");
+        Text("TitleText", win.transform);
+        Text("TitleTextScale", At(win, "mian_windowsAni").transform);
+        for (int i = 1; i <= 4; i++) Text("Text", Button("btn_" + i, At(win, "BtnParent").transform).transform);
+        foreach (var n in sounds.Concat(new[] { "BG" })) Audio(Go(n, At(loop, "SoundManager").transform), 2);
+        var cam = At(loop, "CameraManager/CameraFinger/Main Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>().fieldOfView = 40;
+        At(loop, "ModelManager/BaseModel/MoveObj").AddComponent<BoxCollider>();
+        At(loop, "ModelManager/BaseModel/MoveObj/Model");
+        At(loop, "ModelManager/BaseModel/MoveObj/ModelDo");
+        var tip = At(loop, "TipManager/Tip");
+        tip.AddComponent<Animator>();
+        Text("Text", tip.transform);
+        At(loop, "TipManager").AddComponent<WxlTipManager>().Tip = tip;
+        foreach (var bg in new[] { "AR", "Lab" }) At(loop, "BGManager/" + bg);
+        var hub = loop.AddComponent<WxlManagerCtrl>();
+        hub.useUIManager = hub.useSoundManager = hub.useCameraManager = hub.useBGManager = true;
+        hub.useModelManager = hub.useClassStateManager = hub.useTipManager = true;
+        return loop;
+    }
+
+    protected static GameObject MenuButton(GameObject loop, int i) { return loop.transform.Find("UIManager/UI/CanvasMenu/MainPanel/mian_windows/BtnParent/btn_" + i).gameObject; }
+    protected static string Tip(GameObject loop) { return loop.transform.Find("TipManager/Tip/Text").GetComponent<Text>().text.Replace("\n", ""); }
+    protected static Transform CameraRig(GameObject loop) { return loop.transform.Find("CameraManager/CameraFinger"); }
+    protected static GameObject ModelDo(GameObject loop) { return loop.transform.Find("ModelManager/BaseModel/MoveObj/ModelDo").gameObject; }
+
+    // one finger moving for the given frames, the axes giving the direction
+    protected static void Swipe(float x, float y, int frames = 1)
+    {
+        StandInEngine.SetAxis("Mouse X", x);
+        StandInEngine.SetAxis("Mouse Y", y);
+        StandInEngine.SetTouches(new Touch { phase = TouchPhase.Moved });
+        for (int i = 0; i < frames; i++) StandInEngine.Step();
+        StandInEngine.SetTouches(new Touch { phase = TouchPhase.Ended });
+        StandInEngine.Step();
+        StandInEngine.SetTouches();
+        StandInEngine.SetAxis("Mouse X", 0);
+        StandInEngine.SetAxis("Mouse Y", 0);
+    }
+
     // a keypad field: a Button with a child "Text"
     protected static T Field<T>(string name, Transform parent) where T : Component
     {
