@@ -405,6 +405,8 @@ public class ar_wlsy_dushuxianweijing_2018425 : MonoBehaviour
             WxlManagerCtrl.CameraManager.SetCanDo(true);
             Instance.ChangeCamera(1);
             ShowObjResultBtn(false);
+            // The ring panel hidden by the result button is shown again for the next measurement.
+            niuDunHuanPanel.SetActive(true);
         }
 
         /// <summary>

@@ -127,4 +127,87 @@ public class Area6LabTests : Area6Scene
         Assert.Equal(0.2f, c.huaKuaiObj.transform.localPosition.x);
         NoErrors();
     }
+
+    [Fact]
+    public void A6_13_PlaceTheLensPanToARingAndShowTheReading()
+    {
+        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "B (1)", "D (1)", "D (2)");
+        SetStatic(typeof(ar_wlsy_dushuxianweijing_2018425), "m_Instance", null);
+        loop.AddComponent<DraSingleFingerLRUD>();
+        loop.AddComponent<DraTwoFingerZoom>();
+        var ctr = loop.transform.Find("UIManager/UI/CanvasMenuCtr").gameObject;
+        var panel = At(ctr, "GongNengBtn/NiuDunHuanMaskBgImage");
+        Button("Button", At(ctr, "GongNengBtn/Back").transform);
+        Button("ShowObjResult", At(ctr, "GongNengBtn/Button").transform);
+        var t = ModelDo(loop).transform;
+        var lens = Go("NiuDunHuanYi", t);
+        lens.AddComponent<BoxCollider>();
+        var end = Go("EndPosition", t);
+        var c = loop.AddComponent<ar_wlsy_dushuxianweijing_2018425>();
+        c.mUiObj = ctr;
+        c.m_DataPanelUI = DataPanel(ctr, 11);
+        c.mainAnimator = Ani(Go("Model", t), 3, "Base", "MainAnimator");
+        c.m_MainNiuDunHuan = Img("Rings", panel.transform);
+        c.m_NiuDunHuanFuDu = 0.005f;
+        c.ruler = Go("Ruler", t);
+        c.xuanNiu = Go("XuanNiu", t);
+        c.showObjResultCamera = Go("ResultCamera", t, false);
+        c.mainCamera = Go("MainCamera", t);
+        loop.SetActive(true);
+        StandInEngine.Step();
+        var cam = Camera.main.transform;
+        lens.transform.position = cam.position + cam.forward * 5;
+        end.transform.position = lens.transform.position + cam.right * 2;
+        var home = lens.transform.position;
+        var result = ctr.transform.Find("GongNengBtn/Button/ShowObjResult").gameObject;
+        var back = ctr.transform.Find("GongNengBtn/Back").gameObject;
+        Assert.Equal("读数显微镜", loop.transform.Find("UIManager/UI/CanvasMenu/MainPanel/mian_windows/TitleText").GetComponent<Text>().text);
+        Assert.False(ctr.transform.Find("GongNengBtn").gameObject.activeSelf);
+
+        StandInEngine.Click(MenuButton(loop, 3));
+        StandInEngine.Step();
+        Assert.True(ModelDo(loop).activeSelf && ctr.transform.Find("GongNengBtn").gameObject.activeSelf && !result.activeSelf && !back.activeSelf);
+        Assert.Contains("按住凸透镜模型移动到试验台位置", Tip(loop));
+        Assert.True(loop.transform.Find("BGManager/Lab").gameObject.activeSelf);
+        DragOnto(lens, lens.transform.position + cam.right * 0.6f);
+        StandInEngine.Run(0.3f);
+        Assert.True(Vector3.Distance(home + cam.right * 0.6f, lens.transform.position) < 1e-3f);
+        Assert.Same(t, lens.transform.parent);
+        Assert.False(In(c.mainAnimator, "MainAnimator"));
+        DragOnto(lens, end.transform.position + cam.up * 0.5f);
+        StandInEngine.Run(0.3f);
+        Assert.True(Vector3.Distance(end.transform.position, lens.transform.position) < 1e-3f);
+        Assert.True(In(c.mainAnimator, "MainAnimator") && back.activeSelf && !lens.GetComponent<BoxCollider>().enabled);
+        Assert.False(loop.transform.Find("TipManager/Tip").gameObject.activeSelf);
+
+        Swipe(-1, 0, 64);
+        Assert.Equal(0.82f, c.m_MainNiuDunHuan.rectTransform.pivot.x, 3);
+        Assert.True(result.activeSelf);
+        Assert.Equal(-0.16f, c.ruler.transform.localPosition.z, 4);
+        Assert.Equal(71.6f, c.xuanNiu.transform.localEulerAngles.z, 2);
+        Swipe(1, 0, 10);
+        Assert.False(result.activeSelf);
+        Swipe(1, 0, 119);
+        Assert.Equal(0.175f, c.m_MainNiuDunHuan.rectTransform.pivot.x, 3);
+        Assert.True(result.activeSelf);
+        Assert.Equal(206f, c.xuanNiu.transform.localEulerAngles.z, 2);
+        Pinch(100, 10, 6);
+        Assert.Equal(1.6f, c.m_MainNiuDunHuan.rectTransform.localScale.x, 3);
+        Pinch(160, -3, 40);
+        Assert.Equal(1f, c.m_MainNiuDunHuan.rectTransform.localScale.x);
+
+        StandInEngine.Click(result);
+        Assert.True(!result.activeSelf && !panel.activeSelf && c.showObjResultCamera.activeSelf && !c.mainCamera.activeSelf);
+        Assert.False(c.mainAnimator.enabled);
+        StandInEngine.Click(ctr.transform.Find("GongNengBtn/Button/ShowData").gameObject);
+        Assert.True(ctr.transform.Find("GongNengBtn/ShowData").gameObject.activeSelf);
+        Assert.Equal("RRRRRRRRRRR", Grade(ctr, "22.821", "27.448", "4.627", "21.409", "20.465", "21.865", "28.336", "6.471", "41.874", "20.465", "868.191"));
+        Assert.Equal("W-RRRRRRRRR", Grade(ctr, "22.82", ""));
+
+        StandInEngine.Click(back.transform.Find("Button").gameObject);
+        Assert.True(!back.activeSelf && !c.showObjResultCamera.activeSelf && c.mainCamera.activeSelf && lens.GetComponent<BoxCollider>().enabled && panel.activeSelf);
+        Assert.Same(t, lens.transform.parent);
+        Assert.True(Vector3.Distance(home, lens.transform.position) < 1e-3f);
+        NoErrors();
+    }
 }

@@ -78,6 +78,53 @@ public abstract class Area6Scene : SceneTest
     protected static Transform CameraRig(GameObject loop) { return loop.transform.Find("CameraManager/CameraFinger"); }
     protected static GameObject ModelDo(GameObject loop) { return loop.transform.Find("ModelManager/BaseModel/MoveObj/ModelDo").gameObject; }
 
+    // the data panel under a 2D UI root: ShowData/CheckData buttons and n answer cells
+    protected static WxlDataPanelUI DataPanel(GameObject ctr, int cells)
+    {
+        Text("Text", Button("ShowData", At(ctr, "GongNengBtn/Button").transform).transform);
+        Button("CheckData", At(ctr, "GongNengBtn/Button").transform);
+        var data = At(ctr, "GongNengBtn/ShowData/ShowWindow/Data");
+        for (int i = 0; i < cells; i++)
+        {
+            var cell = Go("Cell" + i, data.transform);
+            Text("Text", cell.transform);
+            Go("Right", cell.transform);
+            Go("Wrong", cell.transform);
+        }
+        return ctr.AddComponent<WxlDataPanelUI>();
+    }
+
+    // types the answers into the data panel's cells, checks them and returns the marks ('R', 'W', '-')
+    protected static string Grade(GameObject ctr, params string[] answers)
+    {
+        var data = ctr.transform.Find("GongNengBtn/ShowData/ShowWindow/Data");
+        for (int i = 0; i < answers.Length; i++) data.GetChild(i).Find("Text").GetComponent<Text>().text = answers[i];
+        StandInEngine.Click(ctr.transform.Find("GongNengBtn/Button/CheckData").gameObject);
+        return new string(data.Cast<Transform>().Select(c => c.Find("Right").gameObject.activeSelf ? 'R' : c.Find("Wrong").gameObject.activeSelf ? 'W' : '-').ToArray());
+    }
+
+    // drags a 3D object through the event system so it ends over the target, as seen by the main camera
+    protected static void DragOnto(GameObject obj, Vector3 target)
+    {
+        var cam = Camera.main;
+        StandInEngine.SetMousePosition(cam.WorldToScreenPoint(obj.transform.position));
+        var delta = cam.WorldToScreenPoint(target) - cam.WorldToScreenPoint(obj.transform.position);
+        StandInEngine.Drag(obj, new Vector2(delta.x, delta.y), 5);
+    }
+
+    // two fingers, their gap changing by step each frame from start
+    protected static void Pinch(float start, float step, int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            float d = start + step * i;
+            StandInEngine.SetTouches(new Touch { position = new Vector2(500 - d / 2, 500), phase = TouchPhase.Moved },
+                new Touch { fingerId = 1, position = new Vector2(500 + d / 2, 500), phase = TouchPhase.Moved });
+            StandInEngine.Step();
+        }
+        StandInEngine.SetTouches();
+    }
+
     // one finger moving for the given frames, the axes giving the direction
     protected static void Swipe(float x, float y, int frames = 1)
     {
