@@ -152,14 +152,14 @@ public class ar_wlsy_erjiguan_2018424 : MonoBehaviour
     {
         public void Init() { }
         /// <summary>
-        /// The model must be switched before the GameLoop's OnEnter, because that looks up the
-        /// model objects by path.
+        /// The model and the UI must be shown before the GameLoop's OnEnter, because that looks up
+        /// the model objects and the UI by path, which finds only active objects.
         /// </summary>
         public void OnEnter()
         {
             WxlManagerCtrl.ModelManager.ChangeModel(1);
-            ar_wlsy_erjiguan_2018424.Instance.OnEnter();
 			ar_wlsy_erjiguan_2018424.Instance.UIParent.SetActive (true);
+            ar_wlsy_erjiguan_2018424.Instance.OnEnter();
         }
 
         /// <summary>
@@ -369,9 +369,8 @@ public class ar_wlsy_erjiguan_2018424 : MonoBehaviour
         mMonitor2.Init();
         mAmmeter.Init();
         mUI.Init();
-        // Every reset returns to the forward wiring. UI.Init does not reset mIsZheng, though, so
-        // after a reset the two may disagree.
-        ChangeModel("True");
+        // The wiring follows the bias the UI keeps, which UI.Init does not reset.
+        ChangeModel(mUI.GetZhengFu().ToString());
     }
     #endregion
 
@@ -998,11 +997,12 @@ public class ar_wlsy_erjiguan_2018424 : MonoBehaviour
         public GameObject mWrong;
         public void Init()
         {
-            // This caches the text and the two marks once. Every call then hides both marks.
+            // This caches the text and the two marks once. Every call then hides both marks. The
+            // panel is already hidden here, so the search includes inactive objects.
             if (!mIsInit)
             {
                 mIsInit = !mIsInit;
-                mJinInput = transform.Find("Text").GetComponentInChildren<Text>();
+                mJinInput = transform.Find("Text").GetComponentInChildren<Text>(true);
 
                 mRight = transform.Find("Right").gameObject;
                 mWrong = transform.Find("Wrong").gameObject;

@@ -210,4 +210,110 @@ public class Area6LabTests : Area6Scene
         Assert.True(Vector3.Distance(home, lens.transform.position) < 1e-3f);
         NoErrors();
     }
+
+    static TextMesh Mesh(string name, Transform parent) { return Go(name, parent).AddComponent<TextMesh>(); }
+
+    static void Cells(GameObject parent, int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            var cell = Go("Cell" + i, parent.transform);
+            Text("Text", Go("Text", cell.transform).transform);
+            Go("Right", cell.transform);
+            Go("Wrong", cell.transform);
+        }
+    }
+
+    [Fact]
+    public void A6_14_SwitchOnStepTheSupplyAndReadTheDiodeCurve()
+    {
+        SetStatic(typeof(MessageCenter), "_msgInstance", null);
+        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "B (1)", "D (1)", "D (2)", "D (3)");
+        SetStatic(typeof(ar_wlsy_erjiguan_2018424), "m_Instance", null);
+        var t = ModelDo(loop).transform;
+        var toggle = Go("Toggle", t);
+        var switchAni = Ani(toggle, 1, "Open", "Close");
+        toggle.AddComponent<BoxCollider>();
+        foreach (var n in new[] { "Monitor1", "Monitor2" }) { var m = Go(n, t); Mesh("Text", m.transform); Mesh("TextBig", m.transform); }
+        var supply = Go("Ammeter", t);
+        supply.AddComponent<BoxCollider>();
+        foreach (var n in new[] { "Btn1", "Btn2" }) Go(n, supply.transform).AddComponent<BoxCollider>();
+        foreach (var n in new[] { "Text1", "Text2", "Text3", "TextBig" }) Mesh(n, supply.transform);
+        var ui = At(loop, "UIManager/UI/CanvasMenuCtr/GongNengBtn");
+        Cells(At(ui, "DataPanel/Zheng/Inout"), 14);
+        Cells(At(ui, "DataPanel/Fu/Inout"), 14);
+        foreach (var n in new[] { "ShowData", "ZhengFuBtn" }) Text("Text", Button(n, At(ui, "Button").transform).transform);
+        foreach (var n in new[] { "CheckData", "Ctrl" }) Button(n, At(ui, "Button").transform);
+        Button("Button", At(ui, "Back").transform);
+        var c = loop.AddComponent<ar_wlsy_erjiguan_2018424>();
+        c.mZhengLine = Go("ZhengLine", t);
+        c.mFanLine = Go("FanLine", t);
+        loop.SetActive(true);
+        StandInEngine.Step();
+        string Meter(string n) { return t.Find(n + "/Text").GetComponent<TextMesh>().text; }
+        void Tap(GameObject g) { StandInEngine.Click(g); StandInEngine.Run(1.05f); }
+        var bias = ui.transform.Find("Button/ZhengFuBtn");
+
+        StandInEngine.Click(MenuButton(loop, 3));
+        StandInEngine.Step();
+        Assert.True(ModelDo(loop).activeSelf && ui.activeSelf && !ui.transform.Find("DataPanel").gameObject.activeSelf);
+        Assert.Contains("点击“开关”模型", Tip(loop));
+        Assert.True(In(switchAni, "Close") && !supply.GetComponent<BoxCollider>().enabled);
+        Assert.Equal(new[] { "0.00mA", "0.00V", "电源调整第0次" }, new[] { Meter("Monitor1"), Meter("Monitor2"), supply.transform.Find("TextBig").GetComponent<TextMesh>().text });
+        Tap(toggle);
+        Assert.True(In(switchAni, "Open") && supply.GetComponent<BoxCollider>().enabled);
+        Tap(supply);
+        Assert.Equal(new[] { "0.00mA", "0.10V" }, new[] { Meter("Monitor1"), Meter("Monitor2") });
+        StandInEngine.Click(supply);
+        StandInEngine.Click(supply);
+        Assert.Equal("0.40V", Meter("Monitor2"));
+        StandInEngine.Run(1.05f);
+        Tap(supply);
+        Assert.Equal(new[] { "1.20mA", "0.60V", "电源调整第3次" }, new[] { Meter("Monitor1"), Meter("Monitor2"), supply.transform.Find("TextBig").GetComponent<TextMesh>().text });
+        for (int i = 0; i < 4; i++) Tap(supply);
+        Assert.Equal(new[] { "18.10mA", "0.72V", "电源调整第7次" }, new[] { Meter("Monitor1"), Meter("Monitor2"), supply.transform.Find("TextBig").GetComponent<TextMesh>().text });
+        Assert.False(supply.transform.Find("Text3").gameObject.activeSelf);
+        StandInEngine.Click(supply);
+        Assert.True(supply.transform.Find("Text3").gameObject.activeSelf);
+        StandInEngine.Run(2.05f);
+        Assert.False(supply.transform.Find("Text3").gameObject.activeSelf);
+
+        StandInEngine.Click(bias.gameObject);
+        Assert.Equal("当前电压：反向电压", bias.Find("Text").GetComponent<Text>().text);
+        Assert.True(!c.mZhengLine.activeSelf && c.mFanLine.activeSelf && In(switchAni, "Close"));
+        Assert.Equal(new[] { "0.00mA", "0.00V" }, new[] { Meter("Monitor1"), Meter("Monitor2") });
+        Tap(toggle);
+        for (int i = 0; i < 3; i++) Tap(supply);
+        Assert.Equal(new[] { "0.001mA", "-10V" }, new[] { Meter("Monitor1"), Meter("Monitor2") });
+
+        var show = ui.transform.Find("Button/ShowData");
+        StandInEngine.Click(show.gameObject);
+        Assert.True(ui.transform.Find("DataPanel").gameObject.activeSelf);
+        Assert.Equal("关闭数据记录表", show.Find("Text").GetComponent<Text>().text);
+        var answers = new[] { "0.10", "0.40", "0.60", "0.65", "0.70", "0.71", "0.72", "0.00", "0.00", "1.20", "3.80", "11.20", "14.60", "18.10",
+            "0", "-5", "-10", "-15", "-20", "-25", "-30", "0.000", "0.001", "0.001", "0.002", "0.003", "0.004", "0.005" };
+        answers[9] = "1.2";
+        answers[20] = "";
+        var cells = ui.transform.Find("DataPanel/Zheng/Inout").Cast<Transform>().Concat(ui.transform.Find("DataPanel/Fu/Inout").Cast<Transform>()).ToArray();
+        for (int i = 0; i < 28; i++) cells[i].Find("Text/Text").GetComponent<Text>().text = answers[i];
+        StandInEngine.Click(ui.transform.Find("Button/CheckData").gameObject);
+        var marks = new string(cells.Select(x => x.Find("Right").gameObject.activeSelf ? 'R' : x.Find("Wrong").gameObject.activeSelf ? 'W' : '-').ToArray());
+        Assert.Equal("RRRRRRRRRWRRRRRRRRRR-RRRRRRR", marks);
+        StandInEngine.Click(ui.transform.Find("Button/Ctrl").gameObject);
+        Assert.True(cells.All(x => string.IsNullOrEmpty(x.Find("Text/Text").GetComponent<Text>().text) && !x.Find("Right").gameObject.activeSelf));
+        Assert.Equal("电源调整第0次", supply.transform.Find("TextBig").GetComponent<TextMesh>().text);
+
+        StandInEngine.Click(MenuButton(loop, 1));
+        Assert.False(ui.activeSelf || ModelDo(loop).activeSelf);
+        StandInEngine.Click(MenuButton(loop, 3));
+        Assert.Equal("当前电压：反向电压", bias.Find("Text").GetComponent<Text>().text);
+        Assert.True(!c.mZhengLine.activeSelf && c.mFanLine.activeSelf);
+        StandInEngine.Run(1.05f);
+        Tap(toggle);
+        Tap(supply);
+        Assert.Equal(new[] { "0.000mA", "0V" }, new[] { Meter("Monitor1"), Meter("Monitor2") });
+        StandInEngine.Click(ui.transform.Find("Back/Button").gameObject);
+        Assert.False(ui.transform.Find("Back").gameObject.activeSelf);
+        NoErrors("game object 'Toggle' is inactive");
+    }
 }

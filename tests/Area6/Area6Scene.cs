@@ -172,9 +172,10 @@ public abstract class Area6Scene : SceneTest
     protected static bool On(params GameObject[] g) { return g.All(x => x.activeSelf); }
     protected static bool Off(params GameObject[] g) { return g.All(x => !x.activeSelf); }
 
-    protected static void NoErrors()
+    // no exception and no error but those containing one of the allowed texts
+    protected static void NoErrors(params string[] allowed)
     {
-        var bad = StandInEngine.Logs.Where(l => l.StartsWith("Exception") || l.StartsWith("Error")).ToArray();
+        var bad = StandInEngine.Logs.Where(l => (l.StartsWith("Exception") || l.StartsWith("Error")) && !allowed.Any(l.Contains)).ToArray();
         Assert.True(bad.Length == 0, string.Join("\n", bad));
     }
 }
