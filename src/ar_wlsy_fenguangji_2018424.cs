@@ -411,9 +411,14 @@ public class ar_wlsy_fenguangji_2018424 : MonoBehaviour
         }
 
         EnterState enterState = EnterState.Wai;
-        void Start()
+        // The start position is taken when the component is added, since the first OnEnter calls
+        // Init before Start has run.
+        void Awake()
         {
             basePosition = WxlHelper.BasePosition(gameObject);
+        }
+        void Start()
+        {
             baseBox = GetComponent<BoxCollider>();
 
             if (baseBox != null)

@@ -316,4 +316,86 @@ public class Area6LabTests : Area6Scene
         Assert.False(ui.transform.Find("Back").gameObject.activeSelf);
         NoErrors("game object 'Toggle' is inactive");
     }
+
+    [Fact]
+    public void A6_15_PlaceThePrismTurnTheEyepieceToMinimumDeviationAndCheck()
+    {
+        var loop = Lesson(new[] { "Main (1)", "Main (2)", "Main (3)", "Main (4)" }.Concat(Enumerable.Range(1, 12).Select(i => "B (" + i + ")")).Concat(Enumerable.Range(1, 4).Select(i => "D (" + i + ")")).ToArray());
+        SetStatic(typeof(ar_wlsy_fenguangji_2018424), "m_Instance", null);
+        var t = ModelDo(loop).transform;
+        var ui = At(loop, "UIManager/UI/CanvasMenuCtr/GongNengBtn");
+        var c = loop.AddComponent<ar_wlsy_fenguangji_2018424>();
+        c.trigonometric = Go("SanLengJing", t);
+        c.trigonometric.AddComponent<BoxCollider>();
+        c.endPosition = Go("EndPosition", t);
+        c.upObj = Go("MuJing", t);
+        c.windowUI = Go("Window", ui.transform);
+        c.dataUI = Go("DataPanel", ui.transform);
+        foreach (var n in new[] { "Data (1)", "Data (2)", "Data (3)" }) At(c.dataUI, "ShowWindow/Data/" + n);
+        Go("Right", At(c.dataUI, "ShowWindow/Data/Data (1)").transform);
+        Go("Wrong", At(c.dataUI, "ShowWindow/Data/Data (1)").transform);
+        c.ge = Text("Ge", c.dataUI.transform);
+        c.fen = Text("Fen", c.dataUI.transform);
+        c.closeDataBtn = Button("CloseData", ui.transform);
+        var label = Text("Text", c.closeDataBtn.transform);
+        c.checkDataBtn = Button("CheckData", ui.transform);
+        c.lightMove = Go("Light", ui.transform).AddComponent<RectTransform>();
+        loop.SetActive(true);
+        StandInEngine.Step();
+        var cam = Camera.main.transform;
+        c.trigonometric.transform.position = cam.position + cam.forward * 6;
+        c.endPosition.transform.position = c.trigonometric.transform.position + cam.right * 3;
+        var home = c.trigonometric.transform.position;
+        var data = c.dataUI.transform.Find("ShowWindow/Data");
+        string Mark() { return data.Find("Data (1)/Right").gameObject.activeSelf ? "R" : data.Find("Data (1)/Wrong").gameObject.activeSelf ? "W" : "-"; }
+
+        StandInEngine.Click(MenuButton(loop, 3));
+        StandInEngine.Step();
+        Assert.True(ModelDo(loop).activeSelf && ui.activeSelf && !c.windowUI.activeSelf && !c.dataUI.activeSelf);
+        Assert.Equal("打开数据", label.text);
+        Assert.Contains("移动三棱镜到平台", Tip(loop));
+        DragOnto(c.trigonometric, c.endPosition.transform.position + cam.up * 1.4f);
+        StandInEngine.Run(0.3f);
+        Assert.True(Vector3.Distance(c.endPosition.transform.position, c.trigonometric.transform.position) < 1e-3f);
+        Assert.True(c.windowUI.activeSelf);
+
+        StandInEngine.PointerDown(c.upObj);
+        Swipe(1, 0, 22);
+        StandInEngine.PointerUp(c.upObj);
+        Assert.False(c.dataUI.activeSelf);
+        StandInEngine.PointerDown(c.upObj);
+        Swipe(1, 0, 1);
+        StandInEngine.PointerUp(c.upObj);
+        Assert.Equal(337f, c.upObj.transform.eulerAngles.y, 2);
+        Assert.Equal(770f, c.lightMove.anchoredPosition3D.x);
+        Assert.True(c.dataUI.activeSelf && data.Find("Data (2)").gameObject.activeSelf && !data.Find("Data (3)").gameObject.activeSelf);
+        Assert.Equal("关闭数据", label.text);
+        foreach (var (ge, fen, mark) in new[] { ("119", "58", "R"), ("119", "", "W"), ("", "", "-"), ("120", "58", "W") })
+        {
+            c.ge.text = ge; c.fen.text = fen;
+            StandInEngine.Click(c.checkDataBtn.gameObject);
+            Assert.Equal(mark, Mark());
+        }
+        StandInEngine.Click(c.closeDataBtn.gameObject);
+        Assert.False(c.dataUI.activeSelf);
+        StandInEngine.PointerDown(c.upObj);
+        Swipe(1, 0, 132);
+        StandInEngine.PointerUp(c.upObj);
+        Assert.Equal(-550f, c.lightMove.anchoredPosition3D.x);
+        Assert.True(c.dataUI.activeSelf && data.Find("Data (3)").gameObject.activeSelf);
+        StandInEngine.PointerDown(c.upObj);
+        Swipe(1, 0, 80);
+        Swipe(-1, 0, 300);
+        StandInEngine.PointerUp(c.upObj);
+        Assert.Equal(50f, c.upObj.transform.eulerAngles.y, 2);
+
+        StandInEngine.Click(MenuButton(loop, 4));
+        Assert.Equal(new[] { "请输入", "请输入" }, new[] { c.ge.text, c.fen.text });
+        Assert.Equal(0f, c.lightMove.anchoredPosition3D.x);
+        StandInEngine.Click(MenuButton(loop, 3));
+        Assert.True(Vector3.Distance(home, c.trigonometric.transform.position) < 1e-3f);
+        Assert.True(!c.windowUI.activeSelf && !c.dataUI.activeSelf && !data.Find("Data (2)").gameObject.activeSelf && Mark() == "-");
+        Assert.Equal(0f, c.upObj.transform.eulerAngles.y);
+        NoErrors();
+    }
 }
