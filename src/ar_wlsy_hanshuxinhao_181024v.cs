@@ -340,16 +340,16 @@ public class ar_wlsy_hanshuxinhao_181024v : MonoBehaviour
             // button is pressed.
             roationgBtnCtrl = GetComponent<DraSingleFingerLRUD>();
             roationgBtnCtrl.CanDo(false);
-            // A left swipe raises the knob angle. At 225 the value is clamped and neither the
+            // A left swipe raises the knob angle. Past 225 the value is clamped and neither the
             // trace nor the knob changes.
             roationgBtnCtrl.left = () => {
                 switch (roationBtn)
                 {
                     case RoationBtn.PINGLV:
-                        // For example, 222 + 3 reaches 225, so it is clamped and the last step
-                        // shows no visual update.
+                        // For example, 222 + 3 reaches 225 and still turns the knob and the trace,
+                        // so they stay in step with the value.
                         pingLvValue += xuanNiuFuDu;
-                        if (pingLvValue >= 225)
+                        if (pingLvValue > 225)
                         {
                             pingLvValue = 225;
                         }
@@ -361,7 +361,7 @@ public class ar_wlsy_hanshuxinhao_181024v : MonoBehaviour
                         break;
                     case RoationBtn.ZHENFU:
                         zhenFuValue += xuanNiuFuDu;
-                        if (zhenFuValue >= 225)
+                        if (zhenFuValue > 225)
                         {
                             zhenFuValue = 225;
                         }

@@ -398,4 +398,116 @@ public class Area6LabTests : Area6Scene
         Assert.Equal(0f, c.upObj.transform.eulerAngles.y);
         NoErrors();
     }
+
+    [Fact]
+    public void A6_16_ChooseAWaveZoomToTheKnobsAndTurnThem()
+    {
+        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "D (1)", "D (2)", "D (3)");
+        SetStatic(typeof(ar_wlsy_hanshuxinhao_181024v), "m_Instance", null);
+        loop.AddComponent<DraSingleFingerLRUD>();
+        var t = ModelDo(loop).transform;
+        var bg = At(t.gameObject, "Canvas/ALL/BG");
+        var show = Go("Show", bg.transform);
+        Ani(show, 1, "Show");
+        var grid = show.AddComponent<GridLayoutGroup>();
+        grid.cellSize = new Vector2(1, 0.2f);
+        for (int i = 0; i < 3; i++) Img("Wave" + i, show.transform);
+        foreach (var n in new[] { "N", "W", "S" }) Img(n, bg.transform).sprite = Spr(n);
+        var light = Go("Light", t);
+        foreach (var n in new[] { "Btn_S", "Btn_W", "Btn_N" })
+        {
+            Go(n, t).transform.localPosition = new Vector3(0, 0, 0.06f);
+            Go(n, light.transform);
+        }
+        var all2D = At(loop, "UIManager/UI/CanvasMenuCtr/ALL");
+        At(loop, "UIManager/UI/CanvasMenuCtr/GongNengBtn");
+        var result = Go("ShowResult", all2D.transform);
+        var pinLv = Button("TiaoJiePinLv", all2D.transform);
+        var zhenFu = Button("TiaoJieZhenFu", all2D.transform);
+        var menu = Enumerable.Range(1, 4).Select(i => MenuButton(loop, i).GetComponent<Button>()).ToArray();
+        var backCtrl = Go("BackBtnCtrl", null, false).AddComponent<BackBtnCtrl>();
+        backCtrl.backBtn = Go("Back", backCtrl.transform);
+        Button("Button", backCtrl.backBtn.transform);
+        backCtrl.allBtn = menu;
+        backCtrl.allTxtBtn = new Button[0];
+        backCtrl.mainBtn = Go("Main", backCtrl.transform);
+        backCtrl.changeScene = Go("ChangeScene", backCtrl.transform);
+        backCtrl.gameObject.SetActive(true);
+        var c = loop.AddComponent<ar_wlsy_hanshuxinhao_181024v>();
+        c.oldCamera = Go("OldCamera", null);
+        c.newCamera = Go("NewCamera", null);
+        Go("Camera", c.newCamera.transform).AddComponent<Camera>().fieldOfView = 40;
+        var rig = c.newCamera.AddComponent<CameraCtrl>();
+        c.allBoxClider = Go("Boxes", t);
+        foreach (var n in new[] { "ChangeBoXing", "ShiBoQi", "pingLvBoxClider", "zhenFuBoxClider" }) Go(n, c.allBoxClider.transform).AddComponent<BoxCollider>();
+        c.changeBoxingBoxPosition = Go("BoxingPos", null);
+        c.changeBoxingBoxPosition.transform.localPosition = new Vector3(1, 2, 3);
+        c.shiBoqiPosition = Go("ShiBoQiPos", null);
+        c.pingLvPosition = Go("PingLvPos", null);
+        c.pingLvPosition.transform.localPosition = new Vector3(4, 0, 0);
+        c.zhenFuPosition = Go("ZhenFuPos", null);
+        c.pingLvBtn = Go("PingLvKnob", t);
+        c.zhenFuBtn = Go("ZhenFuKnob", t);
+        c.showResultCamera = Go("ResultCamera", t);
+        loop.SetActive(true);
+        StandInEngine.Step();
+        GameObject Btn(string n) { return t.Find(n).gameObject; }
+        float Knob(GameObject k) { return Mathf.Round(k.transform.localEulerAngles.y); }
+        Assert.True(c.oldCamera.activeSelf && !c.newCamera.activeSelf);
+
+        StandInEngine.Click(menu[2].gameObject);
+        StandInEngine.Step();
+        Assert.True(ModelDo(loop).activeSelf && c.newCamera.activeSelf && !c.oldCamera.activeSelf && c.allBoxClider.activeSelf);
+        Assert.True(pinLv.gameObject.activeSelf && !show.activeSelf && !result.activeSelf && !c.showResultCamera.activeSelf);
+        Assert.Equal(new[] { 225f, 225f }, new[] { Knob(c.pingLvBtn), Knob(c.zhenFuBtn) });
+        Assert.Contains("直接点击函数信号发生器", Tip(loop));
+
+        StandInEngine.Click(Btn("Btn_W"));
+        StandInEngine.Run(0.6f);
+        Assert.Equal(0.045f, Btn("Btn_W").transform.localPosition.z, 4);
+        Assert.True(show.activeSelf && light.transform.Find("Btn_W").gameObject.activeSelf);
+        Assert.True(show.GetComponentsInChildren<Image>().All(i => i.sprite.name == "W"));
+        StandInEngine.Click(Btn("Btn_N"));
+        StandInEngine.Run(0.6f);
+        Assert.Equal(new[] { 0.06f, 0.045f }, new[] { Btn("Btn_W").transform.localPosition.z, Btn("Btn_N").transform.localPosition.z }.Select(z => (float)System.Math.Round(z, 4)).ToArray());
+        Assert.True(!light.transform.Find("Btn_W").gameObject.activeSelf && light.transform.Find("Btn_N").gameObject.activeSelf);
+        Assert.True(show.GetComponentsInChildren<Image>().All(i => i.sprite.name == "N"));
+
+        StandInEngine.Click(c.allBoxClider.transform.Find("ChangeBoXing").gameObject);
+        StandInEngine.Run(1.05f);
+        Assert.True(!c.allBoxClider.activeSelf && result.activeSelf && c.showResultCamera.activeSelf);
+        Assert.Equal(new Vector3(1, 2, 3), rig.transform.localPosition);
+        Assert.Equal(10f, rig.GetComponentInChildren<Camera>().fieldOfView, 3);
+        Assert.Equal(BackBtnCtrl.PanelState.THREE, backCtrl.m_PanelState);
+        Swipe(1, 0, 1);
+        Assert.Equal(new Vector2(1, 0.2f), grid.cellSize);
+
+        StandInEngine.Click(pinLv.gameObject);
+        Swipe(1, 0, 1);
+        Assert.Equal(222f, Knob(c.pingLvBtn));
+        Assert.Equal(1.01f, grid.cellSize.x, 4);
+        Swipe(-1, 0, 2);
+        Assert.Equal(225f, Knob(c.pingLvBtn));
+        Assert.Equal(1f, grid.cellSize.x, 4);
+        Swipe(1, 0, 3);
+        Assert.Equal(216f, Knob(c.pingLvBtn));
+        Assert.Equal(1.03f, grid.cellSize.x, 4);
+        StandInEngine.Click(zhenFu.gameObject);
+        Swipe(1, 0, 2);
+        Assert.Equal(219f, Knob(c.zhenFuBtn));
+        Assert.Equal(0.202f, grid.cellSize.y, 4);
+
+        StandInEngine.Click(backCtrl.backBtn.transform.Find("Button").gameObject);
+        StandInEngine.Run(1.05f);
+        Assert.True(c.allBoxClider.activeSelf && !result.activeSelf && !c.showResultCamera.activeSelf);
+        Assert.Equal(Vector3.zero, rig.transform.localPosition);
+        Swipe(1, 0, 2);
+        Assert.Equal(216f, Knob(c.pingLvBtn));
+
+        StandInEngine.Click(menu[0].gameObject);
+        Assert.True(c.oldCamera.activeSelf && !c.newCamera.activeSelf && !ModelDo(loop).activeSelf);
+        Assert.Equal(new Vector2(1, 0.2f), grid.cellSize);
+        Assert.Equal(225f, Knob(c.pingLvBtn));
+        NoErrors();
+    }
 }
