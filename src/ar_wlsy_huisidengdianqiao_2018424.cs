@@ -283,8 +283,9 @@ public class ar_wlsy_huisidengdianqiao_2018424 : MonoBehaviour
 
     Multimeter m_Multimeter;
     /// <summary>
-    /// State object for the measuring mode. Entering shows model 1 and runs the main OnEnter.
-    /// Leaving shows model 0 and hides the function buttons.
+    /// State object for the measuring mode. Entering shows model 1 and the function buttons, then
+    /// runs the main OnEnter, whose first run finds the UI by path, which finds only active
+    /// objects. Leaving shows model 0 and hides the function buttons.
     /// </summary>
     class CeLiang : MonoBehaviour, IWxlStateBase
     {
@@ -296,8 +297,8 @@ public class ar_wlsy_huisidengdianqiao_2018424 : MonoBehaviour
         public void OnEnter()
         {
             WxlManagerCtrl.ModelManager.ChangeModel(1);
-            ar_wlsy_huisidengdianqiao_2018424.Instance.OnEnter();
             ar_wlsy_huisidengdianqiao_2018424.Instance.UIParent.SetActive(true);
+            ar_wlsy_huisidengdianqiao_2018424.Instance.OnEnter();
         }
 
         public void OnExit()

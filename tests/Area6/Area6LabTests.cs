@@ -510,4 +510,125 @@ public class Area6LabTests : Area6Scene
         Assert.Equal(225f, Knob(c.pingLvBtn));
         NoErrors();
     }
+
+    [Fact]
+    public void A6_17_DockTheMeterOpenTheBoxesAndZeroTheGalvanometer()
+    {
+        SetStatic(typeof(MessageCenter), "_msgInstance", null);
+        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "B (1)", "D (1)", "D (2)");
+        SetStatic(typeof(ar_wlsy_huisidengdianqiao_2018424), "m_Instance", null);
+        var t = ModelDo(loop).transform;
+        var board = Go("huisideng 1", t);
+        var meterModel = Go("huisideng 2", t);
+        var meter = Go("Biao", meterModel.transform);
+        meter.AddComponent<BoxCollider>();
+        foreach (var n in new[] { "Base", "Show" }) Go(n, meter.transform);
+        Ani(Go("Explain", meter.transform), 3, "Explain");
+        var end = At(meterModel, "Di/EndPosition");
+        foreach (var n in new[] { "Box_1", "Box_2", "Box_3" }) Go(n, board.transform).AddComponent<BoxCollider>();
+        foreach (var n in new[] { "Konb4", "Konb5", "Konb6", "Konb1", "Konb2", "Konb3" }) Go(n, board.transform).AddComponent<BoxCollider>();
+        var pointBox = Go("PointBox", board.transform);
+        foreach (var n in new[] { "Point", "Change", "ChangeZero" }) Go(n, pointBox.transform);
+        foreach (var n in new[] { "OnOff_1", "OnOff_2" }) Go(n, board.transform);
+        var ui = At(loop, "UIManager/UI/CanvasMenuCtr/GongNengBtn");
+        var dataImage = At(ui, "DataPanel/DataImage");
+        for (int i = 0; i < 5; i++) { var cell = Go("Cell" + i, dataImage.transform); Text("Text", cell.transform); Go("Right", cell.transform); Go("Wrong", cell.transform); }
+        Text("Text", Button("ShowData", At(ui, "Button").transform).transform);
+        Button("CheckData", At(ui, "Button").transform);
+        Button("Button", At(ui, "Back").transform);
+        Button("RoationButton", At(ui, "PointerShowUI").transform);
+        Button("Zero", At(ui, "PointerShowUI").transform);
+        var pointerCamera = At(loop, "CameraManager/PointerCamera");
+        var tip2 = At(loop, "UIManager/UI/CanvasMenuCtr/Tip2");
+        Text("Text", At(tip2, "TipShow/ShowPanel").transform);
+        Button("Close", At(tip2, "TipShow/ShowPanel").transform);
+        var c = loop.AddComponent<ar_wlsy_huisidengdianqiao_2018424>();
+        c.oldCamrea = Go("OldCamera", null);
+        c.newCamera = Go("NewCamera", null);
+        Go("Camera", c.newCamera.transform).AddComponent<Camera>();
+        var rig = c.newCamera.AddComponent<CameraCtrl>();
+        c.R1 = Go("R1", null); c.R1.transform.localPosition = new Vector3(1, 0, 0);
+        c.R2 = Go("R2", null); c.R2.transform.localPosition = new Vector3(2, 0, 0);
+        c.R3 = Go("R3", null); c.R3.transform.localPosition = new Vector3(3, 0, 0);
+        loop.SetActive(true);
+        StandInEngine.Step();
+        var cam = Camera.main.transform;
+        meter.transform.position = cam.position + cam.forward * 6;
+        end.transform.position = meter.transform.position + cam.right * 3;
+        Transform Knob(string n) { return board.transform.Find(n); }
+        float Needle() { return Quaternion.Angle(pointBox.transform.Find("Point").localRotation, Quaternion.Euler(270, 90, 0)); }
+        void TapKnob(string n) { StandInEngine.Click(Knob(n).gameObject); StandInEngine.Run(2); }
+        var range = ui.transform.Find("PointerShowUI/RoationButton").gameObject;
+
+        StandInEngine.Click(MenuButton(loop, 3));
+        StandInEngine.Step();
+        Assert.True(ui.activeSelf && c.newCamera.activeSelf && !c.oldCamrea.activeSelf && meterModel.activeSelf && !board.activeSelf);
+        Assert.True(!ui.transform.Find("PointerShowUI").gameObject.activeSelf && !pointerCamera.activeSelf && !ui.transform.Find("DataPanel").gameObject.activeSelf);
+        Assert.Contains("手指按住模型移动到电阻面板上", Tip(loop));
+        DragOnto(meter, end.transform.position + cam.up * 1.2f);
+        Assert.True(meter.transform.Find("Show").gameObject.activeSelf && !meter.transform.Find("Base").gameObject.activeSelf);
+        Assert.True(In(meter.transform.Find("Explain").GetComponent<Animator>(), "Explain"));
+        StandInEngine.Run(2.9f);
+        Assert.True(Vector3.Distance(end.transform.position, meter.transform.position) < 1e-3f && meterModel.activeSelf);
+        StandInEngine.Run(0.2f);
+        Assert.True(board.activeSelf && !meterModel.activeSelf);
+        Assert.Contains("逐次点击比例臂R1", Tip(loop));
+
+        StandInEngine.Click(board.transform.Find("Box_1").gameObject);
+        StandInEngine.Run(1.05f);
+        Assert.Equal(new Vector3(2, 0, 0), rig.transform.localPosition);
+        Assert.True(ui.transform.Find("Back").gameObject.activeSelf);
+        StandInEngine.Click(ui.transform.Find("Back/Button").gameObject);
+        StandInEngine.Run(1.05f);
+        Assert.Equal(Vector3.zero, rig.transform.localPosition);
+        Assert.False(ui.transform.Find("Back").gameObject.activeSelf);
+        StandInEngine.Click(board.transform.Find("Box_3").gameObject);
+        StandInEngine.Run(1.05f);
+        Assert.Equal(new Vector3(3, 0, 0), rig.transform.localPosition);
+        Assert.True(ui.transform.Find("PointerShowUI").gameObject.activeSelf && pointerCamera.activeSelf && tip2.transform.Find("TipShow").gameObject.activeSelf);
+        Assert.StartsWith("点击的检流表中间旋钮", tip2.transform.Find("TipShow/ShowPanel/Text").GetComponent<Text>().text.Trim());
+
+        StandInEngine.Click(range);
+        StandInEngine.Run(3);
+        Assert.True(Knob("Konb4").GetComponent<BoxCollider>().enabled && !Knob("Konb5").GetComponent<BoxCollider>().enabled);
+        Assert.Equal(18f, Needle(), 0);
+        Assert.Equal(382f - 360, pointBox.transform.Find("Change").localEulerAngles.z, 0);
+        for (int i = 0; i < 7; i++) TapKnob("Konb4");
+        Assert.Equal(138f, Knob("Konb4").localEulerAngles.y, 0);
+        Assert.Equal(0f, Needle(), 0);
+        StandInEngine.Click(range);
+        StandInEngine.Run(3);
+        Assert.True(Knob("Konb5").GetComponent<BoxCollider>().enabled && !Knob("Konb4").GetComponent<BoxCollider>().enabled);
+        Assert.Equal(27f, Needle(), 0);
+        for (int i = 0; i < 9; i++) TapKnob("Konb5");
+        Assert.Equal(0f, Needle(), 0);
+        TapKnob("Konb5");
+        Assert.Equal(27f, Needle(), 0);
+        Assert.Equal(246f, Knob("Konb5").localEulerAngles.y, 0);
+
+        StandInEngine.Click(ui.transform.Find("PointerShowUI/Zero").gameObject);
+        StandInEngine.Run(3);
+        Assert.Equal(0f, Needle(), 0);
+        Assert.Equal(246f, Knob("Konb4").localEulerAngles.y, 0);
+        StandInEngine.Click(range);
+        StandInEngine.Run(3);
+        Assert.True(Knob("Konb4").GetComponent<BoxCollider>().enabled);
+
+        StandInEngine.Click(ui.transform.Find("Button/ShowData").gameObject);
+        Assert.Equal("关闭数据记录表", ui.transform.Find("Button/ShowData/Text").GetComponent<Text>().text);
+        var answers = new[] { "5555", "5555", "14970", "14969.6", "请输入" };
+        for (int i = 0; i < 5; i++) dataImage.transform.GetChild(i).Find("Text").GetComponent<Text>().text = answers[i];
+        dataImage.transform.GetChild(1).Find("Text").GetComponent<Text>().text = "";
+        StandInEngine.Click(ui.transform.Find("Button/CheckData").gameObject);
+        Assert.Equal("R-RRW", new string(dataImage.transform.Cast<Transform>().Select(x => x.Find("Right").gameObject.activeSelf ? 'R' : x.Find("Wrong").gameObject.activeSelf ? 'W' : '-').ToArray()));
+
+        StandInEngine.Click(MenuButton(loop, 1));
+        Assert.True(c.oldCamrea.activeSelf && !c.newCamera.activeSelf && !ui.activeSelf);
+        StandInEngine.Click(MenuButton(loop, 3));
+        StandInEngine.Step();
+        Assert.True(meterModel.activeSelf && !board.activeSelf && meter.transform.Find("Base").gameObject.activeSelf);
+        Assert.Same(meterModel.transform, meter.transform.parent);
+        Assert.Equal("请输入", dataImage.transform.GetChild(0).Find("Text").GetComponent<Text>().text);
+        NoErrors();
+    }
 }
