@@ -370,11 +370,12 @@ public class ar_wlsy_maikeerxungansheyi_2018424 : MonoBehaviour {
             dongShouBackBtn.onClick.AddListener(()=> {
                 WxlClassStateManager.Instance.ChangeState(null);
             });
-            // Clearing resets the rings, stops the counter and shows the count-0 readings and
-            // ruler.
+            // Clearing resets the rings, stops the counter, shows 000 on it and shows the count-0
+            // readings and ruler.
             qingLing.onClick.AddListener(()=> {
                 m_ApertureCtrl.Init();
                 jiShu.Stop();
+                jiShu.Init();
                 ShowResult(0);
             });
             
@@ -479,9 +480,10 @@ public class ar_wlsy_maikeerxungansheyi_2018424 : MonoBehaviour {
     {
         /// <summary>
         /// Expected values passed to the data panel in this order; the strings are shown exactly as
-        /// written.
+        /// written. The three differences are (52.71956-52.63135)/3, (52.76022-52.66344)/3 and
+        /// (52.80197-52.69367)/3, and 0.03259 is their mean.
         /// </summary>
-        private string[] inputResut = { "52.63135", "52.71956", "52.66344", "52.76022", "52.69367", "52.80197", "0.02940", "0.3226", "0.03610", "0.03259", "651.8" };
+        private string[] inputResut = { "52.63135", "52.71956", "52.66344", "52.76022", "52.69367", "52.80197", "0.02940", "0.03226", "0.03610", "0.03259", "651.8" };
         public string[] InputResult()
         {
             return inputResut;

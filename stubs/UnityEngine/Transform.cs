@@ -28,7 +28,7 @@ namespace UnityEngine
             if (parentT != null) parentT.children[parentT.children.IndexOf(old)] = this;
         }
         internal void AttachRaw(Transform p) { parentT = p; p.children.Add(this); }
-        internal void DetachFromParent() { if (parentT != null) { parentT.children.Remove(this); parentT = null; } }
+        internal void DetachFromParent() { if (parentT != null) { parentT.children.RemoveAll(c => ReferenceEquals(c, this)); parentT = null; } }
 
         public Vector3 localPosition { get { return lp; } set { lp = value; hasChanged = true; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; hasChanged = true; } }

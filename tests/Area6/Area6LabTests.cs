@@ -631,4 +631,90 @@ public class Area6LabTests : Area6Scene
         Assert.Equal("请输入", dataImage.transform.GetChild(0).Find("Text").GetComponent<Text>().text);
         NoErrors();
     }
+
+    [Fact]
+    public void A6_18_EachStopwatchTickSpreadsARingAndEveryFiftyShowsTheRulers()
+    {
+        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "B (1)", "D (1)", "D (2)", "D (3)");
+        SetStatic(typeof(ar_wlsy_maikeerxungansheyi_2018424), "m_Instance", null);
+        var ctr = loop.transform.Find("UIManager/UI/CanvasMenuCtr").gameObject;
+        var tip2 = At(ctr, "Tip2");
+        Text("Text", At(tip2, "TipShow/ShowPanel").transform);
+        Button("Close", At(tip2, "TipShow/ShowPanel").transform);
+        var ui = At(ctr, "GongNengBtn");
+        var t = ModelDo(loop).transform;
+        var c = loop.AddComponent<ar_wlsy_maikeerxungansheyi_2018424>();
+        c.mUiObj = ctr;
+        c.m_DataPanelUI = DataPanel(ctr, 11);
+        var watch = Go("JiShu", ui.transform);
+        c.jiShu = watch.AddComponent<WxlNumberShow>();
+        c.jiShu.numberParent = Go("Number", watch.transform);
+        for (int i = 0; i < 10; i++) Img(i.ToString(), c.jiShu.numberParent.transform).sprite = Spr(i.ToString());
+        c.jiShu.showData = Enumerable.Range(0, 3).Select(i => { var d = Img("Show" + i, watch.transform); d.gameObject.AddComponent<Animator>(); return d; }).ToArray();
+        c.jiShu.onClick = Button("Click", watch.transform);
+        c.jiShu.onClick.gameObject.AddComponent<Animator>();
+        c.jiShu.rectMask2D = watch.AddComponent<RectMask2D>();
+        var rings = Go("Rings", Go("ApertureUI", ui.transform).transform);
+        Img("Base", rings.transform).gameObject.AddComponent<RectTransform>();
+        var old = Go("OLD", rings.transform.parent);
+        c.ApertureCtrlUI = rings;
+        c.showResultPanel = Go("ResultPanel", ui.transform);
+        c.allCamera = Gos(t, "Camera", 2);
+        c.ruler1 = Gos(t, "RulerA", 6);
+        c.ruler2 = Gos(t, "RulerB", 6);
+        c.dongShouBackBtn = Button("Back", ui.transform);
+        c.qingLing = Button("QingLing", ui.transform);
+        loop.SetActive(true);
+        StandInEngine.Step();
+        string Count() { return string.Concat(c.jiShu.showData.Select(d => d.sprite.name)); }
+        float[] Scales() { return rings.transform.Cast<Transform>().Where(r => r.name != "Base").Select(r => (float)System.Math.Round(r.localScale.x, 2)).ToArray(); }
+        bool[] Rulers() { return c.ruler1.Select(r => r.activeSelf).ToArray(); }
+
+        StandInEngine.Click(MenuButton(loop, 3));
+        StandInEngine.Step();
+        Assert.True(ModelDo(loop).activeSelf && ui.activeSelf && tip2.transform.Find("TipShow").gameObject.activeSelf);
+        Assert.StartsWith("点击秒表", tip2.transform.Find("TipShow/ShowPanel/Text").GetComponent<Text>().text.Trim());
+        Assert.Equal(new[] { 0f, 0.75f, 0.6f, 0.45f, 0.3f, 0.15f }, Scales());
+        Assert.Equal("000", Count());
+        Assert.True(c.showResultPanel.activeSelf && On(c.allCamera) && c.ruler2[0].activeSelf);
+        Assert.Equal(new[] { true, false, false, false, false, false }, Rulers());
+
+        StandInEngine.Click(c.jiShu.onClick.gameObject);
+        Assert.True(!c.showResultPanel.activeSelf && Off(c.allCamera));
+        StandInEngine.Run(1.6f);
+        Assert.Equal(new[] { 0.15f, 0.9f, 0.75f, 0.6f, 0.45f, 0.3f, 0.15f }, Scales());
+        StandInEngine.Run(1);
+        Assert.Equal("002", Count());
+        StandInEngine.Click(c.jiShu.onClick.gameObject);
+        StandInEngine.Run(18.5f, 0.05f);
+        Assert.Equal("010", Count());
+        Assert.True(old.transform.childCount > 0);
+        for (int i = 0; i < 4; i++) { StandInEngine.Click(c.jiShu.onClick.gameObject); StandInEngine.Run(20, 0.05f); }
+        Assert.Equal("050", Count());
+        Assert.True(c.showResultPanel.activeSelf && On(c.allCamera) && c.ruler2[1].activeSelf);
+        Assert.Equal(new[] { false, true, false, false, false, false }, Rulers());
+        Assert.True(rings.transform.Cast<Transform>().Any(r => r.name != "Base" && r.gameObject.activeSelf && r.localScale.x > 0.3f));
+        StandInEngine.Run(2, 0.05f);
+        Assert.True(c.showResultPanel.activeSelf);
+        StandInEngine.Click(c.jiShu.onClick.gameObject);
+        Assert.False(c.showResultPanel.activeSelf);
+
+        StandInEngine.Click(ctr.transform.Find("GongNengBtn/Button/ShowData").gameObject);
+        Assert.Equal("RRRRRRRRRRR", Grade(ctr, "52.63135", "52.71956", "52.66344", "52.76022", "52.69367", "52.80197", "0.02940", "0.03226", "0.03610", "0.03259", "651.8"));
+        Assert.Equal("W-RRRRRRRRR", Grade(ctr, "52.6313", ""));
+
+        StandInEngine.Click(c.qingLing.gameObject);
+        Assert.Equal("000", Count());
+        Assert.True(c.showResultPanel.activeSelf && c.ruler1[0].activeSelf);
+        StandInEngine.Click(c.dongShouBackBtn.gameObject);
+        StandInEngine.Step();
+        Assert.True(!ui.activeSelf && !ModelDo(loop).activeSelf);
+        Assert.Equal(new[] { "Base" }, rings.transform.Cast<Transform>().Select(r => r.name).ToArray());
+        Assert.Equal(0, old.transform.childCount);
+        StandInEngine.Click(MenuButton(loop, 3));
+        StandInEngine.Step();
+        Assert.Equal(new[] { 0f, 0.75f, 0.6f, 0.45f, 0.3f, 0.15f }, Scales());
+        Assert.Equal("000", Count());
+        NoErrors();
+    }
 }
