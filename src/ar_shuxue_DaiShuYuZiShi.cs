@@ -241,6 +241,9 @@ public class ar_shuxue_DaiShuYuZiShi : MonoBehaviour {
                 print("程序退出");
                 break;
             case 1:
+                // Leaving the principle panel while paused must restore the time scale, or every
+                // timed step in the scene stays stopped.
+                Time.timeScale = 1;
                 IniMain();
                 InitInputFieldText();
                 print("退出到主界面");

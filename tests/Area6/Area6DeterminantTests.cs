@@ -74,8 +74,15 @@ public class Area6DeterminantTests : Area6Scene
         Assert.Equal(2f, c.Yinyue01.time, 1);
         StandInEngine.Run(8);
         Assert.Same(c.btn_PlayNeed[2], c.btn_Play.sprite);
+        c.BtnEvents();
+        Assert.True(In(c.Show, "start") && c.Show.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.01f);
+        Assert.Same(c.btn_PlayNeed[0], c.btn_Play.sprite);
+        c.BtnEvents();
+        c.BtnEvents();
+        Assert.Equal(0f, Time.timeScale);
         StandInEngine.Click(root.Find("Back/Button").gameObject);
         Assert.True(c.fourPanel[0].activeSelf);
+        Assert.Equal(1f, Time.timeScale);
 
         StandInEngine.Click(root.Find("PanelAnimationMenu/bg/Apply").gameObject);
         Assert.True(c.fourPanel[2].activeSelf);

@@ -7,7 +7,7 @@ public class Area6LabTests : Area6Scene
 {
     static ar_wanyongbiao Multimeter(out GameObject loop)
     {
-        loop = Lesson("B(1)", "B(2)", "B(3)", "B(4)", "Main (1)", "Main (2)", "Main (3)", "Main (4)");
+        loop = Lesson("B(3)");
         SetStatic(typeof(ar_wanyongbiao), "m_Instance", null);
         var t = ModelDo(loop).transform;
         loop.AddComponent<DraSingleFingerLRUD>();
@@ -131,7 +131,7 @@ public class Area6LabTests : Area6Scene
     [Fact]
     public void A6_13_PlaceTheLensPanToARingAndShowTheReading()
     {
-        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "B (1)", "D (1)", "D (2)");
+        var loop = Lesson();
         SetStatic(typeof(ar_wlsy_dushuxianweijing_2018425), "m_Instance", null);
         loop.AddComponent<DraSingleFingerLRUD>();
         loop.AddComponent<DraTwoFingerZoom>();
@@ -213,22 +213,11 @@ public class Area6LabTests : Area6Scene
 
     static TextMesh Mesh(string name, Transform parent) { return Go(name, parent).AddComponent<TextMesh>(); }
 
-    static void Cells(GameObject parent, int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            var cell = Go("Cell" + i, parent.transform);
-            Text("Text", Go("Text", cell.transform).transform);
-            Go("Right", cell.transform);
-            Go("Wrong", cell.transform);
-        }
-    }
-
     [Fact]
     public void A6_14_SwitchOnStepTheSupplyAndReadTheDiodeCurve()
     {
         SetStatic(typeof(MessageCenter), "_msgInstance", null);
-        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "B (1)", "D (1)", "D (2)", "D (3)");
+        var loop = Lesson();
         SetStatic(typeof(ar_wlsy_erjiguan_2018424), "m_Instance", null);
         var t = ModelDo(loop).transform;
         var toggle = Go("Toggle", t);
@@ -240,8 +229,8 @@ public class Area6LabTests : Area6Scene
         foreach (var n in new[] { "Btn1", "Btn2" }) Go(n, supply.transform).AddComponent<BoxCollider>();
         foreach (var n in new[] { "Text1", "Text2", "Text3", "TextBig" }) Mesh(n, supply.transform);
         var ui = At(loop, "UIManager/UI/CanvasMenuCtr/GongNengBtn");
-        Cells(At(ui, "DataPanel/Zheng/Inout"), 14);
-        Cells(At(ui, "DataPanel/Fu/Inout"), 14);
+        Cells(At(ui, "DataPanel/Zheng/Inout"), 14, "Text/Text");
+        Cells(At(ui, "DataPanel/Fu/Inout"), 14, "Text/Text");
         foreach (var n in new[] { "ShowData", "ZhengFuBtn" }) Text("Text", Button(n, At(ui, "Button").transform).transform);
         foreach (var n in new[] { "CheckData", "Ctrl" }) Button(n, At(ui, "Button").transform);
         Button("Button", At(ui, "Back").transform);
@@ -320,7 +309,7 @@ public class Area6LabTests : Area6Scene
     [Fact]
     public void A6_15_PlaceThePrismTurnTheEyepieceToMinimumDeviationAndCheck()
     {
-        var loop = Lesson(new[] { "Main (1)", "Main (2)", "Main (3)", "Main (4)" }.Concat(Enumerable.Range(1, 12).Select(i => "B (" + i + ")")).Concat(Enumerable.Range(1, 4).Select(i => "D (" + i + ")")).ToArray());
+        var loop = Lesson();
         SetStatic(typeof(ar_wlsy_fenguangji_2018424), "m_Instance", null);
         var t = ModelDo(loop).transform;
         var ui = At(loop, "UIManager/UI/CanvasMenuCtr/GongNengBtn");
@@ -402,7 +391,7 @@ public class Area6LabTests : Area6Scene
     [Fact]
     public void A6_16_ChooseAWaveZoomToTheKnobsAndTurnThem()
     {
-        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "D (1)", "D (2)", "D (3)");
+        var loop = Lesson();
         SetStatic(typeof(ar_wlsy_hanshuxinhao_181024v), "m_Instance", null);
         loop.AddComponent<DraSingleFingerLRUD>();
         var t = ModelDo(loop).transform;
@@ -515,7 +504,7 @@ public class Area6LabTests : Area6Scene
     public void A6_17_DockTheMeterOpenTheBoxesAndZeroTheGalvanometer()
     {
         SetStatic(typeof(MessageCenter), "_msgInstance", null);
-        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "B (1)", "D (1)", "D (2)");
+        var loop = Lesson();
         SetStatic(typeof(ar_wlsy_huisidengdianqiao_2018424), "m_Instance", null);
         var t = ModelDo(loop).transform;
         var board = Go("huisideng 1", t);
@@ -532,16 +521,14 @@ public class Area6LabTests : Area6Scene
         foreach (var n in new[] { "OnOff_1", "OnOff_2" }) Go(n, board.transform);
         var ui = At(loop, "UIManager/UI/CanvasMenuCtr/GongNengBtn");
         var dataImage = At(ui, "DataPanel/DataImage");
-        for (int i = 0; i < 5; i++) { var cell = Go("Cell" + i, dataImage.transform); Text("Text", cell.transform); Go("Right", cell.transform); Go("Wrong", cell.transform); }
+        Cells(dataImage, 5, "Text");
         Text("Text", Button("ShowData", At(ui, "Button").transform).transform);
         Button("CheckData", At(ui, "Button").transform);
         Button("Button", At(ui, "Back").transform);
         Button("RoationButton", At(ui, "PointerShowUI").transform);
         Button("Zero", At(ui, "PointerShowUI").transform);
         var pointerCamera = At(loop, "CameraManager/PointerCamera");
-        var tip2 = At(loop, "UIManager/UI/CanvasMenuCtr/Tip2");
-        Text("Text", At(tip2, "TipShow/ShowPanel").transform);
-        Button("Close", At(tip2, "TipShow/ShowPanel").transform);
+        var tip2 = Tip2(loop);
         var c = loop.AddComponent<ar_wlsy_huisidengdianqiao_2018424>();
         c.oldCamrea = Go("OldCamera", null);
         c.newCamera = Go("NewCamera", null);
@@ -635,12 +622,10 @@ public class Area6LabTests : Area6Scene
     [Fact]
     public void A6_18_EachStopwatchTickSpreadsARingAndEveryFiftyShowsTheRulers()
     {
-        var loop = Lesson("Main (1)", "Main (2)", "Main (3)", "Main (4)", "B (1)", "D (1)", "D (2)", "D (3)");
+        var loop = Lesson();
         SetStatic(typeof(ar_wlsy_maikeerxungansheyi_2018424), "m_Instance", null);
         var ctr = loop.transform.Find("UIManager/UI/CanvasMenuCtr").gameObject;
-        var tip2 = At(ctr, "Tip2");
-        Text("Text", At(tip2, "TipShow/ShowPanel").transform);
-        Button("Close", At(tip2, "TipShow/ShowPanel").transform);
+        var tip2 = Tip2(loop);
         var ui = At(ctr, "GongNengBtn");
         var t = ModelDo(loop).transform;
         var c = loop.AddComponent<ar_wlsy_maikeerxungansheyi_2018424>();

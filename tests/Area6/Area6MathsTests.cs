@@ -83,12 +83,7 @@ public class Area6MathsTests : Area6Scene
         StandInEngine.Click(root.transform.Find("JianTou2/Button").gameObject);
         Assert.Equal("三.概率密度的理解", name.text);
         Assert.True(In(bgAni, "BG2"));
-        StandInEngine.SetAxis("Mouse X", -1);
-        StandInEngine.SetTouches(new Touch { phase = TouchPhase.Moved });
-        StandInEngine.Run(0.1f);
-        StandInEngine.SetTouches(new Touch { phase = TouchPhase.Ended });
-        StandInEngine.Step();
-        StandInEngine.SetTouches();
+        Swipe(-1, 0, 5);
         Assert.Equal("一.概率密度的定义", name.text);
 
         File.WriteAllBytes(Application.persistentDataPath + "/ShuXueMiDu0.mp4", new byte[10]);
@@ -261,6 +256,7 @@ public class Area6MathsTests : Area6Scene
         StandInEngine.Click(c.AllBtn[0]);
         Assert.False(c.m_ShowResultBtm.gameObject.activeSelf);
         NoErrors();
+        ClearStatic(typeof(FxManager), "m_AllShowText");
     }
 
     [Fact]
@@ -355,6 +351,10 @@ public class Area6MathsTests : Area6Scene
         c.m_PaoWuXian = Parts("PaoWuXian", paoGroup.transform);
         c.m_PaoWuXian_001 = Parts("PaoWuXian_001", paoGroup.transform);
         c.m_BaseObj = Rig("Base", t, Vector3.zero, 0, 0);
+        var look = c.m_BaseObj.AddComponent<LookObjHelper>();
+        look.m_LeftRight = c.m_BaseObj;
+        look.m_Camera = c.m_BaseObj.transform.Find("CameraCtr(UPDown)/Main Camera").gameObject;
+        var fov = look.m_Camera.AddComponent<Camera>();
         c.m_ObjTransform = new[] { Rig("View0", t, new Vector3(1, 0, 0), 30, 10), Rig("View1", t, new Vector3(2, 0, 0), 60, 20), Rig("View2", t, new Vector3(3, 0, 0), 90, 40) };
         c.m_RongHeQuan = Parts("RongHeQuan", t);
         c.m_ZuoBiao = Go("ZuoBiao", t);
@@ -372,9 +372,11 @@ public class Area6MathsTests : Area6Scene
         Assert.True(Quaternion.Angle(c.m_ObjTransform[0].transform.Find("CameraCtr(UPDown)").rotation, pivot.rotation) < 0.01f);
         Assert.Equal(c.m_ObjTransform[0].transform.Find("CameraCtr(UPDown)/Main Camera").position, cam.position);
         Assert.Equal(new[] { 30f, 10f }, new[] { LookObjHelper.m_LeftRightTemp, LookObjHelper.m_UpDownTemp }.Select(x => (float)System.Math.Round(x, 3)).ToArray());
-        StandInEngine.Run(5.45f);
+        StandInEngine.Step();
+        Assert.Equal(18f, fov.fieldOfView);
+        StandInEngine.Run(5.43f);
         Assert.True(Off(c.m_YuanZhui));
-        StandInEngine.Run(0.1f);
+        StandInEngine.Run(0.08f);
         Assert.True(On(c.m_YuanZhui));
         Assert.Equal(new[] { true, false, false }, Shown(c.m_YuanZhui[0]));
         Assert.Equal(new[] { false, false, true }, Shown(c.m_YuanZhui[2]));
@@ -401,6 +403,8 @@ public class Area6MathsTests : Area6Scene
         Assert.Equal(new[] { true, true, true }, Shown(c.m_RongHeQuan));
         StandInEngine.Run(0.12f);
         Assert.Equal(new[] { true, false, false }, Shown(c.m_RongHeQuan));
+        StandInEngine.Run(0.15f);
+        Assert.Equal(new[] { true, true, true }, Shown(c.m_RongHeQuan));
         NoErrors();
     }
 

@@ -83,15 +83,30 @@ public abstract class Area6Scene : SceneTest
     {
         Text("Text", Button("ShowData", At(ctr, "GongNengBtn/Button").transform).transform);
         Button("CheckData", At(ctr, "GongNengBtn/Button").transform);
-        var data = At(ctr, "GongNengBtn/ShowData/ShowWindow/Data");
-        for (int i = 0; i < cells; i++)
+        Cells(At(ctr, "GongNengBtn/ShowData/ShowWindow/Data"), cells, "Text");
+        return ctr.AddComponent<WxlDataPanelUI>();
+    }
+
+    // answer cells: the text at textPath, and the Right and Wrong marks
+    protected static void Cells(GameObject parent, int n, string textPath)
+    {
+        for (int i = 0; i < n; i++)
         {
-            var cell = Go("Cell" + i, data.transform);
-            Text("Text", cell.transform);
+            var cell = Go("Cell" + i, parent.transform);
+            int k = textPath.LastIndexOf('/');
+            Text(textPath.Substring(k + 1), k < 0 ? cell.transform : At(cell, textPath.Substring(0, k)).transform);
             Go("Right", cell.transform);
             Go("Wrong", cell.transform);
         }
-        return ctr.AddComponent<WxlDataPanelUI>();
+    }
+
+    // the second tip box, under the 2D UI
+    protected static GameObject Tip2(GameObject loop)
+    {
+        var tip2 = At(loop, "UIManager/UI/CanvasMenuCtr/Tip2");
+        Text("Text", At(tip2, "TipShow/ShowPanel").transform);
+        Button("Close", At(tip2, "TipShow/ShowPanel").transform);
+        return tip2;
     }
 
     // types the answers into the data panel's cells, checks them and returns the marks ('R', 'W', '-')
