@@ -7,9 +7,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
-    public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1, BasedOnClipBounds = 2, BasedOnUserBounds = 3 }
 
     public class TrackedReference { }
 
@@ -27,15 +24,9 @@ namespace UnityEngine
         public float time { get; set; }
         public float speed { get; set; } = 1f;
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
-        public float normalizedSpeed { get { return length > 0f ? speed / length : 0f; } set { speed = value * length; } }
         public int layer { get; set; }
         public AnimationClip clip { get; private set; }
         public string name { get; set; }
-        public AnimationBlendMode blendMode { get; set; }
-        public void AddMixingTransform(Transform mix) { }
-        public void AddMixingTransform(Transform mix, bool recursive) { }
-        public void RemoveMixingTransform(Transform mix) { }
         internal WrapMode Effective
         {
             get
@@ -60,15 +51,7 @@ namespace UnityEngine
             return states;
         }
 
-        public AnimationClip clip
-        {
-            get { return defaultClip; }
-            set { defaultClip = value; if (value != null && GetState(value.name) == null) AddClip(value, value.name); }
-        }
         public bool playAutomatically { get; set; } = true;
-        public bool animatePhysics { get; set; }
-        public AnimationCullingType cullingType { get; set; }
-        public Bounds localBounds { get; set; }
         public WrapMode wrapMode
         {
             get { return wrap; }
@@ -85,25 +68,11 @@ namespace UnityEngine
             clips.Add(new KeyValuePair<string, AnimationClip>(newName, clip));
             S().Add(new AnimationState(this, newName, clip));
         }
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName, firstFrame, lastFrame, false); }
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame)
-        {
-            if (clip == null) { Debug.LogError("Animation.AddClip: clip is null"); return; }
-            var part = new AnimationClip { name = newName, frameRate = clip.frameRate, wrapMode = clip.wrapMode, legacy = true, length = Math.Max(0, lastFrame - firstFrame) / clip.frameRate };
-            AddClip(part, newName);
-        }
         public void RemoveClip(string clipName)
         {
             clips.RemoveAll(c => c.Key == clipName);
             S().RemoveAll(s => s.name == clipName);
         }
-        public void RemoveClip(AnimationClip clip)
-        {
-            clips.RemoveAll(c => c.Value == clip);
-            S().RemoveAll(s => s.clip == clip);
-        }
-        public AnimationClip GetClip(string name) { var s = GetState(name); return s != null ? s.clip : null; }
-        public int GetClipCount() { return S().Count; }
 
         public bool Play() { return Play(PlayMode.StopSameLayer); }
         public bool Play(PlayMode mode) { return defaultClip != null && Play(GetState(defaultClip.name) != null ? defaultClip.name : AddDefault(), mode); }
@@ -124,40 +93,7 @@ namespace UnityEngine
             st.weight = 1f;
             return true;
         }
-        public void CrossFade(string animation) { CrossFade(animation, 0.3f, PlayMode.StopSameLayer); }
-        public void CrossFade(string animation, float fadeLength) { CrossFade(animation, fadeLength, PlayMode.StopSameLayer); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
-        public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
-        public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
-        public void Blend(string animation, float targetWeight, float fadeLength)
-        {
-            var st = GetState(animation);
-            if (st == null) return;
-            if (!st.enabled && st.speed < 0f && st.time <= 0f) st.time = st.length;
-            st.enabled = true;
-            st.weight = targetWeight;
-        }
-        public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-        public AnimationState PlayQueued(string animation, QueueMode queue) { return PlayQueued(animation, queue, PlayMode.StopSameLayer); }
-        public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode)
-        {
-            var st = GetState(animation);
-            if (st == null) return null;
-            if (queue == QueueMode.PlayNow || !isPlaying) Play(animation, mode);
-            else this.queue.Add(new KeyValuePair<string, PlayMode>(animation, mode));
-            return st;
-        }
-        public AnimationState CrossFadeQueued(string animation) { return PlayQueued(animation); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength) { return PlayQueued(animation); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return PlayQueued(animation, queue); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode) { return PlayQueued(animation, queue, mode); }
 
-        public void Stop() { queue.Clear(); foreach (var s in S()) { s.enabled = false; s.time = 0f; s.weight = 0f; } }
-        public void Stop(string name) { var s = GetState(name); if (s != null) { s.enabled = false; s.time = 0f; s.weight = 0f; } }
-        public void Rewind() { foreach (var s in S()) s.time = 0f; }
-        public void Rewind(string name) { var s = GetState(name); if (s != null) s.time = 0f; }
-        public void Sample() { }
-        public void SyncLayer(int layer) { }
         public bool IsPlaying(string name) { var s = GetState(name); return s != null && s.enabled; }
         public IEnumerator GetEnumerator() { return S().ToList().GetEnumerator(); }
 

@@ -12,8 +12,6 @@ namespace UnityEngine
         IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20
     }
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
 
     public static class Application
@@ -21,7 +19,6 @@ namespace UnityEngine
         static string root;
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
-        [Obsolete] public static void RegisterLogCallback(LogCallback handler) { logMessageReceived += handler; }
         internal static void RaiseLog(string s, LogType t) { logMessageReceived?.Invoke(s, "", t); }
 
         internal static void SetRoot(string path)
@@ -43,37 +40,16 @@ namespace UnityEngine
         public static string temporaryCachePath { get { return Path.Combine(root, "cache"); } }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static bool isFocused { get { return true; } }
-        public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static string version { get { return "1.0"; } }
-        public static string unityVersion { get { return "2017.4.0f1"; } }
-        public static string productName { get { return "StandIn"; } }
-        public static string companyName { get { return "StandIn"; } }
-        public static string identifier { get { return "com.standin.app"; } }
-        [Obsolete] public static string bundleIdentifier { get { return identifier; } }
-        public static string absoluteURL { get { return "file://" + dataPath; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
         public static readonly List<string> OpenedUrls = new List<string>();
 
         public static void Quit() { StandInEngine.QuitRequested = true; }
-        public static void OpenURL(string url) { OpenedUrls.Add(url); }
 
         [Obsolete] public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
-        [Obsolete] public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
         [Obsolete] public static AsyncOperation LoadLevelAsync(string levelName) { return SceneManager.LoadSceneAsync(levelName); }
         [Obsolete] public static AsyncOperation LoadLevelAsync(int index) { return SceneManager.LoadSceneAsync(index); }
-        [Obsolete] public static void LoadLevelAdditive(string name) { SceneManager.LoadScene(name, LoadSceneMode.Additive); }
-        [Obsolete] public static AsyncOperation LoadLevelAdditiveAsync(string levelName) { return SceneManager.LoadSceneAsync(levelName, LoadSceneMode.Additive); }
         [Obsolete] public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
-        [Obsolete] public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
-        [Obsolete] public static int levelCount { get { return SceneManager.sceneCountInBuildSettings; } }
-        public static bool CanStreamedLevelBeLoaded(string levelName) { return SceneManager.Has(levelName); }
-        public static bool CanStreamedLevelBeLoaded(int levelIndex) { return levelIndex >= 0 && levelIndex < SceneManager.sceneCountInBuildSettings; }
     }
 
     public struct Resolution
@@ -111,8 +87,5 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
         public static Resolution currentResolution { get { return new Resolution { width = w, height = h, refreshRate = 60 }; } }
         public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
-        public static Rect safeArea { get { return new Rect(0, 0, w, h); } }
-        public static void SetResolution(int width, int height, bool fullscreen) { w = width; h = height; fullScreen = fullscreen; }
-        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) { SetResolution(width, height, fullscreen); }
     }
 }

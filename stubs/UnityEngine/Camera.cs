@@ -4,29 +4,17 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public sealed class Camera : Behaviour
     {
         float? fixedAspect;
-        Matrix4x4? customProjection;
 
         public float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0.019607844f);
         public RenderTexture targetTexture { get; set; }
-        public bool allowHDR { get; set; } = true;
-        public bool allowMSAA { get; set; } = true;
-        public bool useOcclusionCulling { get; set; } = true;
-        [Obsolete] public bool hdr { get { return allowHDR; } set { allowHDR = value; } }
 
         public Rect pixelRect
         {
@@ -45,14 +33,11 @@ namespace UnityEngine
                 rect = new Rect(value.x / tw, value.y / th, value.width / tw, value.height / th);
             }
         }
-        public int pixelWidth { get { return (int)pixelRect.width; } }
-        public int pixelHeight { get { return (int)pixelRect.height; } }
         public float aspect
         {
             get { if (fixedAspect.HasValue) return fixedAspect.Value; var r = pixelRect; return r.height > 0f ? r.width / r.height : 1f; }
             set { fixedAspect = value; }
         }
-        public void ResetAspect() { fixedAspect = null; }
 
         public static Camera main
         {
@@ -64,30 +49,6 @@ namespace UnityEngine
             }
         }
         public static Camera current { get; internal set; }
-        public static Camera[] allCameras { get { return FindObjectsOfType<Camera>().Where(c => c.enabled).OrderBy(c => c.depth).ToArray(); } }
-        public static int allCamerasCount { get { return allCameras.Length; } }
-        public static int GetAllCameras(Camera[] cameras)
-        {
-            var all = allCameras;
-            int n = Math.Min(all.Length, cameras.Length);
-            Array.Copy(all, cameras, n);
-            return n;
-        }
-
-        public Matrix4x4 projectionMatrix
-        {
-            get
-            {
-                if (customProjection.HasValue) return customProjection.Value;
-                if (!orthographic) return Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
-                float hh = orthographicSize, hw = hh * aspect;
-                return Matrix4x4.Ortho(-hw, hw, -hh, hh, nearClipPlane, farClipPlane);
-            }
-            set { customProjection = value; }
-        }
-        public void ResetProjectionMatrix() { customProjection = null; }
-        public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse; } }
-        public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
 
         // View space here: x right, y up, z = distance along transform.forward (left-handed).
         Vector3 ToView(Vector3 world) { return Quaternion.Inverse(transform.rotation) * (world - transform.position); }
@@ -131,21 +92,5 @@ namespace UnityEngine
             return new Ray(origin, dir);
         }
         public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
-
-        public void Render() { }
-        public void CopyFrom(Camera other)
-        {
-            if (other == null) return;
-            fieldOfView = other.fieldOfView; orthographic = other.orthographic; orthographicSize = other.orthographicSize;
-            nearClipPlane = other.nearClipPlane; farClipPlane = other.farClipPlane; depth = other.depth; cullingMask = other.cullingMask;
-            eventMask = other.eventMask; rect = other.rect; clearFlags = other.clearFlags; backgroundColor = other.backgroundColor;
-            targetTexture = other.targetTexture; fixedAspect = other.fixedAspect; customProjection = other.customProjection;
-            transform.position = other.transform.position; transform.rotation = other.transform.rotation;
-        }
-    }
-
-    public sealed class Skybox : Behaviour
-    {
-        public Material material { get; set; }
     }
 }

@@ -33,17 +33,6 @@ namespace UnityEngine
         }
         internal static IEnumerable<GameObject> LiveObjects() { return all.Where(g => !g.destroyed).ToList(); }
 
-        internal static Type FindType(string name)
-        {
-            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t;
-                try { t = a.GetTypes().FirstOrDefault(x => x.Name == name || x.FullName == name); } catch { continue; }
-                if (t != null) return t;
-            }
-            return null;
-        }
-
         // ---- messages ----
         internal static MethodInfo FindMethod(Type type, string name, int args)
         {
@@ -195,10 +184,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
         }
         static void RunInvokes()
         {

@@ -9,11 +9,7 @@ namespace UnityEngine
         public EventType type { get; set; }
         public Vector2 mousePosition { get; set; }
         public Vector2 delta { get; set; }
-        public int button { get; set; }
         public int clickCount { get; set; }
-        public KeyCode keyCode { get; set; }
-        public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseDrag || type == EventType.MouseMove; } }
-        public void Use() { type = EventType.Used; }
 
         static Vector3 lastMouse;
 

@@ -5,32 +5,19 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-    public enum TouchType { Direct = 0, Indirect = 1, Stylus = 2 }
-    public enum DeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, FaceUp = 5, FaceDown = 6 }
-    public enum IMECompositionMode { Auto = 0, On = 1, Off = 2 }
 
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
-        public float pressure { get; set; }
-        public TouchType type { get; set; }
     }
 
     public class Gyroscope
     {
         public bool enabled { get; set; }
         public Quaternion attitude { get; set; } = Quaternion.identity;
-        public Vector3 rotationRate { get; set; }
-        public Vector3 rotationRateUnbiased { get; set; }
-        public Vector3 gravity { get; set; }
-        public Vector3 userAcceleration { get; set; }
-        public float updateInterval { get; set; }
     }
 
     public static class Input
@@ -45,18 +32,9 @@ namespace UnityEngine
         static GameObject mouseDownObj, hoverObj;
 
         public static Vector3 mousePosition { get; internal set; }
-        public static Vector2 mouseScrollDelta { get { return new Vector2(0f, GetAxis("Mouse ScrollWheel")); } }
-        public static bool mousePresent { get { return true; } }
         public static Vector3 acceleration { get; internal set; } = new Vector3(0f, 0f, -1f);
         public static Gyroscope gyro { get; } = new Gyroscope();
-        public static DeviceOrientation deviceOrientation { get; internal set; }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool simulateMouseWithTouches { get; set; } = true;
-        public static bool touchSupported { get { return true; } }
-        public static bool compensateSensors { get; set; } = true;
         public static string inputString { get; internal set; } = "";
-        public static string compositionString { get { return ""; } }
-        public static IMECompositionMode imeCompositionMode { get; set; }
         public static int touchCount { get { return touchList.Length; } }
         public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
         public static Touch GetTouch(int index)
@@ -71,17 +49,8 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2 ? mouseHeld[key - KeyCode.Mouse0] : keysHeld.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2 ? mouseDown[key - KeyCode.Mouse0] : keysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2 ? mouseUp[key - KeyCode.Mouse0] : keysUp.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
         public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
-        public static bool GetButton(string name) { return GetAxisRaw(name) != 0f; }
-        public static bool GetButtonDown(string name) { return name == "Fire1" ? mouseDown[0] : false; }
-        public static bool GetButtonUp(string name) { return name == "Fire1" ? mouseUp[0] : false; }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out var v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-        public static bool anyKey { get { return keysHeld.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2]; } }
-        public static bool anyKeyDown { get { return keysDown.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; } }
-        public static void ResetInputAxes() { axes.Clear(); }
 
         static KeyCode KeyFromName(string name)
         {

@@ -13,9 +13,6 @@ namespace UnityEngine
     {
         internal readonly List<(string name, string value, byte[] data, string file, string mime)> fields = new List<(string, string, byte[], string, string)>();
         public void AddField(string fieldName, string value) { fields.Add((fieldName, value, null, null, null)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null) { fields.Add((fieldName, null, contents, fileName ?? "file.dat", mimeType)); }
-        public Dictionary<string, string> headers { get { return new Dictionary<string, string>(); } }
         internal HttpContent Content()
         {
             if (fields.All(f => f.data == null))
@@ -37,13 +34,10 @@ namespace UnityEngine
         }) { Timeout = TimeSpan.FromSeconds(30) };
         readonly Task<(byte[] data, string error, Dictionary<string, string> headers)> task;
         AssetBundle bundle;
-        Texture2D tex;
 
         public string url { get; private set; }
         public WWW(string url) : this(url, (HttpContent)null) { }
         public WWW(string url, WWWForm form) : this(url, form.Content()) { }
-        public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData)) { }
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, new ByteArrayContent(postData)) { }
         WWW(string url, HttpContent post)
         {
             this.url = url;
@@ -74,9 +68,6 @@ namespace UnityEngine
         }
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
         // as in Unity, a request is not done in the frame it was made; after that, a request to this
         // machine finishes at the first look, so that frames stay deterministic
@@ -84,8 +75,6 @@ namespace UnityEngine
         public bool isDone { get { if (Time.frameCount == madeInFrame) return false; task.Wait(TimeSpan.FromSeconds(30)); return task.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
-        public int bytesDownloaded { get { return isDone ? task.Result.data.Length : 0; } }
         public string error { get { return isDone ? task.Result.error : null; } }
         public byte[] bytes { get { return isDone ? task.Result.data : new byte[0]; } }
         public string text
@@ -96,17 +85,6 @@ namespace UnityEngine
                 return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
             }
         }
-        public Dictionary<string, string> responseHeaders { get { return isDone ? task.Result.headers : new Dictionary<string, string>(); } }
-        public Texture2D texture
-        {
-            get
-            {
-                if (tex == null) { tex = new Texture2D(2, 2); tex.LoadImage(bytes); }
-                return tex;
-            }
-        }
-        public Texture2D textureNonReadable { get { return texture; } }
-        public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes); }
         public AssetBundle assetBundle
         {
             get
@@ -119,42 +97,25 @@ namespace UnityEngine
     }
 
     public class AssetBundleCreateRequest : AsyncOperation { internal AssetBundle result; public AssetBundle assetBundle { get { return result; } } }
-    public class AssetBundleRequest : AsyncOperation { internal Object result; public Object asset { get { return result; } } public Object[] allAssets { get { return result == null ? new Object[0] : new[] { result }; } } }
 
     public class AssetBundle : Object
     {
         static readonly List<AssetBundle> loaded = new List<AssetBundle>();
         string[] entries = new string[0];
 
-        public bool isStreamedSceneAssetBundle { get { return GetAllScenePaths().Length > 0; } }
-        public string[] GetAllScenePaths() { return entries.Where(e => e.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)).ToArray(); }
         public string[] GetAllAssetNames() { return entries.Where(e => !e.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)).ToArray(); }
-        public bool Contains(string name) { return Entry(name) != null; }
         string Entry(string name)
         {
             var n = name.ToLowerInvariant();
             return GetAllAssetNames().FirstOrDefault(e => e.ToLowerInvariant() == n || Path.GetFileNameWithoutExtension(e).ToLowerInvariant() == Path.GetFileNameWithoutExtension(n));
         }
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-        public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public Object LoadAsset(string name, Type type)
         {
             var e = Entry(name);
             return e == null ? null : Resources.Find(Path.GetFileNameWithoutExtension(e), type);
         }
-        public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            var r = new AssetBundleRequest { result = LoadAsset(name, type) };
-            r.Complete();
-            return r;
-        }
-        public Object[] LoadAllAssets() { return GetAllAssetNames().Select(n => LoadAsset(n)).Where(o => o != null).ToArray(); }
-        public T[] LoadAllAssets<T>() where T : Object { return GetAllAssetNames().Select(n => LoadAsset<T>(n)).Where(o => o != null).ToArray(); }
         public void Unload(bool unloadAllLoadedObjects) { loaded.Remove(this); }
-        public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles() { return loaded.ToArray(); }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { loaded.Clear(); }
 
         internal static AssetBundle FromBytes(byte[] data, string source)
         {
@@ -173,17 +134,9 @@ namespace UnityEngine
             if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
             return FromBytes(File.ReadAllBytes(path), path);
         }
-        public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path); }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
         {
             var r = new AssetBundleCreateRequest { result = LoadFromFile(path) };
-            r.Complete();
-            return r;
-        }
-        public static AssetBundle LoadFromMemory(byte[] binary) { return FromBytes(binary, "memory"); }
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
-        {
-            var r = new AssetBundleCreateRequest { result = LoadFromMemory(binary) };
             r.Complete();
             return r;
         }
@@ -193,9 +146,6 @@ namespace UnityEngine
     public static class Caching
     {
         public static bool ready { get { return true; } }
-        public static bool CleanCache() { return true; }
-        [Obsolete] public static bool CleanCache(int version) { return true; }
-        public static bool IsVersionCached(string url, int version) { return false; }
     }
 }
 

@@ -14,16 +14,6 @@ namespace UnityEngine.SceneManagement
         internal string sceneName;
         internal int index;
         public string name { get { return sceneName; } }
-        public int buildIndex { get { return index; } }
-        public string path { get { return sceneName == null ? null : "Assets/Scenes/" + sceneName + ".unity"; } }
-        public bool isLoaded { get { return sceneName != null; } }
-        public int handle { get { return index; } }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
-        public bool IsValid() { return sceneName != null; }
-        public GameObject[] GetRootGameObjects()
-        {
-            return Engine.LiveObjects().Where(g => g.transform.parent == null && !g.isAsset).ToArray();
-        }
         public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName; }
         public static bool operator !=(Scene a, Scene b) { return !(a == b); }
         public override bool Equals(object o) { return o is Scene s && s == this; }
@@ -41,9 +31,6 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene> sceneUnloaded;
         public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount { get { return 1; } }
-        public static int sceneCountInBuildSettings { get { return order.Count; } }
-
         internal static void Register(string name, Action build)
         {
             if (!builders.ContainsKey(name)) order.Add(name);
@@ -59,14 +46,8 @@ namespace UnityEngine.SceneManagement
         static string Short(string name) { return name == null ? null : Path.GetFileNameWithoutExtension(name); }
 
         public static Scene GetActiveScene() { return active; }
-        public static bool SetActiveScene(Scene scene) { return scene.IsValid(); }
-        public static Scene GetSceneAt(int index) { return active; }
-        public static Scene GetSceneByName(string name) { return Short(name) == active.name ? active : new Scene { index = -1 }; }
-        public static Scene GetSceneByBuildIndex(int buildIndex) { return buildIndex == active.index ? active : new Scene { index = -1 }; }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(NameAt(sceneBuildIndex), mode); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             if (!Engine.inFrame) Perform(Short(sceneName), mode);
@@ -74,7 +55,6 @@ namespace UnityEngine.SceneManagement
         }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(NameAt(sceneBuildIndex), LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadSceneAsync(NameAt(sceneBuildIndex), mode); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             if (!Has(sceneName)) { NotFound(sceneName); return null; }
@@ -82,10 +62,6 @@ namespace UnityEngine.SceneManagement
             pending = (Short(sceneName), mode, op);
             return op;
         }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { var op = new AsyncOperation(); op.Complete(); return op; }
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return UnloadSceneAsync(""); }
-        public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(""); }
-        [Obsolete] public static bool UnloadScene(string sceneName) { return true; }
 
         static string NameAt(int index) { return index >= 0 && index < order.Count ? order[index] : "#" + index; }
         static void NotFound(string name)

@@ -6,19 +6,14 @@ namespace UnityEngine.Video
 {
     public enum VideoSource { VideoClip = 0, Url = 1 }
     public enum VideoRenderMode { CameraFarPlane = 0, CameraNearPlane = 1, RenderTexture = 2, MaterialOverride = 3, APIOnly = 4 }
-    public enum VideoAudioOutputMode { None = 0, AudioSource = 1, Direct = 2, APIOnly = 3 }
-    public enum VideoAspectRatio { NoScaling = 0, FitVertically = 1, FitHorizontally = 2, FitInside = 3, FitOutside = 4, Stretch = 5 }
 
     public sealed class VideoClip : Object
     {
         public VideoClip() { }
-        public string originalPath { get; set; } = "";
         public double length { get; set; }
-        public ulong frameCount { get { return (ulong)Math.Round(length * frameRate); } }
         public double frameRate { get; set; } = 30.0;
         public uint width { get; set; } = 1280;
         public uint height { get; set; } = 720;
-        public ushort audioTrackCount { get; set; } = 1;
     }
 
     public sealed class VideoPlayer : Behaviour
@@ -26,16 +21,13 @@ namespace UnityEngine.Video
         public delegate void EventHandler(VideoPlayer source);
         public delegate void ErrorEventHandler(VideoPlayer source, string message);
         public delegate void FrameReadyEventHandler(VideoPlayer source, long frameIdx);
-        public delegate void TimeEventHandler(VideoPlayer source, double seconds);
 
         public event EventHandler prepareCompleted;
         public event EventHandler loopPointReached;
         public event EventHandler started;
-        public event EventHandler frameDropped { add { } remove { } }
         public event EventHandler seekCompleted;
         public event ErrorEventHandler errorReceived;
         public event FrameReadyEventHandler frameReady;
-        public event TimeEventHandler clockResyncOccurred { add { } remove { } }
 
         VideoSource src;
         string urlValue = "";
@@ -45,47 +37,26 @@ namespace UnityEngine.Video
         [NonSerialized] int prepareFrame;
         [NonSerialized] double position;
         [NonSerialized] RenderTexture internalTexture;
-        [NonSerialized] System.Collections.Generic.Dictionary<ushort, AudioSource> audioTargets = new System.Collections.Generic.Dictionary<ushort, AudioSource>();
-        [NonSerialized] System.Collections.Generic.Dictionary<ushort, bool> audioEnabled = new System.Collections.Generic.Dictionary<ushort, bool>();
-        [NonSerialized] System.Collections.Generic.Dictionary<ushort, float> directVolume = new System.Collections.Generic.Dictionary<ushort, float>();
 
         void SourceChanged() { bool was = playingNow; Unprepare(); if (was) { wantPlay = playingNow = true; Prepare(); } }
         void Unprepare() { prepared = preparing = wantPlay = playingNow = pausedNow = startedFired = false; position = 0; }
 
         public VideoSource source { get { return src; } set { if (src == value) return; src = value; SourceChanged(); } }
         public string url { get { return urlValue; } set { if (urlValue == (value ?? "")) return; urlValue = value ?? ""; SourceChanged(); } }
-        public VideoClip clip { get { return clipRef; } set { if (ReferenceEquals(clipRef, value)) return; clipRef = value; SourceChanged(); } }
         public bool playOnAwake { get; set; } = true;
         public bool isLooping { get; set; }
-        public bool waitForFirstFrame { get; set; } = true;
-        public bool skipOnDrop { get; set; } = true;
         public bool sendFrameReadyEvents { get; set; }
         public float playbackSpeed { get; set; } = 1f;
         public VideoRenderMode renderMode { get; set; } = VideoRenderMode.CameraFarPlane;
         public RenderTexture targetTexture { get; set; }
-        public Camera targetCamera { get; set; }
-        public float targetCameraAlpha { get; set; } = 1f;
-        public Renderer targetMaterialRenderer { get; set; }
-        public string targetMaterialProperty { get; set; } = "_MainTex";
-        public VideoAspectRatio aspectRatio { get; set; } = VideoAspectRatio.FitHorizontally;
-        public VideoAudioOutputMode audioOutputMode { get; set; } = VideoAudioOutputMode.Direct;
-        public ushort controlledAudioTrackCount { get; set; } = 1;
-        public bool canSetTime { get { return true; } }
-        public bool canSetPlaybackSpeed { get { return true; } }
-        public bool canStep { get { return true; } }
-        public bool canSetSkipOnDrop { get { return true; } }
-        public bool canSetTimeSource { get { return true; } }
 
-        public bool isPrepared { get { return prepared; } }
         public bool isPlaying { get { return playingNow && !pausedNow; } }
-        public bool isPaused { get { return pausedNow; } }
         public double length
         {
             get { return src == VideoSource.VideoClip ? (clipRef != null ? clipRef.length : 0.0) : urlLength; }
             set { urlLength = value; }
         }
         public float frameRate { get { return src == VideoSource.VideoClip && clipRef != null ? (float)clipRef.frameRate : 30f; } }
-        public ulong frameCount { get { return (ulong)Math.Round(length * frameRate); } }
         public double time { get { return position; } set { position = Math.Max(0.0, value); seekCompleted?.Invoke(this); } }
         public long frame { get { return prepared ? (long)Math.Floor(position * frameRate) : -1; } set { time = value / (double)frameRate; } }
         public Texture texture
@@ -99,14 +70,6 @@ namespace UnityEngine.Video
                 return internalTexture;
             }
         }
-
-        public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { audioTargets[trackIndex] = source; }
-        public AudioSource GetTargetAudioSource(ushort trackIndex) { AudioSource s; return audioTargets.TryGetValue(trackIndex, out s) ? s : null; }
-        public void EnableAudioTrack(ushort trackIndex, bool enabled) { audioEnabled[trackIndex] = enabled; }
-        public bool IsAudioTrackEnabled(ushort trackIndex) { bool e; return !audioEnabled.TryGetValue(trackIndex, out e) || e; }
-        public void SetDirectAudioVolume(ushort trackIndex, float volume) { directVolume[trackIndex] = volume; }
-        public float GetDirectAudioVolume(ushort trackIndex) { float v; return directVolume.TryGetValue(trackIndex, out v) ? v : 1f; }
-        public void SetDirectAudioMute(ushort trackIndex, bool mute) { }
 
         public void Prepare()
         {
@@ -128,8 +91,6 @@ namespace UnityEngine.Video
             pausedNow = true;
             playingNow = true;
         }
-        public void Stop() { Unprepare(); }
-        public void StepForward() { if (prepared) { pausedNow = true; playingNow = true; position += 1.0 / frameRate; } }
 
         string SourceError()
         {

@@ -14,45 +14,13 @@ namespace UnityEngine
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    case 3: return w;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-        }
-
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
-
-        public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
 
         public Vector3 eulerAngles
         {
             get { return MakePositive(ToEulerDegrees(this)); }
             set { this = Euler(value); }
         }
-
-        public Quaternion normalized { get { return Normalize(this); } }
-
-        public void Normalize() { this = Normalize(this); }
 
         public static Quaternion Normalize(Quaternion q)
         {
@@ -77,15 +45,7 @@ namespace UnityEngine
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
         public static Quaternion EulerRotation(float x, float y, float z) { return Euler(x * Mathf.Rad2Deg, y * Mathf.Rad2Deg, z * Mathf.Rad2Deg); }
-        public static Quaternion EulerRotation(Vector3 euler) { return EulerRotation(euler.x, euler.y, euler.z); }
-        public static Quaternion EulerAngles(float x, float y, float z) { return EulerRotation(x, y, z); }
         public static Quaternion EulerAngles(Vector3 euler) { return EulerRotation(euler.x, euler.y, euler.z); }
-        public void SetEulerRotation(float x, float y, float z) { this = EulerRotation(x, y, z); }
-        public void SetEulerRotation(Vector3 euler) { this = EulerRotation(euler); }
-        public void SetEulerAngles(float x, float y, float z) { this = EulerRotation(x, y, z); }
-        public void SetEulerAngles(Vector3 euler) { this = EulerRotation(euler); }
-        public Vector3 ToEulerAngles() { return ToEulerDegrees(this) * Mathf.Deg2Rad; }
-        public static Vector3 ToEulerAngles(Quaternion rotation) { return ToEulerDegrees(rotation) * Mathf.Deg2Rad; }
 
         private static Vector3 ToEulerDegrees(Quaternion q)
         {
@@ -142,26 +102,6 @@ namespace UnityEngine
             return new Quaternion((float)(ax * s), (float)(ay * s), (float)(az * s), (float)Math.Cos(half));
         }
 
-        public static Quaternion AxisAngle(Vector3 axis, float angle) { return AngleAxis(angle * Mathf.Rad2Deg, axis); }
-
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalize(this);
-            double sqrLength = (double)q.x * q.x + (double)q.y * q.y + (double)q.z * q.z;
-            if (sqrLength > 1e-12)
-            {
-                double w = Math.Max(-1.0, Math.Min(1.0, q.w));
-                angle = (float)(2.0 * Math.Acos(w) * (180.0 / Math.PI));
-                double inv = 1.0 / Math.Sqrt(sqrLength);
-                axis = new Vector3((float)(q.x * inv), (float)(q.y * inv), (float)(q.z * inv));
-            }
-            else
-            {
-                angle = 0f;
-                axis = new Vector3(1f, 0f, 0f);
-            }
-        }
-
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
@@ -178,9 +118,6 @@ namespace UnityEngine
             double vx = fy * rz - fz * ry, vy = fz * rx - fx * rz, vz = fx * ry - fy * rx;
             return FromRotationMatrix(rx, vx, fx, ry, vy, fy, rz, vz, fz);
         }
-
-        public void SetLookRotation(Vector3 view) { this = LookRotation(view, Vector3.up); }
-        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
         {
@@ -218,8 +155,6 @@ namespace UnityEngine
             }
             return FromRotationMatrix(m[0, 0], m[0, 1], m[0, 2], m[1, 0], m[1, 1], m[1, 2], m[2, 0], m[2, 1], m[2, 2]);
         }
-
-        public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
 
         internal static Quaternion FromRotationMatrix(double m00, double m01, double m02, double m10, double m11, double m12, double m20, double m21, double m22)
         {
@@ -301,13 +236,6 @@ namespace UnityEngine
             else
                 r = new Quaternion(a.x + t * (b.x - a.x), a.y + t * (b.y - a.y), a.z + t * (b.z - a.z), a.w + t * (b.w - a.w));
             return Normalize(r);
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0f) return to;
-            return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
         }
 
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs)

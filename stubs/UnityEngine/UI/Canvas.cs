@@ -3,10 +3,6 @@
 namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-    public enum HorizontalWrapMode { Wrap = 0, Overflow = 1 }
-    public enum VerticalWrapMode { Truncate = 0, Overflow = 1 }
 
     // A root canvas in ScreenSpaceOverlay covers the screen as in Unity: its RectTransform sits at the
     // screen centre, sized to the screen divided by scaleFactor and scaled by scaleFactor.
@@ -14,30 +10,19 @@ namespace UnityEngine
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
-        public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
         public float scaleFactor { get; set; } = 1f;
         public float referencePixelsPerUnit { get; set; } = 100f;
-        public bool pixelPerfect { get; set; }
-        public float planeDistance { get; set; } = 100f;
-        public int targetDisplay { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
         public bool isRootCanvas { get { return ParentCanvas() == null; } }
         public Canvas rootCanvas
         {
             get { var c = this; for (var p = c.ParentCanvas(); p != null; p = p.ParentCanvas()) c = p; return c; }
         }
-        public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
 
         Canvas ParentCanvas()
         {
             var p = transform.parent;
             return p == null ? null : p.GetComponentInParent<Canvas>();
         }
-
-        public static void ForceUpdateCanvases() { }
 
         internal override void EngineEnable() { Place(); }
         internal override void EngineUpdate() { Place(); }
@@ -55,12 +40,9 @@ namespace UnityEngine
 
     public sealed class CanvasGroup : Behaviour
     {
-        float a = 1f;
-        public float alpha { get { return a; } set { a = Mathf.Clamp01(value); } }
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
         public bool ignoreParentGroups { get; set; }
-        public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) { return blocksRaycasts; }
 
         // true when the groups above t (as Unity combines them) allow interaction / raycasts
         internal static bool Allows(Transform t, bool raycasts)
@@ -78,38 +60,14 @@ namespace UnityEngine
             }
             return true;
         }
-        internal static float Alpha(Transform t)
-        {
-            float r = 1f;
-            for (; t != null; t = t.parent)
-            {
-                bool stop = false;
-                foreach (var g in t.GetComponents<CanvasGroup>())
-                {
-                    if (!g.enabled) continue;
-                    r *= g.alpha;
-                    if (g.ignoreParentGroups) stop = true;
-                }
-                if (stop) break;
-            }
-            return r;
-        }
     }
 
     public sealed class CanvasRenderer : Component
     {
         Color col = Color.white;
-        public bool cull { get; set; }
-        public bool cullTransparentMesh { get; set; }
-        public bool hasMoved { get { return false; } }
-        public int absoluteDepth { get { return -1; } }
-        public int materialCount { get; set; }
         public void SetColor(Color color) { col = color; }
         public Color GetColor() { return col; }
         public void SetAlpha(float alpha) { col.a = alpha; }
-        public float GetAlpha() { return col.a; }
-        public float GetInheritedAlpha() { return col.a * CanvasGroup.Alpha(transform); }
-        public void Clear() { }
     }
 
     public static class RectTransformUtility
@@ -149,25 +107,5 @@ namespace UnityEngine
             localPoint = rect.InverseTransformPoint(w);
             return true;
         }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
-        {
-            return RectangleContainsScreenPoint(rect, screenPoint, null);
-        }
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            Vector2 lp;
-            if (rect == null || !ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out lp)) return false;
-            return rect.rect.Contains(lp);
-        }
-
-        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
-        {
-            if (cam == null) return new Vector2(worldPoint.x, worldPoint.y);
-            return cam.WorldToScreenPoint(worldPoint);
-        }
-
-        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) { return point; }
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) { return rectTransform.rect; }
     }
 }

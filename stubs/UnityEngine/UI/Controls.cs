@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
-    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Toggle : Selectable, IPointerClickHandler
     {
         public enum ToggleTransition { None = 0, Fade = 1 }
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
@@ -27,10 +27,6 @@ namespace UnityEngine.UI
             set { SetToggleGroup(value, true); PlayEffect(true); }
         }
         public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
-
-        public virtual void Rebuild(CanvasUpdate executing) { }
-        public virtual void LayoutComplete() { }
-        public virtual void GraphicUpdateComplete() { }
 
         protected override void OnEnable()
         {
@@ -89,7 +85,6 @@ namespace UnityEngine.UI
             if (eventData.button != PointerEventData.InputButton.Left) return;
             InternalToggle();
         }
-        public virtual void OnSubmit(BaseEventData eventData) { InternalToggle(); }
     }
 
     [DisallowMultipleComponent]
@@ -119,14 +114,6 @@ namespace UnityEngine.UI
         public void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
         public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
         public bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
-        public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
-        public void SetAllTogglesOff()
-        {
-            bool old = m_AllowSwitchOff;
-            m_AllowSwitchOff = true;
-            foreach (var t in m_Toggles.ToArray()) t.isOn = false;
-            m_AllowSwitchOff = old;
-        }
     }
 
     // Dragging a Slider or Scrollbar moves it by the pointer's delta over its track (the value does
@@ -148,12 +135,8 @@ namespace UnityEngine.UI
 
         protected Slider() { }
 
-        public RectTransform fillRect { get { return m_FillRect; } set { m_FillRect = value; UpdateVisuals(); } }
-        public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; UpdateVisuals(); } }
-        public Direction direction { get { return m_Direction; } set { m_Direction = value; UpdateVisuals(); } }
         public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value); UpdateVisuals(); } } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value); UpdateVisuals(); } } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value); UpdateVisuals(); } } }
         public virtual float value { get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; } set { Set(value); } }
         public float normalizedValue
         {
@@ -164,11 +147,6 @@ namespace UnityEngine.UI
 
         int axis { get { return m_Direction == Direction.LeftToRight || m_Direction == Direction.RightToLeft ? 0 : 1; } }
         bool reverseValue { get { return m_Direction == Direction.RightToLeft || m_Direction == Direction.TopToBottom; } }
-
-        public void SetDirection(Direction direction, bool includeRectLayouts) { this.direction = direction; }
-        public virtual void Rebuild(CanvasUpdate executing) { }
-        public virtual void LayoutComplete() { }
-        public virtual void GraphicUpdateComplete() { }
 
         protected override void OnEnable() { base.OnEnable(); Set(m_Value, false); UpdateVisuals(); }
 
@@ -225,19 +203,6 @@ namespace UnityEngine.UI
             normalizedValue = normalizedValue + (reverseValue ? -d : d);
         }
         public virtual void OnInitializePotentialDrag(PointerEventData eventData) { eventData.useDragThreshold = false; }
-        public override void OnMove(AxisEventData eventData)
-        {
-            if (!IsActive() || !IsInteractable()) { base.OnMove(eventData); return; }
-            float step = m_WholeNumbers ? 1f : (maxValue - minValue) * 0.1f;
-            bool horizontalAxis = axis == 0;
-            switch (eventData.moveDir)
-            {
-                case MoveDirection.Left: if (horizontalAxis) Set(reverseValue ? value + step : value - step); else base.OnMove(eventData); break;
-                case MoveDirection.Right: if (horizontalAxis) Set(reverseValue ? value - step : value + step); else base.OnMove(eventData); break;
-                case MoveDirection.Up: if (!horizontalAxis) Set(reverseValue ? value - step : value + step); else base.OnMove(eventData); break;
-                case MoveDirection.Down: if (!horizontalAxis) Set(reverseValue ? value + step : value - step); else base.OnMove(eventData); break;
-            }
-        }
     }
 
     [RequireComponent(typeof(RectTransform))]
@@ -255,8 +220,6 @@ namespace UnityEngine.UI
 
         protected Scrollbar() { }
 
-        public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; UpdateVisuals(); } }
-        public Direction direction { get { return m_Direction; } set { m_Direction = value; UpdateVisuals(); } }
         public float value
         {
             get
@@ -268,16 +231,10 @@ namespace UnityEngine.UI
             set { Set(value, true); }
         }
         public float size { get { return m_Size; } set { float s = Mathf.Clamp01(value); if (m_Size != s) { m_Size = s; UpdateVisuals(); } } }
-        public int numberOfSteps { get { return m_NumberOfSteps; } set { if (m_NumberOfSteps != value) { m_NumberOfSteps = value; Set(m_Value, true); UpdateVisuals(); } } }
         public ScrollEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
         int axis { get { return m_Direction == Direction.LeftToRight || m_Direction == Direction.RightToLeft ? 0 : 1; } }
         bool reverseValue { get { return m_Direction == Direction.RightToLeft || m_Direction == Direction.TopToBottom; } }
-
-        public void SetDirection(Direction direction, bool includeRectLayouts) { this.direction = direction; }
-        public virtual void Rebuild(CanvasUpdate executing) { }
-        public virtual void LayoutComplete() { }
-        public virtual void GraphicUpdateComplete() { }
 
         protected override void OnEnable() { base.OnEnable(); Set(m_Value, false); UpdateVisuals(); }
 
@@ -313,18 +270,5 @@ namespace UnityEngine.UI
             Set(m_Value + (reverseValue ? -d : d), true);
         }
         public virtual void OnInitializePotentialDrag(PointerEventData eventData) { eventData.useDragThreshold = false; }
-        public override void OnMove(AxisEventData eventData)
-        {
-            if (!IsActive() || !IsInteractable()) { base.OnMove(eventData); return; }
-            float step = m_NumberOfSteps > 1 ? 1f / (m_NumberOfSteps - 1) : 0.1f;
-            bool horizontalAxis = axis == 0;
-            switch (eventData.moveDir)
-            {
-                case MoveDirection.Left: if (horizontalAxis) Set(reverseValue ? value + step : value - step, true); else base.OnMove(eventData); break;
-                case MoveDirection.Right: if (horizontalAxis) Set(reverseValue ? value - step : value + step, true); else base.OnMove(eventData); break;
-                case MoveDirection.Up: if (!horizontalAxis) Set(reverseValue ? value - step : value + step, true); else base.OnMove(eventData); break;
-                case MoveDirection.Down: if (!horizontalAxis) Set(reverseValue ? value + step : value - step, true); else base.OnMove(eventData); break;
-            }
-        }
     }
 }

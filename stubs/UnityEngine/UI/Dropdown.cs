@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
-    public class Dropdown : Selectable, IPointerClickHandler, ISubmitHandler, ICancelHandler
+    public class Dropdown : Selectable, IPointerClickHandler
     {
         [Serializable]
         public class OptionData
@@ -16,8 +16,6 @@ namespace UnityEngine.UI
             [SerializeField] Sprite m_Image;
             public OptionData() { }
             public OptionData(string text) { m_Text = text; }
-            public OptionData(Sprite image) { m_Image = image; }
-            public OptionData(string text, Sprite image) { m_Text = text; m_Image = image; }
             public string text { get { return m_Text; } set { m_Text = value; } }
             public Sprite image { get { return m_Image; } set { m_Image = value; } }
         }
@@ -45,11 +43,7 @@ namespace UnityEngine.UI
 
         protected Dropdown() { }
 
-        public RectTransform template { get { return m_Template; } set { m_Template = value; } }
         public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; RefreshShownValue(); } }
-        public Image captionImage { get { return m_CaptionImage; } set { m_CaptionImage = value; RefreshShownValue(); } }
-        public Text itemText { get { return m_ItemText; } set { m_ItemText = value; RefreshShownValue(); } }
-        public Image itemImage { get { return m_ItemImage; } set { m_ItemImage = value; RefreshShownValue(); } }
         public List<OptionData> options { get { return m_Options.options; } set { m_Options.options = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public int value
@@ -79,22 +73,13 @@ namespace UnityEngine.UI
             if (m_CaptionImage != null) { m_CaptionImage.sprite = data.image; m_CaptionImage.enabled = m_CaptionImage.sprite != null; }
         }
 
-        public void AddOptions(List<OptionData> options) { this.options.AddRange(options); RefreshShownValue(); }
         public void AddOptions(List<string> options)
         {
             foreach (var s in options) this.options.Add(new OptionData(s));
             RefreshShownValue();
         }
-        public void AddOptions(List<Sprite> options)
-        {
-            foreach (var s in options) this.options.Add(new OptionData(s));
-            RefreshShownValue();
-        }
-        public void ClearOptions() { options.Clear(); RefreshShownValue(); }
 
         public virtual void OnPointerClick(PointerEventData eventData) { Show(); }
-        public virtual void OnSubmit(BaseEventData eventData) { Show(); }
-        public virtual void OnCancel(BaseEventData eventData) { Hide(); }
 
         // sibling-index path from an ancestor down to t
         static List<int> PathFrom(Transform root, Transform t)

@@ -6,9 +6,8 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class InputField : Selectable, IUpdateSelectedHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IPointerClickHandler, ISubmitHandler
+    public class InputField : Selectable, IBeginDragHandler, IDragHandler, IEndDragHandler, IPointerClickHandler
     {
-        public enum ContentType { Standard = 0, Autocorrected = 1, IntegerNumber = 2, DecimalNumber = 3, Alphanumeric = 4, Name = 5, EmailAddress = 6, Password = 7, Pin = 8, Custom = 9 }
         public enum InputType { Standard = 0, AutoCorrect = 1, Password = 2 }
         public enum CharacterValidation { None = 0, Integer = 1, Decimal = 2, Alphanumeric = 3, Name = 4, EmailAddress = 5 }
         public enum LineType { SingleLine = 0, MultiLineSubmit = 1, MultiLineNewline = 2 }
@@ -17,29 +16,20 @@ namespace UnityEngine.UI
 
         [SerializeField] protected Text m_TextComponent;
         [SerializeField] protected Graphic m_Placeholder;
-        [SerializeField] ContentType m_ContentType = ContentType.Standard;
         [SerializeField] InputType m_InputType = InputType.Standard;
         [SerializeField] char m_AsteriskChar = '*';
         [SerializeField] CharacterValidation m_CharacterValidation = CharacterValidation.None;
         [SerializeField] LineType m_LineType = LineType.SingleLine;
-        [SerializeField] bool m_HideMobileInput;
         [SerializeField] int m_CharacterLimit;
         [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
         [SerializeField] protected string m_Text = "";
-        [SerializeField] bool m_ReadOnly;
-        [SerializeField] float m_CaretBlinkRate = 0.85f;
-        [SerializeField] int m_CaretWidth = 1;
-        [SerializeField] Color m_CaretColor = new Color(50f / 255f, 50f / 255f, 50f / 255f, 1f);
-        [SerializeField] bool m_CustomCaretColor;
-        [SerializeField] Color m_SelectionColor = new Color(168f / 255f, 206f / 255f, 255f / 255f, 192f / 255f);
         [NonSerialized] bool m_AllowInput, m_WasCanceled;
         [NonSerialized] string m_OriginalText = "";
         protected int m_CaretPosition, m_CaretSelectPosition;
 
         protected InputField() { }
 
-        public bool shouldHideMobileInput { get { return m_HideMobileInput; } set { m_HideMobileInput = value; } }
         public string text
         {
             get { return m_Text; }
@@ -67,56 +57,9 @@ namespace UnityEngine.UI
                 UpdateLabel();
             }
         }
-        public bool isFocused { get { return m_AllowInput; } }
-        public float caretBlinkRate { get { return m_CaretBlinkRate; } set { m_CaretBlinkRate = value; } }
-        public int caretWidth { get { return m_CaretWidth; } set { m_CaretWidth = value; } }
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; } }
-        public Color caretColor { get { return m_CustomCaretColor ? m_CaretColor : (m_TextComponent != null ? m_TextComponent.color : Color.black); } set { m_CaretColor = value; } }
-        public bool customCaretColor { get { return m_CustomCaretColor; } set { m_CustomCaretColor = value; } }
-        public Color selectionColor { get { return m_SelectionColor; } set { m_SelectionColor = value; } }
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        [Obsolete] public OnChangeEvent onValueChange { get { return onValueChanged; } set { onValueChanged = value; } }
-        public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = Math.Max(0, value); UpdateLabel(); } }
-        public ContentType contentType { get { return m_ContentType; } set { m_ContentType = value; EnforceContentType(); } }
-        public LineType lineType
-        {
-            get { return m_LineType; }
-            set { m_LineType = value; SetToCustomIfContentTypeIsNot(ContentType.Standard, ContentType.Autocorrected); }
-        }
-        public InputType inputType { get { return m_InputType; } set { m_InputType = value; SetToCustom(); } }
-        public CharacterValidation characterValidation { get { return m_CharacterValidation; } set { m_CharacterValidation = value; SetToCustom(); } }
-        public bool readOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; } }
-        public bool multiLine { get { return m_LineType != LineType.SingleLine; } }
-        public char asteriskChar { get { return m_AsteriskChar; } set { m_AsteriskChar = value; UpdateLabel(); } }
-        public bool wasCanceled { get { return m_WasCanceled; } }
-        public int caretPosition { get { return m_CaretSelectPosition; } set { selectionAnchorPosition = value; selectionFocusPosition = value; } }
-        public int selectionAnchorPosition { get { return m_CaretPosition; } set { m_CaretPosition = Mathf.Clamp(value, 0, m_Text.Length); } }
-        public int selectionFocusPosition { get { return m_CaretSelectPosition; } set { m_CaretSelectPosition = Mathf.Clamp(value, 0, m_Text.Length); } }
-
-        void EnforceContentType()
-        {
-            switch (m_ContentType)
-            {
-                case ContentType.Standard: m_InputType = InputType.Standard; m_CharacterValidation = CharacterValidation.None; break;
-                case ContentType.Autocorrected: m_InputType = InputType.AutoCorrect; m_CharacterValidation = CharacterValidation.None; break;
-                case ContentType.IntegerNumber: m_LineType = LineType.SingleLine; m_InputType = InputType.Standard; m_CharacterValidation = CharacterValidation.Integer; break;
-                case ContentType.DecimalNumber: m_LineType = LineType.SingleLine; m_InputType = InputType.Standard; m_CharacterValidation = CharacterValidation.Decimal; break;
-                case ContentType.Alphanumeric: m_LineType = LineType.SingleLine; m_InputType = InputType.Standard; m_CharacterValidation = CharacterValidation.Alphanumeric; break;
-                case ContentType.Name: m_LineType = LineType.SingleLine; m_InputType = InputType.Standard; m_CharacterValidation = CharacterValidation.Name; break;
-                case ContentType.EmailAddress: m_LineType = LineType.SingleLine; m_InputType = InputType.Standard; m_CharacterValidation = CharacterValidation.EmailAddress; break;
-                case ContentType.Password: m_LineType = LineType.SingleLine; m_InputType = InputType.Password; m_CharacterValidation = CharacterValidation.None; break;
-                case ContentType.Pin: m_LineType = LineType.SingleLine; m_InputType = InputType.Password; m_CharacterValidation = CharacterValidation.Integer; break;
-            }
-            UpdateLabel();
-        }
-        void SetToCustomIfContentTypeIsNot(params ContentType[] allowed)
-        {
-            if (m_ContentType == ContentType.Custom) return;
-            if (Array.IndexOf(allowed, m_ContentType) < 0) m_ContentType = ContentType.Custom;
-        }
-        void SetToCustom() { if (m_ContentType != ContentType.Custom) m_ContentType = ContentType.Custom; }
 
         protected char Validate(string text, int pos, char ch)
         {
@@ -169,16 +112,11 @@ namespace UnityEngine.UI
                 m_TextComponent.text = m_InputType == InputType.Password ? new string(m_AsteriskChar, m_Text.Length) : m_Text;
             if (m_Placeholder != null) m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
         }
-        public void ForceLabelUpdate() { UpdateLabel(); }
 
         public void MoveTextEnd(bool shift)
         {
             int p = m_Text.Length;
             if (shift) m_CaretSelectPosition = p; else { m_CaretPosition = p; m_CaretSelectPosition = p; }
-        }
-        public void MoveTextStart(bool shift)
-        {
-            if (shift) m_CaretSelectPosition = 0; else { m_CaretPosition = 0; m_CaretSelectPosition = 0; }
         }
 
         // Focus comes at once (Unity waits for the next LateUpdate).
@@ -211,19 +149,8 @@ namespace UnityEngine.UI
             if (eventData.button != PointerEventData.InputButton.Left) return;
             ActivateInputField();
         }
-        // Enter: starts editing, or ends it (onEndEdit) on a field that does not take new lines.
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            if (!isFocused) ActivateInputField();
-            else if (m_LineType != LineType.MultiLineNewline) DeactivateInputField();
-        }
-        public virtual void OnUpdateSelected(BaseEventData eventData) { }
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
         public virtual void OnEndDrag(PointerEventData eventData) { }
-        public virtual void Rebuild(CanvasUpdate update) { }
-        public virtual void LayoutComplete() { }
-        public virtual void GraphicUpdateComplete() { }
     }
 }

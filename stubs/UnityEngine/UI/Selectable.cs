@@ -34,8 +34,6 @@ namespace UnityEngine.UI
         }
         public override bool Equals(object obj) { return obj is ColorBlock c && Equals(c); }
         public override int GetHashCode() { return normalColor.GetHashCode() ^ pressedColor.GetHashCode(); }
-        public static bool operator ==(ColorBlock a, ColorBlock b) { return a.Equals(b); }
-        public static bool operator !=(ColorBlock a, ColorBlock b) { return !a.Equals(b); }
     }
 
     [Serializable]
@@ -72,13 +70,12 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
         public enum Transition { None = 0, ColorTint = 1, SpriteSwap = 2, Animation = 3 }
         protected enum SelectionState { Normal = 0, Highlighted = 1, Pressed = 2, Disabled = 3 }
 
         static readonly List<Selectable> s_List = new List<Selectable>();
-        public static List<Selectable> allSelectables { get { return s_List; } }
 
         [SerializeField] Navigation m_Navigation = Navigation.defaultNavigation;
         [SerializeField] Transition m_Transition = Transition.ColorTint;
@@ -92,11 +89,7 @@ namespace UnityEngine.UI
 
         protected Selectable() { }
 
-        public Navigation navigation { get { return m_Navigation; } set { m_Navigation = value; OnSetProperty(); } }
-        public Transition transition { get { return m_Transition; } set { m_Transition = value; OnSetProperty(); } }
-        public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; OnSetProperty(); } }
         public SpriteState spriteState { get { return m_SpriteState; } set { m_SpriteState = value; OnSetProperty(); } }
-        public AnimationTriggers animationTriggers { get { return m_AnimationTriggers; } set { m_AnimationTriggers = value; OnSetProperty(); } }
         public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; OnSetProperty(); } }
         public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; OnSetProperty(); } }
         public Animator animator { get { return GetComponent<Animator>(); } }
@@ -130,8 +123,6 @@ namespace UnityEngine.UI
         protected override void OnDisable() { s_List.Remove(this); InstantClearState(); }
 
         void OnSetProperty() { InternalEvaluateAndTransitionToSelectionState(false); }
-
-        protected SelectionState currentSelectionState { get { return m_CurrentSelectionState; } }
 
         protected virtual void InstantClearState()
         {
@@ -211,24 +202,6 @@ namespace UnityEngine.UI
             DoStateTransition(state, instant);
         }
 
-        public Selectable FindSelectableOnLeft() { return m_Navigation.mode == Navigation.Mode.Explicit ? m_Navigation.selectOnLeft : null; }
-        public Selectable FindSelectableOnRight() { return m_Navigation.mode == Navigation.Mode.Explicit ? m_Navigation.selectOnRight : null; }
-        public Selectable FindSelectableOnUp() { return m_Navigation.mode == Navigation.Mode.Explicit ? m_Navigation.selectOnUp : null; }
-        public Selectable FindSelectableOnDown() { return m_Navigation.mode == Navigation.Mode.Explicit ? m_Navigation.selectOnDown : null; }
-
-        public virtual void OnMove(AxisEventData eventData)
-        {
-            Selectable next = null;
-            switch (eventData.moveDir)
-            {
-                case MoveDirection.Left: next = FindSelectableOnLeft(); break;
-                case MoveDirection.Right: next = FindSelectableOnRight(); break;
-                case MoveDirection.Up: next = FindSelectableOnUp(); break;
-                case MoveDirection.Down: next = FindSelectableOnDown(); break;
-            }
-            if (next != null && next.IsActive()) { eventData.selectedObject = next.gameObject; next.Select(); }
-        }
-
         public virtual void OnPointerDown(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left) return;
@@ -255,7 +228,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable, IPointerClickHandler
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
@@ -274,6 +247,5 @@ namespace UnityEngine.UI
             if (eventData.button != PointerEventData.InputButton.Left) return;
             Press();
         }
-        public virtual void OnSubmit(BaseEventData eventData) { Press(); }
     }
 }
