@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.AI (NavMeshAgent moving straight to its destination; there is no navmesh).
+// Stand-in for the Unity engine: UnityEngine.AI, which the scripts only import.
 using System;
 
 namespace UnityEngine.AI

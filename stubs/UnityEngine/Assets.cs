@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: assets (Texture, Texture2D, RenderTexture, Sprite, Material, Shader, Mesh, MeshFilter, Font, TextAsset, ScriptableObject).
+// Stand-in for the Unity engine: assets (Texture, Texture2D, WebCamTexture, RenderTexture, Sprite, Shader, Material, TextAsset).
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: renderers, lights and render/quality settings, TextMesh, Gizmos, GUILayout, Handheld, Cursor, SystemInfo.
+// Stand-in for the Unity engine: renderers, lights, render/quality settings, GUILayout, TextMesh, Handheld, Cursor.
 using System;
 using System.Collections.Generic;
 using System.Linq;

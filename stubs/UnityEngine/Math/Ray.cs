@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Ray and Ray2D (plain math, no Unity code).
+// Stand-in for the Unity engine: Ray (plain math, no Unity code).
 using System;
 
 namespace UnityEngine

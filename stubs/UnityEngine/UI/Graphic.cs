@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UI graphics (Graphic, MaskableGraphic, Image, RawImage, Text, Shadow, Outline, Mask, RectMask2D).
+// Stand-in for the Unity engine: UI graphics (Graphic, MaskableGraphic, Image, RawImage, Text, RectMask2D).
 using System;
 using System.Text.RegularExpressions;
 using UnityEngine.EventSystems;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UI layout components (kept as settings; nothing is laid out), CanvasScaler and GraphicRaycaster.
+// Stand-in for the Unity engine: UI layout components (kept as settings; nothing is laid out) and CanvasScaler.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
