@@ -24,6 +24,7 @@ namespace UnityEngine
             foreach (var g in all.ToArray()) if (!g.destroyed && g.transform.parent == null) DestroyNow(g);
             all.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
             frame = 0;
+            fixedAccumulator = 0f;
         }
 
         internal static void Register(GameObject g, bool recursive)

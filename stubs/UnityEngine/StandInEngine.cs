@@ -20,6 +20,7 @@ namespace UnityEngine
             Engine.Clear();
             EventSystem.ResetAll();
             Time.Reset();
+            Random.InitState(0);
             Input.Reset();
             Event.Reset();
             Physics.Reset();
