@@ -28,31 +28,16 @@ namespace DG.Tweening.Core
         internal override void Startup()
         {
             startValue = tweenPlugin.ConvertToStartValue(this, getter());
-            if (isRelative) tweenPlugin.SetRelativeEndValue(this);
             tweenPlugin.SetChangeValue(this);
         }
 
-        // From(): the current value becomes the end, the given value the start, applied at once.
-        internal override void SetFrom(bool relative)
-        {
-            T2 current = tweenPlugin.ConvertToStartValue(this, getter());
-            startValue = current;
-            if (relative) tweenPlugin.SetRelativeEndValue(this);
-            T2 from = endValue;
-            endValue = current;
-            startValue = from;
-            tweenPlugin.SetChangeValue(this);
-            startupDone = true;
-            tweenPlugin.EvaluateAndApply(this, 0f, 0);
-        }
-
-        internal override void Apply(float eased, int increments) { tweenPlugin.EvaluateAndApply(this, eased, increments); }
+        internal override void Apply(float eased) { tweenPlugin.EvaluateAndApply(this, eased); }
     }
 
     // The hidden runner: one per world, created lazily by the tween manager.
     public class DOTweenComponent : MonoBehaviour
     {
-        void Update() { TweenManager.Update(Time.deltaTime * DOTween.timeScale, Time.unscaledDeltaTime * DOTween.timeScale); }
+        void Update() { TweenManager.Update(Time.deltaTime); }
     }
 
     public enum DOTweenAnimationType
