@@ -1,10 +1,7 @@
 // Stand-in for the Bmob Unity SDK: cn.bmob.io (BmobTable, BmobInput/BmobOutput, BmobFile, BmobQuery).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Linq;
 using cn.bmob.json;
 
 namespace cn.bmob.io
@@ -40,8 +37,6 @@ namespace cn.bmob.io
     {
         readonly IDictionary<string, object> values;
         public BmobInput(IDictionary<string, object> values) { this.values = values ?? new Dictionary<string, object>(); }
-        public ICollection<string> keys { get { return values.Keys; } }
-        public bool ContainsKey(string name) { return values.ContainsKey(name); }
 
         public T Get<T>(string name)
         {
@@ -59,19 +54,12 @@ namespace cn.bmob.io
             catch (Exception) { return default(T); }
         }
         public string getString(string name) { return Get<string>(name); }
-        public int getInt(string name) { return Get<int>(name); }
-        public long getLong(string name) { return Get<long>(name); }
-        public float getFloat(string name) { return Get<float>(name); }
-        public double getDouble(string name) { return Get<double>(name); }
-        public bool getBoolean(string name) { return Get<bool>(name); }
-        public BmobFile getFile(string name) { return Get<BmobFile>(name); }
     }
 
     /// <summary>The columns a row writes: name → value. A null value is left out.</summary>
     public class BmobOutput
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public IDictionary<string, object> Values { get { return values; } }
         public void Put(string name, object value)
         {
             if (value == null) values.Remove(name);
@@ -85,28 +73,19 @@ namespace cn.bmob.io
         }
     }
 
-    /// <summary>A file column: the stored file's name and URL. Made from a local path, the store uploads it when the row is written.</summary>
+    /// <summary>A file column: the stored file's name and URL.</summary>
     public class BmobFile
     {
         public string filename { get; set; }
         public string url { get; set; }
         public string group { get; set; }
-        public string localPath { get; private set; }
-        public BmobFile() { }
-        public BmobFile(string localPath)
-        {
-            this.localPath = localPath;
-            filename = Path.GetFileName(localPath);
-        }
-        public override string ToString() { return filename + " (" + url + ")"; }
     }
 
-    /// <summary>Conditions, order and paging of a Find.</summary>
+    /// <summary>Conditions and limit of a Find.</summary>
     public class BmobQuery
     {
         internal readonly List<Func<IDictionary<string, object>, bool>> conditions = new List<Func<IDictionary<string, object>, bool>>();
-        internal readonly List<(string column, bool descending)> order = new List<(string, bool)>();
-        internal int limit = -1, skip;
+        internal int limit = -1;
 
         BmobQuery Where(string column, Func<object, bool> test, bool whenMissing = false)
         {
@@ -114,31 +93,7 @@ namespace cn.bmob.io
             return this;
         }
         public BmobQuery WhereEqualTo(string column, object value) { var n = Norm(value); return Where(column, v => Equals(v, n), n == null); }
-        public BmobQuery WhereNotEqualTo(string column, object value) { var n = Norm(value); return Where(column, v => !Equals(v, n), n != null); }
-        public BmobQuery WhereGreaterThan(string column, object value) { return Where(column, v => Compare(v, value) > 0); }
-        public BmobQuery WhereGreaterThanOrEqualTo(string column, object value) { return Where(column, v => Compare(v, value) >= 0); }
-        public BmobQuery WhereLessThan(string column, object value) { return Where(column, v => Compare(v, value) < 0); }
-        public BmobQuery WhereLessThanOrEqualTo(string column, object value) { return Where(column, v => Compare(v, value) <= 0); }
-        public BmobQuery WhereContainedIn<V>(string column, params V[] values) { var s = values.Select(x => Norm(x)).ToList(); return Where(column, v => s.Contains(v)); }
-        public BmobQuery WhereNotContainedIn<V>(string column, params V[] values) { var s = values.Select(x => Norm(x)).ToList(); return Where(column, v => !s.Contains(v), true); }
-        public BmobQuery WhereExists(string column) { return Where(column, v => true); }
-        public BmobQuery WhereDoesNotExist(string column) { return Where(column, v => false, true); }
         public BmobQuery Limit(int n) { limit = n; return this; }
-        public BmobQuery Skip(int n) { skip = Math.Max(0, n); return this; }
-        /// <summary>Columns separated by commas; a leading '-' sorts that column descending.</summary>
-        public BmobQuery OrderBy(string columns)
-        {
-            order.Clear();
-            return ThenBy(columns);
-        }
-        public BmobQuery OrderByDescending(string column) { order.Clear(); order.Add((column, true)); return this; }
-        public BmobQuery ThenBy(string columns)
-        {
-            foreach (var c in (columns ?? "").Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
-                order.Add(c.StartsWith("-") ? (c.Substring(1), true) : (c, false));
-            return this;
-        }
-        public BmobQuery ThenByDescending(string column) { order.Add((column, true)); return this; }
 
         // values compare as the cloud's JSON does: numbers as numbers, files by url
         internal static object Norm(object v)
@@ -149,15 +104,6 @@ namespace cn.bmob.io
             if (v is DateTime d) return d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             if (v.GetType().IsPrimitive || v is decimal) return Convert.ToDouble(v, CultureInfo.InvariantCulture);
             return JsonAdapter.ToJsonString(v);
-        }
-        internal static int Compare(object a, object b)
-        {
-            a = Norm(a); b = Norm(b);
-            if (a == null || b == null) return a == b ? 0 : a == null ? -1 : 1;
-            if (a is double x && b is double y) return x.CompareTo(y);
-            if (a is bool p && b is bool q) return p.CompareTo(q);
-            if (a.GetType() != b.GetType()) return string.CompareOrdinal(a.GetType().Name, b.GetType().Name);
-            return string.CompareOrdinal(Convert.ToString(a, CultureInfo.InvariantCulture), Convert.ToString(b, CultureInfo.InvariantCulture));
         }
     }
 }

@@ -101,6 +101,6 @@ namespace cn.bmob.json
 
 namespace cn.bmob.http
 {
-    /// <summary>The REST method a call stands for (Find/Get GET, Create POST, Update PUT, Delete DELETE); here so that `using cn.bmob.http` resolves.</summary>
-    public enum BmobMethod { GET, POST, PUT, DELETE }
+    /// <summary>Here so that `using cn.bmob.http` resolves.</summary>
+    public enum BmobMethod { }
 }

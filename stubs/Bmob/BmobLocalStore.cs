@@ -15,9 +15,8 @@ using cn.bmob.json;
 namespace cn.bmob
 {
     /// <summary>
-    /// &lt;folder&gt;/&lt;table&gt;.json holds a JSON array of rows (objectId, createdAt, updatedAt and the columns);
-    /// uploaded files are copied into &lt;folder&gt;/files and get a file:// URL. A file column whose url is a
-    /// relative path (a hand-written table) is read as a path under the folder.
+    /// &lt;folder&gt;/&lt;table&gt;.json holds a JSON array of rows (objectId, createdAt, updatedAt and the columns).
+    /// A file column whose url is a relative path (a hand-written table) is read as a path under the folder.
     /// </summary>
     public class BmobLocalStore
     {
@@ -26,7 +25,6 @@ namespace cn.bmob
         public const int DefaultLimit = 100, MaxLimit = 500;
 
         public string Folder { get; private set; }
-        public string FilesFolder { get { return Path.Combine(Folder, "files"); } }
         public BmobLocalStore(string folder) { Folder = Path.GetFullPath(folder); }
 
         public string TablePath(string table)
@@ -58,21 +56,11 @@ namespace cn.bmob
             }
         }
 
-        public (List<Dictionary<string, object>> rows, int count) Find(string table, BmobQuery query)
+        public List<Dictionary<string, object>> Find(string table, BmobQuery query)
         {
             query = query ?? new BmobQuery();
-            IEnumerable<Dictionary<string, object>> rows = Rows(table).Where(r => query.conditions.All(c => c(r)));
-            IOrderedEnumerable<Dictionary<string, object>> sorted = null;
-            foreach (var (column, desc) in query.order)
-            {
-                Func<Dictionary<string, object>, object> key = r => r.GetValueOrDefault(column);
-                var cmp = Comparer<object>.Create(BmobQuery.Compare);
-                sorted = sorted == null ? (desc ? rows.OrderByDescending(key, cmp) : rows.OrderBy(key, cmp))
-                                        : (desc ? sorted.ThenByDescending(key, cmp) : sorted.ThenBy(key, cmp));
-            }
-            var all = (sorted ?? rows).ToList();
             int limit = query.limit < 0 ? DefaultLimit : Math.Min(query.limit, MaxLimit);
-            return (all.Skip(query.skip).Take(limit).ToList(), all.Count);
+            return Rows(table).Where(r => query.conditions.All(c => c(r))).Take(limit).ToList();
         }
 
         public Dictionary<string, object> Get(string table, string objectId)
@@ -112,37 +100,6 @@ namespace cn.bmob
             }
         }
 
-        public void Delete(string table, string objectId)
-        {
-            lock (gate)
-            {
-                var rows = Load(table);
-                if (rows.RemoveAll(r => objectId != null && objectId.Equals(r.GetValueOrDefault("objectId"))) == 0) throw NotFound(objectId);
-                Save(table, rows);
-            }
-        }
-
-        /// <summary>Copies a local file into the files folder; the BmobFile keeps its name and gets a file:// URL.</summary>
-        public BmobFile Upload(string localPath)
-        {
-            if (string.IsNullOrEmpty(localPath) || !File.Exists(localPath)) throw new BmobException("file not found: " + localPath);
-            lock (gate)
-            {
-                Directory.CreateDirectory(FilesFolder);
-                var dest = Path.Combine(FilesFolder, Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant() + Path.GetExtension(localPath));
-                File.Copy(localPath, dest);
-                return new BmobFile { filename = Path.GetFileName(localPath), group = "local", url = new Uri(dest).AbsoluteUri };
-            }
-        }
-
-        public void DeleteFile(string url)
-        {
-            string path = null;
-            try { path = Path.GetFullPath(new Uri(url).LocalPath); } catch (Exception) { }
-            if (path == null || !path.StartsWith(FilesFolder + Path.DirectorySeparatorChar) || !File.Exists(path)) throw new BmobException("file not found: " + url);
-            File.Delete(path);
-        }
-
         public static BmobException NotFound(string objectId) { return new BmobException("object not found for " + objectId + "."); }
 
         Dictionary<string, object> Columns(IDictionary<string, object> columns)
@@ -152,16 +109,8 @@ namespace cn.bmob
             foreach (var kv in columns)
             {
                 if (systemColumns.Contains(kv.Key) || kv.Value == null) continue;
-                var v = kv.Value;
-                // a file made from a local path is uploaded first, as the SDK's file column would be
-                if (v is BmobFile f && string.IsNullOrEmpty(f.url) && f.localPath != null)
-                {
-                    var up = Upload(f.localPath);
-                    f.url = up.url; f.group = up.group; f.filename = f.filename ?? up.filename;
-                    v = new BmobFile { filename = f.filename, url = f.url, group = f.group };
-                }
                 // stored as the JSON would give it back
-                d[kv.Key] = JsonAdapter.ToObject(JsonAdapter.ToJsonString(v));
+                d[kv.Key] = JsonAdapter.ToObject(JsonAdapter.ToJsonString(kv.Value));
             }
             return d;
         }

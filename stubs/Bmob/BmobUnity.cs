@@ -21,8 +21,6 @@ namespace cn.bmob.api
     /// </summary>
     public class BmobUnity : MonoBehaviour
     {
-        public string ApplicationId;
-        public string RestKey;
         /// <summary>The store folder of this component (as set in the Inspector); empty → <see cref="StoreFolder"/>.</summary>
         public string DataFolder;
         /// <summary>The store folder the host names for every BmobUnity; null → persistentDataPath/bmob.</summary>
@@ -41,9 +39,8 @@ namespace cn.bmob.api
         {
             Answer(callback, () =>
             {
-                var found = Store.Find(tablename, query);
-                var data = new QueryCallbackData<T> { count = found.count };
-                foreach (var row in found.rows) data.results.Add(Read<T>(row));
+                var data = new QueryCallbackData<T>();
+                foreach (var row in Store.Find(tablename, query)) data.results.Add(Read<T>(row));
                 return data;
             });
         }
@@ -72,26 +69,6 @@ namespace cn.bmob.api
                 if (data is BmobTable t) t.updatedAt = (string)row["updatedAt"];
                 return new UpdateCallbackData { updatedAt = (string)row["updatedAt"] };
             });
-        }
-
-        public void Delete(string tablename, string objectId, BmobCallback<DeleteCallbackData> callback)
-        {
-            Answer(callback, () => { Store.Delete(tablename, objectId); return new DeleteCallbackData { msg = "ok" }; });
-        }
-
-        public void FileUpload(string localPath, BmobCallback<UploadCallbackData> callback)
-        {
-            Answer(callback, () =>
-            {
-                var f = Store.Upload(localPath);
-                return new UploadCallbackData { filename = f.filename, url = f.url, group = f.group };
-            });
-        }
-        public void FileUpload(BmobFile file, BmobCallback<UploadCallbackData> callback) { FileUpload(file == null ? null : file.localPath, callback); }
-
-        public void FileDelete(string url, BmobCallback<EmptyCallbackData> callback)
-        {
-            Answer(callback, () => { Store.DeleteFile(url); return new EmptyCallbackData { msg = "ok" }; });
         }
 
         static T Read<T>(Dictionary<string, object> row) where T : IBmobReadable, new()

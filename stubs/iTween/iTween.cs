@@ -13,7 +13,6 @@ public class iTween : MonoBehaviour
         easeInCirc, easeOutCirc, easeInOutCirc, linear, spring, easeInBounce, easeOutBounce, easeInOutBounce,
         easeInBack, easeOutBack, easeInOutBack, easeInElastic, easeOutElastic, easeInOutElastic, punch
     }
-    public enum LoopType { none, loop, pingPong }
 
     static readonly List<iTween> tweens = new List<iTween>();
 
@@ -21,12 +20,9 @@ public class iTween : MonoBehaviour
     string kind, method;
     float time = 1f, delay, elapsedDelay, percentage;
     EaseType easeType = EaseType.easeOutExpo;
-    LoopType loopType = LoopType.none;
-    Space space = Space.Self;
-    bool isLocal, ignoreTimeScale, isRunning, reverse, disposed;
-    Vector3 from, to, last;
+    bool isLocal, isRunning, disposed;
+    Vector3 from, to;
     Color colorFrom, colorTo;
-    object value;
     Func<Color> getColor;
     Action<Color> setColor;
 
@@ -41,21 +37,15 @@ public class iTween : MonoBehaviour
 
     public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
     public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, "move", "to"); }
-    public static void MoveBy(GameObject target, Vector3 amount, float time) { MoveBy(target, Hash("amount", amount, "time", time)); }
-    public static void MoveBy(GameObject target, Hashtable args) { Launch(target, args, "move", "by"); }
     public static void RotateTo(GameObject target, Vector3 rotation, float time) { RotateTo(target, Hash("rotation", rotation, "time", time)); }
     public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, "rotate", "to"); }
-    public static void RotateBy(GameObject target, Vector3 amount, float time) { RotateBy(target, Hash("amount", amount, "time", time)); }
-    public static void RotateBy(GameObject target, Hashtable args) { Launch(target, args, "rotate", "by"); }
     public static void ScaleTo(GameObject target, Vector3 scale, float time) { ScaleTo(target, Hash("scale", scale, "time", time)); }
     public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, "scale", "to"); }
-    public static void ColorTo(GameObject target, Color color, float time) { ColorTo(target, Hash("color", color, "time", time)); }
     public static void ColorTo(GameObject target, Hashtable args)
     {
         if (target == null || args == null) return;
         var clean = Clean(args);
-        if (!(clean["includechildren"] is bool inc) || inc)
-            foreach (Transform child in target.transform)
+        foreach (Transform child in target.transform)
             {
                 var copy = (Hashtable)clean.Clone();
                 copy["ischild"] = true;
@@ -63,16 +53,11 @@ public class iTween : MonoBehaviour
             }
         Launch(target, clean, "color", "to");
     }
-    public static void ValueTo(GameObject target, Hashtable args) { Launch(target, args, "value", ""); }
-    public static void ShakeRotation(GameObject target, Vector3 amount, float time) { ShakeRotation(target, Hash("amount", amount, "time", time)); }
-    public static void ShakeRotation(GameObject target, Hashtable args) { Launch(target, args, "shake", "rotation"); }
+    public static void ShakeRotation(GameObject target, Vector3 amount, float time) { Launch(target, Hash("amount", amount, "time", time), "shake", "rotation"); }
 
     public static void Stop() { foreach (var t in Live()) t.Dispose(); }
     public static void Stop(GameObject target) { if (target != null) foreach (var t in target.GetComponents<iTween>()) t.Dispose(); }
     public static void Pause() { foreach (var t in Live()) t.enabled = false; }
-    public static void Pause(GameObject target) { if (target != null) foreach (var t in target.GetComponents<iTween>()) t.enabled = false; }
-    public static void Resume() { foreach (var t in Live()) t.enabled = true; }
-    public static void Resume(GameObject target) { if (target != null) foreach (var t in target.GetComponents<iTween>()) t.enabled = true; }
     public static int Count() { return Live().Count; }
     public static int Count(GameObject target) { return target == null ? 0 : Array.FindAll(target.GetComponents<iTween>(), t => !t.disposed).Length; }
 
@@ -101,10 +86,7 @@ public class iTween : MonoBehaviour
         t.time = t.F("time", 1f);
         t.delay = t.F("delay", 0f);
         t.isLocal = t.args["islocal"] is bool l && l;
-        t.ignoreTimeScale = t.args["ignoretimescale"] is bool u && u;
-        if (t.args["space"] is Space sp) t.space = sp;
         t.easeType = Parse(t.args["easetype"], EaseType.easeOutExpo);
-        t.loopType = Parse(t.args["looptype"], LoopType.none);
         tweens.Add(t);
     }
 
@@ -121,7 +103,7 @@ public class iTween : MonoBehaviour
     void Update()
     {
         if (args == null || disposed) { if (args == null && !disposed) { disposed = true; Destroy(this); } return; }
-        float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        float dt = Time.deltaTime;
         if (!isRunning)
         {
             elapsedDelay += dt;
@@ -131,17 +113,14 @@ public class iTween : MonoBehaviour
         }
         percentage += time > 0f ? dt / time : 1f;
         if (percentage >= 1f) { TweenComplete(); return; }
-        Apply(reverse ? 1f - percentage : percentage);
+        Apply(percentage);
         CallBack("onupdate");
     }
 
     bool TweenStart()
     {
-        CallBack("onstart");
-        if (disposed || !ConflictCheck()) return false;
+        if (!ConflictCheck()) return false;
         GenerateTargets();
-        float speed = F("speed", 0f);
-        if (speed > 0f && (kind == "move" || kind == "scale" || kind == "rotate")) time = Vector3.Distance(from, to) / speed;
         isRunning = true;
         return true;
     }
@@ -152,7 +131,6 @@ public class iTween : MonoBehaviour
         foreach (var other in GetComponents<iTween>())
         {
             if (other == this || other.disposed) continue;
-            if (other.kind == "value") return true;
             if (!other.isRunning || other.kind != kind) continue;
             if (other.method != method) return true;
             if (SameArgs(other.args, args)) { Dispose(); return false; }
@@ -170,11 +148,6 @@ public class iTween : MonoBehaviour
         return true;
     }
 
-    Vector3 Components(Vector3 v)
-    {
-        return new Vector3(F("x", v.x), F("y", v.y), F("z", v.z));
-    }
-
     void GenerateTargets()
     {
         var tr = transform;
@@ -182,34 +155,25 @@ public class iTween : MonoBehaviour
         {
             case "moveto":
                 from = isLocal ? tr.localPosition : tr.position;
-                object p = args["position"];
-                to = p is Vector3 pv ? pv : p is Transform pt ? (isLocal ? pt.localPosition : pt.position) : from;
-                to = Components(to);
+                to = args["position"] is Vector3 pv ? pv : from;
                 break;
-            case "moveby":
-            case "rotateby":
             case "shakerotation":
-                from = last = Vector3.zero;
-                to = Components(args["amount"] is Vector3 a ? a : Vector3.zero);
-                if (kind == "rotate") to *= 360f;
-                if (kind == "shake") from = tr.eulerAngles;
+                from = tr.eulerAngles;
+                to = args["amount"] is Vector3 a ? a : Vector3.zero;
                 break;
             case "rotateto":
                 from = isLocal ? tr.localEulerAngles : tr.eulerAngles;
-                object r = args["rotation"];
-                to = Components(r is Vector3 rv ? rv : r is Transform rt ? (isLocal ? rt.localEulerAngles : rt.eulerAngles) : from);
+                to = args["rotation"] is Vector3 rv ? rv : from;
                 to = new Vector3(Wrap(from.x, to.x), Wrap(from.y, to.y), Wrap(from.z, to.z));
                 break;
             case "scaleto":
                 from = tr.localScale;
-                object s = args["scale"];
-                to = Components(s is Vector3 sv ? sv : s is Transform st ? st.localScale : from);
+                to = args["scale"] is Vector3 sv ? sv : from;
                 break;
             case "colorto":
                 FindColor();
                 colorFrom = getColor != null ? getColor() : Color.white;
-                colorTo = args["color"] is Color c ? c : colorFrom;
-                colorTo = new Color(F("r", colorTo.r), F("g", colorTo.g), F("b", colorTo.b), F("a", colorTo.a));
+                colorTo = new Color(colorFrom.r, colorFrom.g, colorFrom.b, F("a", colorFrom.a));
                 break;
         }
     }
@@ -242,42 +206,22 @@ public class iTween : MonoBehaviour
         switch (kind + method)
         {
             case "moveto": if (isLocal) tr.localPosition = v; else tr.position = v; break;
-            case "moveby": tr.Translate(v - last, space); last = v; break;
             case "rotateto": if (isLocal) tr.localRotation = Quaternion.Euler(v); else tr.rotation = Quaternion.Euler(v); break;
-            case "rotateby": tr.Rotate(v - last, space); last = v; break;
             case "scaleto": tr.localScale = v; break;
             case "colorto": setColor?.Invoke(colorFrom + (colorTo - colorFrom) * e); break;
             case "shakerotation":
                 float k = 1f - p;
                 tr.eulerAngles = from;
-                if (p < 1f) tr.Rotate(new Vector3(UnityEngine.Random.Range(-to.x, to.x) * k, UnityEngine.Random.Range(-to.y, to.y) * k, UnityEngine.Random.Range(-to.z, to.z) * k), space);
+                if (p < 1f) tr.Rotate(new Vector3(UnityEngine.Random.Range(-to.x, to.x) * k, UnityEngine.Random.Range(-to.y, to.y) * k, UnityEngine.Random.Range(-to.z, to.z) * k), Space.Self);
                 break;
-            case "value": value = Value(e); break;
         }
-    }
-
-    object Value(float e)
-    {
-        object a = args["from"], b = args["to"];
-        if (a is float fa && b is float fb) return fa + (fb - fa) * e;
-        if (a is Vector3 va && b is Vector3 vb) return va + (vb - va) * e;
-        if (a is Vector2 wa && b is Vector2 wb) return wa + (wb - wa) * e;
-        if (a is Color ca && b is Color cb) return ca + (cb - ca) * e;
-        return b;
     }
 
     void TweenComplete()
     {
         percentage = 1f;
-        Apply(reverse ? 0f : 1f);
-        if (kind == "value") CallBack("onupdate");
-        if (loopType == LoopType.none) Dispose();
-        else
-        {
-            if (loopType == LoopType.pingPong) reverse = !reverse;
-            percentage = 0f;
-            if (method == "by" && loopType == LoopType.loop) last = Vector3.zero;
-        }
+        Apply(1f);
+        Dispose();
         CallBack("oncomplete");
     }
 
@@ -287,8 +231,7 @@ public class iTween : MonoBehaviour
         var target = args[name + "target"] as GameObject;
         if (ReferenceEquals(target, null)) target = gameObject;
         if (target == null) return;
-        object param = name == "onupdate" && kind == "value" ? value : args[name + "params"];
-        target.SendMessage(message, param, SendMessageOptions.DontRequireReceiver);
+        target.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
     }
 
     void Dispose()
