@@ -4,50 +4,17 @@ using System.IO;
 
 namespace RenderHeads.Media.AVProVideo
 {
-    public enum ErrorCode { None = 0, LoadFailed = 100, DecodeFailed = 200 }
+    public enum ErrorCode { None = 0, LoadFailed = 100 }
 
-    public interface IMediaControl
-    {
-        bool OpenVideoFromFile(string path, long offset, string httpHeaderJson);
-        void CloseVideo();
-        void SetLooping(bool looping);
-        bool IsLooping();
-        bool CanPlay();
-        bool IsPlaying();
-        bool IsPaused();
-        bool IsFinished();
-        void Play();
-        void Pause();
-        void Stop();
-        void Rewind();
-        void Seek(float timeMs);
-        float GetCurrentTimeMs();
-        void SetPlaybackRate(float rate);
-        float GetPlaybackRate();
-        void MuteAudio(bool mute);
-        bool IsMuted();
-        void SetVolume(float volume);
-        float GetVolume();
-        ErrorCode GetLastError();
-    }
-
-    public interface IMediaInfo
-    {
-        float GetDurationMs();
-        bool HasVideo();
-    }
-
-    public class BaseMediaPlayer : IMediaControl, IMediaInfo, IDisposable
+    public class BaseMediaPlayer : IDisposable
     {
         string path;
-        bool opened, playing, finished, looping, muted;
-        float timeMs, durationMs, rate = 1f, volume = 1f;
+        bool opened, playing, finished, looping;
+        float timeMs, durationMs, rate = 1f;
         ErrorCode lastError;
 
-        public string Path { get { return path; } }
-
         // A local file must exist; a URL is taken as it is (its length stays unknown).
-        public virtual bool OpenVideoFromFile(string path, long offset, string httpHeaderJson)
+        public virtual bool OpenVideoFromFile(string path)
         {
             CloseVideo();
             bool url = path != null && path.Contains("://") && !path.StartsWith("file://", StringComparison.OrdinalIgnoreCase);
@@ -62,26 +29,12 @@ namespace RenderHeads.Media.AVProVideo
 
         public virtual void CloseVideo() { path = null; opened = playing = finished = false; timeMs = durationMs = 0f; }
         public void SetLooping(bool looping) { this.looping = looping; }
-        public bool IsLooping() { return looping; }
         public bool CanPlay() { return opened; }
         public bool IsPlaying() { return playing; }
-        public bool IsPaused() { return opened && !playing; }
-        public bool IsFinished() { return finished; }
         public void Play() { if (!opened) return; if (finished) { timeMs = 0f; finished = false; } playing = true; }
         public void Pause() { playing = false; }
-        public void Stop() { playing = false; }
-        public void Rewind() { Seek(0f); }
-        public void Seek(float ms) { if (!opened) return; timeMs = Math.Max(0f, durationMs > 0f ? Math.Min(ms, durationMs) : ms); finished = false; }
-        public float GetCurrentTimeMs() { return timeMs; }
         public void SetPlaybackRate(float rate) { this.rate = rate; }
-        public float GetPlaybackRate() { return rate; }
-        public void MuteAudio(bool mute) { muted = mute; }
-        public bool IsMuted() { return muted; }
-        public void SetVolume(float volume) { this.volume = volume; }
-        public float GetVolume() { return volume; }
         public ErrorCode GetLastError() { return lastError; }
-        public float GetDurationMs() { return durationMs; }
-        public bool HasVideo() { return opened; }
         public void Dispose() { CloseVideo(); }
 
         // Advances the time by the frame's seconds; true when the end was reached now (not looping).

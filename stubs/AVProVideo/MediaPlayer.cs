@@ -22,8 +22,6 @@ namespace RenderHeads.Media.AVProVideo
         public bool m_AutoOpen = true;
         public bool m_AutoStart = true;
         public bool m_Loop;
-        public float m_Volume = 1f;
-        public bool m_Muted;
         public float m_PlaybackRate = 1f;
         [SerializeField] MediaPlayerEvent m_events;
 
@@ -31,8 +29,6 @@ namespace RenderHeads.Media.AVProVideo
         bool wasPlayingOnDisable;
         readonly List<(MediaPlayerEvent.EventType type, ErrorCode error)> pending = new List<(MediaPlayerEvent.EventType, ErrorCode)>();
 
-        public IMediaControl Control { get { return Player; } }
-        public IMediaInfo Info { get { return Player; } }
         public BaseMediaPlayer Player { get { if (player == null) player = new BaseMediaPlayer(); return player; } }
         public MediaPlayerEvent Events { get { if (m_events == null) m_events = new MediaPlayerEvent(); return m_events; } }
 
@@ -67,7 +63,7 @@ namespace RenderHeads.Media.AVProVideo
             }
         }
 
-        public bool OpenVideoFromFile(FileLocation location, string path, bool autoPlay = true)
+        public bool OpenVideoFromFile(FileLocation location, string path, bool autoPlay)
         {
             m_VideoLocation = location;
             m_VideoPath = path;
@@ -78,15 +74,13 @@ namespace RenderHeads.Media.AVProVideo
         {
             var p = Player;
             if (p.IsPlaying() || p.CanPlay()) pending.Add((MediaPlayerEvent.EventType.Closing, ErrorCode.None));
-            if (!p.OpenVideoFromFile(GetFilePath(m_VideoPath, m_VideoLocation), 0, null))
+            if (!p.OpenVideoFromFile(GetFilePath(m_VideoPath, m_VideoLocation)))
             {
                 Debug.LogError("[AVProVideo] Loading failed, file not found: " + m_VideoPath);
                 pending.Add((MediaPlayerEvent.EventType.Error, p.GetLastError()));
                 return false;
             }
             p.SetLooping(m_Loop);
-            p.SetVolume(m_Volume);
-            p.MuteAudio(m_Muted);
             p.SetPlaybackRate(m_PlaybackRate);
             pending.Add((MediaPlayerEvent.EventType.MetaDataReady, ErrorCode.None));
             pending.Add((MediaPlayerEvent.EventType.ReadyToPlay, ErrorCode.None));
@@ -109,9 +103,5 @@ namespace RenderHeads.Media.AVProVideo
             p.Play();
             if (!was && p.IsPlaying()) pending.Add((MediaPlayerEvent.EventType.Started, ErrorCode.None));
         }
-
-        public void Pause() { player?.Pause(); }
-        public void Stop() { player?.Stop(); }
-        public void Rewind(bool pause) { if (player == null) return; if (pause) player.Pause(); player.Rewind(); }
     }
 }

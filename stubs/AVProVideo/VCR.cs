@@ -9,8 +9,6 @@ namespace RenderHeads.Media.AVProVideo.Demos
         public MediaPlayer.FileLocation _location = MediaPlayer.FileLocation.AbsolutePathOrURL;
         public bool _autoStart = true;
 
-        public MediaPlayer PlayingPlayer { get { return _mediaPlayer; } }
-
         // Opens the file in the player and, if set to, starts it; an empty path closes the player.
         public void OnOpenVideoFile(string path)
         {

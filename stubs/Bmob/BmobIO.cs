@@ -87,7 +87,7 @@ namespace cn.bmob.io
         internal readonly List<Func<IDictionary<string, object>, bool>> conditions = new List<Func<IDictionary<string, object>, bool>>();
         internal int limit = -1;
 
-        BmobQuery Where(string column, Func<object, bool> test, bool whenMissing = false)
+        BmobQuery Where(string column, Func<object, bool> test, bool whenMissing)
         {
             conditions.Add(row => row.TryGetValue(column, out var v) && v != null ? test(Norm(v)) : whenMissing);
             return this;

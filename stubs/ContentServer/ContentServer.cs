@@ -29,7 +29,7 @@ namespace StandIn
     {
         public class Request
         {
-            public string Method, Path;
+            public string Path;
             public Dictionary<string, string> Form;
         }
 
@@ -52,7 +52,6 @@ namespace StandIn
 
         public int Port { get; private set; }
         public string Host { get { return "127.0.0.1:" + Port; } }
-        public bool Running { get { return listener != null; } }
         /// <summary>The requests answered so far (method, path, form fields), oldest first.</summary>
         public Request[] Requests { get { lock (requests) return requests.ToArray(); } }
 
@@ -158,9 +157,8 @@ namespace StandIn
             int q = target.IndexOf('?');
             if (q >= 0) { path = target.Substring(0, q); query = target.Substring(q + 1); }
             var form = ParseUrlEncoded(query);
-            headers.TryGetValue("Content-Type", out var ctype);
-            foreach (var kv in ParseBody(body, ctype ?? "")) form[kv.Key] = kv.Value;
-            lock (requests) requests.Add(new Request { Method = first[0], Path = path, Form = form });
+            foreach (var kv in ParseUrlEncoded(Encoding.UTF8.GetString(body))) form[kv.Key] = kv.Value;
+            lock (requests) requests.Add(new Request { Path = path, Form = form });
             return Answer(path, form);
         }
 
@@ -219,33 +217,6 @@ namespace StandIn
                 d[Uri.UnescapeDataString(k.Replace('+', ' '))] = Uri.UnescapeDataString(v.Replace('+', ' '));
             }
             return d;
-        }
-
-        static Dictionary<string, string> ParseBody(byte[] body, string contentType)
-        {
-            if (contentType.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase))
-            {
-                var d = new Dictionary<string, string>();
-                var b = contentType.Split(';').Select(x => x.Trim()).FirstOrDefault(x => x.StartsWith("boundary=", StringComparison.OrdinalIgnoreCase));
-                if (b == null) return d;
-                var boundary = "--" + b.Substring(9).Trim('"');
-                // Latin-1 keeps one char per byte, so values can be turned back into UTF-8
-                var text = Encoding.Latin1.GetString(body);
-                foreach (var part in text.Split(boundary).Skip(1))
-                {
-                    if (part.StartsWith("--")) break;
-                    int h = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-                    if (h < 0) continue;
-                    var head = part.Substring(0, h);
-                    var value = part.Substring(h + 4);
-                    if (value.EndsWith("\r\n")) value = value.Substring(0, value.Length - 2);
-                    var name = head.Split(';').Select(x => x.Trim()).FirstOrDefault(x => x.StartsWith("name=", StringComparison.OrdinalIgnoreCase));
-                    if (name == null) continue;
-                    d[name.Substring(5).Trim('"')] = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(value));
-                }
-                return d;
-            }
-            return ParseUrlEncoded(Encoding.UTF8.GetString(body));
         }
     }
 }

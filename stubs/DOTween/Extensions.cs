@@ -50,7 +50,7 @@ namespace DG.Tweening
 
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration)
         { return V3(() => target.position, v => target.position = v, endValue, duration, target); }
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform target, float endValue, float duration, bool snapping)
         { return V3(() => target.position, v => target.position = v, new Vector3(0f, endValue, 0f), duration, target, AxisConstraint.Y); }
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         { return V3(() => target.localPosition, v => target.localPosition = v, endValue, duration, target); }
@@ -62,7 +62,7 @@ namespace DG.Tweening
         { return Rot(() => target.rotation, q => target.rotation = q, endValue, duration, target); }
         public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         { return Rot(() => target.localRotation, q => target.localRotation = q, endValue, duration, target); }
-        public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true)
+        public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato, float randomness, bool snapping, bool fadeOut)
         { return Shake(() => target.position, v => target.position = v, duration, strength, vibrato, randomness, target); }
         public static Tweener DOShakeScale(this Transform target, float duration, Vector3 strength)
         { return Shake(() => target.localScale, v => target.localScale = v, duration, strength, 10, 90f, target); }
@@ -77,7 +77,7 @@ namespace DG.Tweening
         { return Col(() => target.color, c => target.color = c, endValue, duration, target, false); }
         public static TweenerCore<Color, Color, ColorOptions> DOFade(this Graphic target, float endValue, float duration)
         { return Col(() => target.color, c => target.color = c, new Color(0f, 0f, 0f, endValue), duration, target, true); }
-        public static TweenerCore<string, string, StringOptions> DOText(this Text target, string endValue, float duration, bool richTextEnabled = true)
+        public static TweenerCore<string, string, StringOptions> DOText(this Text target, string endValue, float duration, bool richTextEnabled)
         {
             return TweenManager.Add(new TweenerCore<string, string, StringOptions>(StringPlugin.Instance, () => target.text, s => target.text = s, endValue, duration, target));
         }

@@ -7,7 +7,6 @@ namespace EasyAR
     public static class Engine
     {
         public static bool IsInitialized { get; private set; }
-        public static bool IsPaused { get; private set; }
 
         // The licence check: a key is valid only for the app it was issued to, which this build is not.
         public static bool Initialize(string key)
@@ -16,9 +15,9 @@ namespace EasyAR
             return false;
         }
 
-        public static void Pause() { IsPaused = true; }
-        public static void Resume() { IsPaused = false; }
-        public static void OnApplicationQuit() { IsPaused = true; IsInitialized = false; }
+        public static void Pause() { }
+        public static void Resume() { }
+        public static void OnApplicationQuit() { IsInitialized = false; }
     }
 
     public class ARBuilder

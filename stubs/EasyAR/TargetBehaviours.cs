@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace EasyAR
 {
-    public enum StorageType { App = 0, Assets = 1, Absolute = 2 }
+    public enum StorageType { App = 0, Absolute = 2 }
 
     public class TargetAbstractBehaviour : MonoBehaviour
     {

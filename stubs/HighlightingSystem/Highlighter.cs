@@ -5,8 +5,5 @@ namespace HighlightingSystem
 {
     public class Highlighter : MonoBehaviour
     {
-        public bool highlighted { get; private set; }
-        public void ConstantOn(Color color) { highlighted = true; }
-        public void ConstantOff() { highlighted = false; }
     }
 }

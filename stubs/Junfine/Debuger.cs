@@ -5,8 +5,6 @@ namespace Junfine.Debuger
 {
     public static class Debuger
     {
-        public static bool EnableLog = true;
-
-        public static void Log(object message) { if (EnableLog) Debug.Log(message); }
+        public static void Log(object message) { Debug.Log(message); }
     }
 }

@@ -6,22 +6,19 @@ namespace Lean
     public class LeanFinger
     {
         public int Index;              // the touch's fingerId (0 for the mouse)
-        public float Age;              // seconds held
         public bool Set;               // held this frame
         public bool LastSet;           // held last frame
-        public Vector2 StartScreenPosition;
         public Vector2 LastScreenPosition;
         public Vector2 ScreenPosition;
 
         public bool Down { get { return Set && !LastSet; } }
         public bool Up { get { return !Set && LastSet; } }
         public Vector2 DeltaScreenPosition { get { return ScreenPosition - LastScreenPosition; } }
-        public Vector2 TotalDeltaScreenPosition { get { return ScreenPosition - StartScreenPosition; } }
 
-        // The ray from the camera (the main camera if none is given) through the finger.
-        public Ray GetRay(Camera camera = null)
+        // The ray from the main camera through the finger.
+        public Ray GetRay()
         {
-            if (camera == null) camera = Camera.main;
+            var camera = Camera.main;
             if (camera == null) { Debug.LogError("LeanFinger.GetRay: no camera given and no main camera found."); return default(Ray); }
             return camera.ScreenPointToRay(ScreenPosition);
         }

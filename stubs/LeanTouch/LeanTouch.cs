@@ -61,7 +61,6 @@ namespace Lean
             foreach (var f in Fingers.ToArray())
             {
                 if (f.Down) fingerDown?.Invoke(f);
-                else if (f.Set) f.Age += Time.unscaledDeltaTime;
                 if (f.Up) fingerUp?.Invoke(f);
             }
         }
@@ -72,7 +71,7 @@ namespace Lean
             if (f == null)
             {
                 if (!held) return;
-                f = new LeanFinger { Index = index, StartScreenPosition = position, LastScreenPosition = position };
+                f = new LeanFinger { Index = index, LastScreenPosition = position };
                 Fingers.Add(f);
             }
             f.ScreenPosition = position;
@@ -117,9 +116,9 @@ namespace Lean
             return sum / fingers.Count;
         }
 
-        static Camera Cam(Camera camera)
+        static Camera Cam()
         {
-            if (camera == null) camera = Camera.main;
+            var camera = Camera.main;
             if (camera == null) Debug.LogError("LeanTouch: no camera given and no main camera found.");
             return camera;
         }
@@ -132,22 +131,22 @@ namespace Lean
         }
 
         // Moves the object so that it stays under the fingers: a UI element by the pixels, a world object at its depth in front of the camera.
-        public static void MoveObject(Transform transform, Vector2 deltaScreenPosition, Camera camera = null)
+        public static void MoveObject(Transform transform, Vector2 deltaScreenPosition)
         {
             if (transform == null || deltaScreenPosition == Vector2.zero) return;
             if (transform is RectTransform) { transform.position += (Vector3)deltaScreenPosition; return; }
-            var cam = Cam(camera);
+            var cam = Cam();
             if (cam == null) return;
             var screen = cam.WorldToScreenPoint(transform.position) + (Vector3)deltaScreenPosition;
             transform.position = cam.ScreenToWorldPoint(screen);
         }
 
         // Turns the object about the camera's forward axis (the screen's normal for UI).
-        public static void RotateObject(Transform transform, float deltaDegrees, Camera camera = null)
+        public static void RotateObject(Transform transform, float deltaDegrees)
         {
             if (transform == null || deltaDegrees == 0f) return;
             Vector3 axis = Vector3.forward;
-            if (!(transform is RectTransform)) { var cam = Cam(camera); if (cam == null) return; axis = cam.transform.forward; }
+            if (!(transform is RectTransform)) { var cam = Cam(); if (cam == null) return; axis = cam.transform.forward; }
             transform.rotation = Quaternion.AngleAxis(deltaDegrees, axis) * transform.rotation;
         }
 
@@ -158,22 +157,22 @@ namespace Lean
         }
 
         // As RotateObject, about the point under the given screen position.
-        public static void RotateObjectRelative(Transform transform, float deltaDegrees, Vector2 referencePoint, Camera camera = null)
+        public static void RotateObjectRelative(Transform transform, float deltaDegrees, Vector2 referencePoint)
         {
             if (transform == null || deltaDegrees == 0f) return;
             if (transform is RectTransform) { transform.RotateAround((Vector3)referencePoint, Vector3.forward, deltaDegrees); return; }
-            var cam = Cam(camera);
+            var cam = Cam();
             if (cam == null) return;
             transform.RotateAround(WorldAt(cam, referencePoint, transform.position), cam.transform.forward, deltaDegrees);
         }
 
         // As ScaleObject, keeping the point under the given screen position where it is.
-        public static void ScaleObjectRelative(Transform transform, float scale, Vector2 referencePoint, Camera camera = null)
+        public static void ScaleObjectRelative(Transform transform, float scale, Vector2 referencePoint)
         {
             if (transform == null || scale == 1f) return;
             Vector3 pivot;
             if (transform is RectTransform) pivot = new Vector3(referencePoint.x, referencePoint.y, transform.position.z);
-            else { var cam = Cam(camera); if (cam == null) return; pivot = WorldAt(cam, referencePoint, transform.position); }
+            else { var cam = Cam(); if (cam == null) return; pivot = WorldAt(cam, referencePoint, transform.position); }
             transform.position = pivot + (transform.position - pivot) * scale;
             transform.localScale *= scale;
         }

@@ -5,6 +5,5 @@ namespace PlayMaker
 {
     public class PlayMakerFSM : MonoBehaviour
     {
-        public string FsmName;
     }
 }

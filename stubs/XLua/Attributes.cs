@@ -3,26 +3,18 @@ using System;
 
 namespace XLua
 {
-    public enum GenFlag { No = 0, GCOptimize = 1 }
+    public enum GenFlag { No = 0 }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
     public class LuaCallCSharpAttribute : Attribute
     {
-        public GenFlag Flag { get; }
-        public LuaCallCSharpAttribute(GenFlag flag = GenFlag.No) { Flag = flag; }
+        public LuaCallCSharpAttribute(GenFlag flag) { }
     }
-
-    [AttributeUsage(AttributeTargets.All)] public class CSharpCallLuaAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.All)] public class HotfixAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.All)] public class ReflectionUseAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.All)] public class BlackListAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.All)] public class GCOptimizeAttribute : Attribute { }
 
     // Marks a method that native code calls back (the wrap files' Lua entry points).
     [AttributeUsage(AttributeTargets.Method)]
     public class MonoPInvokeCallbackAttribute : Attribute
     {
-        public Type DelegateType { get; }
-        public MonoPInvokeCallbackAttribute(Type type) { DelegateType = type; }
+        public MonoPInvokeCallbackAttribute(Type type) { }
     }
 }

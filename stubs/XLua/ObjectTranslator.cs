@@ -19,7 +19,7 @@ namespace XLua
 
     public static class Utils
     {
-        public static void BeginObjectRegister(Type type, IntPtr L, ObjectTranslator translator, int meta_count, int method_count, int getter_count, int setter_count, int type_id = -1) { throw ObjectTranslator.NoLua(); }
+        public static void BeginObjectRegister(Type type, IntPtr L, ObjectTranslator translator, int meta_count, int method_count, int getter_count, int setter_count, int type_id) { throw ObjectTranslator.NoLua(); }
         public static void EndObjectRegister(Type type, IntPtr L, ObjectTranslator translator, lua_CSFunction csIndexer, lua_CSFunction csNewIndexer, Type base_type, lua_CSFunction arrayIndexer, lua_CSFunction arrayNewIndexer) { throw ObjectTranslator.NoLua(); }
         public static void BeginClassRegister(Type type, IntPtr L, lua_CSFunction creator, int class_field_count, int static_getter_count, int static_setter_count) { throw ObjectTranslator.NoLua(); }
         public static void EndClassRegister(Type type, IntPtr L, ObjectTranslator translator) { throw ObjectTranslator.NoLua(); }

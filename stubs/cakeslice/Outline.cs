@@ -5,7 +5,5 @@ namespace cakeslice
 {
     public class Outline : MonoBehaviour
     {
-        public int color;              // index of the outline colour in the camera's outline effect (0..2)
-        public bool eraseRenderer;
     }
 }

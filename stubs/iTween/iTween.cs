@@ -132,7 +132,6 @@ public class iTween : MonoBehaviour
         {
             if (other == this || other.disposed) continue;
             if (!other.isRunning || other.kind != kind) continue;
-            if (other.method != method) return true;
             if (SameArgs(other.args, args)) { Dispose(); return false; }
             other.Dispose();
             return true;
