@@ -1,4 +1,4 @@
-// Stand-in for the AVPro Video plug-in: the MediaPlayer component (its Inspector settings, opening a file by location, Control/Info/Events), driving the stand-in player with the engine's frames.
+// Stand-in for the AVPro Video plug-in: the MediaPlayer component (its Inspector settings, opening a file by location, Events), driving the stand-in player with the engine's frames.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in for the HighlightingSystem plug-in: the scripts only import its namespace; a Highlighter keeps its state.
+// Stand-in for the HighlightingSystem plug-in: the scripts only import its namespace.
 using UnityEngine;
 
 namespace HighlightingSystem

@@ -1,4 +1,4 @@
-// Stand-in for the Junfine Debuger plug-in: the switchable logger the app writes through (Junfine.Debuger.Debuger), writing to UnityEngine.Debug.
+// Stand-in for the Junfine Debuger plug-in: the logger the app writes through (Junfine.Debuger.Debuger), writing to UnityEngine.Debug.
 using UnityEngine;
 
 namespace Junfine.Debuger

@@ -1,4 +1,4 @@
-// Stand-in for the cakeslice Outline Effect plug-in: the Outline component, which keeps its colour index and erase setting (nothing is drawn).
+// Stand-in for the cakeslice Outline Effect plug-in: the scripts only import its namespace.
 using UnityEngine;
 
 namespace cakeslice
