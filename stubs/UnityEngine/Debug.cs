@@ -11,7 +11,6 @@ namespace UnityEngine
         {
             string s = message == null ? "Null" : message.ToString();
             StandInEngine.Logs.Add(type == LogType.Log ? s : type + ": " + s);
-            if (StandInEngine.EchoLogs) Console.Error.WriteLine(type + ": " + s);
             Application.RaiseLog(s, type);
         }
 

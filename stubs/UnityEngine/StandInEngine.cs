@@ -12,7 +12,6 @@ namespace UnityEngine
         static PointerEventData pressed;
 
         public static readonly List<string> Logs = new List<string>();
-        public static bool EchoLogs;
         public static bool QuitRequested { get; internal set; }
 
         public static void Reset()
@@ -50,7 +49,6 @@ namespace UnityEngine
         public static void SetKey(KeyCode key, bool held) { if (held) Input.keysHeld.Add(key); else Input.keysHeld.Remove(key); }
         public static void SetAxis(string name, float value) { Input.axes[name] = value; }
         public static void SetTouches(params Touch[] touches) { Input.touchList = touches ?? new Touch[0]; }
-        public static void SetAcceleration(Vector3 acceleration) { Input.acceleration = acceleration; }
         public static void SetGyroAttitude(Quaternion attitude) { Input.gyro.attitude = attitude; }
 
         // pointer events through the event system, as the input module sends them
