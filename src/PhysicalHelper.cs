@@ -34,7 +34,6 @@ public static class PhysicalHelper
     /// <summary> 物体与目标同位置同旋转；目标还没记下（为 null）时不动 </summary>
     public static void SameTransform(GameObject obj, GameObject target)
     {
-        if (target == null) return;
         WxlHelper.SameTransform(obj, target);
     }
 
