@@ -1,7 +1,7 @@
 // The program's start: plays Unity's part for the PC launcher scene (its objects built with the
 // real classes), runs frames, clicks the entry named on the command line and prints what is shown.
-// With --scan <page> it begins at the AR scan screen and sees that page; with --apk <panel> it runs
-// the APK launcher catalogue.
+// With --scan it begins at the AR scan screen and stops at EasyAR's licence check; with --apk <panel>
+// it runs the APK launcher catalogue.
 using System;
 using System.IO;
 using System.Linq;
@@ -86,22 +86,16 @@ static class Program
         StandInEngine.RegisterScene("AssetbundleRestScene", () => new GameObject("AssetbundleRestScene").AddComponent<AssetbundleRestScene>());
     }
 
-    // begins at the AR scan screen and shows it the page; EasyAR's licence check fails as it does without a key
-    static int Scan(string page)
+    // begins at the AR scan screen; EasyAR's licence check fails as it does without a key, so no page is seen
+    static int Scan()
     {
         StandInEngine.SetDataRoot(Path.Combine(Path.GetTempPath(), "ar-teaching-start"));
         ScanAssets();
         ScanScenes();
-        // the page's course: its scene (art only, so a placeholder) and its bundle, as a download leaves it
-        string course = StringHelper.GetFistString(page, '#').Trim(), scene = JosnHelper.UsePicNameGetSceneName(course);
-        StandInEngine.RegisterScene(scene, () => new GameObject(scene));
-        File.WriteAllText(GlobalPathHelper.GetAssetbundlePath(course.ToLower(), true), scene + ".unity\n");
         TheGlobalDataManager.jieShouShuJu = "start";
         TheGlobalDataManager.m_PicNames.AddRange(JsonDataManager.m_ImageTargetName);
         SceneManager.LoadScene("ARScanMainScene");
-        StandInEngine.Run(0.2f);
-        if (StandInTracker.Found(page) == 0) { Console.WriteLine("no page named " + page + " on the scan screen"); return 1; }
-        StandInEngine.Run(0.2f);
+        StandInEngine.Run(0.4f);
         foreach (var l in StandInEngine.Logs.Where(l => l.StartsWith("Error") || l.StartsWith("Exception"))) Console.WriteLine("log: " + l);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
         foreach (var t in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine("text: " + t.text);
@@ -152,7 +146,7 @@ static class Program
     static int Main(string[] args)
     {
         StandInEngine.Reset();
-        if (args.Length == 2 && args[0] == "--scan") return Scan(args[1]);
+        if (args.Length == 1 && args[0] == "--scan") return Scan();
         if (args.Length > 0 && args[0] == "--apk") return Apk(args.Skip(1).ToArray());
         StandInEngine.RegisterScene("PcScene", BuildLauncher);
         SceneManager.LoadScene("PcScene");

@@ -3,8 +3,8 @@ using UnityEngine;
 using WXLLibs;
 
 /// <summary>
-/// Static helper for converting number strings between bases. Only the decimal-to-binary path
-/// produces output; every other pair returns an empty string.
+/// Static helper for converting number strings between bases 2, 8, 10 and 16. Only decimal to
+/// binary keeps a fraction; the other pairs convert whole numbers.
 /// </summary>
 public class JinZhiZhuanHuaManager {
 
@@ -102,27 +102,27 @@ public class JinZhiZhuanHuaManager {
 
     static string ErJinZhiZhuangBaJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToString(System.Convert.ToInt32(m_Data, 2), 8);
     }
     static string ErJinZhiZhuangShiJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToInt32(m_Data, 2).ToString();
     }
     static string ErJinZhiZhuangShiLiuJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToString(System.Convert.ToInt32(m_Data, 2), 16).ToUpper();
     }
     static string BaJinZhiZhuangErJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToString(System.Convert.ToInt32(m_Data, 8), 2);
     }
     static string BaJinZhiZhuangShiJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToInt32(m_Data, 8).ToString();
     }
     static string BaJinZhiZhuangShiLiuJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToString(System.Convert.ToInt32(m_Data, 8), 16).ToUpper();
     }
 
     /// <summary>
@@ -151,50 +151,52 @@ public class JinZhiZhuanHuaManager {
 
         int HaveNum2 = 0;
         string kjfsdlkj2 = string.Empty;
-        // The fractional part is computed here but never reaches the returned string.
         double dfd = QiangZhiZhuanHuaHelper.GetPointInt(m_Data, 3);
-        while (dfd < 0)
+        while (dfd > 0)
         {
             HaveNum2++;
             dfd *= 2;
-            if (dfd > 1)
+            if (dfd >= 1)
             {
                 m_XiaoShu.Add(1);
+                dfd -= 1;
             }
             else
             {
                 m_XiaoShu.Add(0);
             }
-            m_XiaoShu.Add(dfd*2);
         }
-        // The fractional digits are read into kjfsdlkj2, which is not returned.
         for (int hjg = 0; hjg < HaveNum2; hjg++)
         {
             kjfsdlkj2 += m_XiaoShu[hjg].ToString();
+        }
+        if (HaveNum2 > 0)
+        {
+            kjfsdlkj += "." + kjfsdlkj2;
         }
         Debuger.Log(kjfsdlkj);
         return kjfsdlkj;
     }
     static string ShiJinZhiZhuangBaJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToString(QiangZhiZhuanHuaHelper.GetInt(m_Data), 8);
     }
     static string ShiJinZhiZhuangShiLiuJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToString(QiangZhiZhuanHuaHelper.GetInt(m_Data), 16).ToUpper();
     }
 
     static string ShiLiuJinZhiZhuangErJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToString(System.Convert.ToInt32(m_Data, 16), 2);
     }
     static string ShiLiuJinZhiZhuangBaJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToString(System.Convert.ToInt32(m_Data, 16), 8);
     }
     static string ShiLiuJinZhiZhuangShiJinZhi(string m_Data)
     {
-        return string.Empty;
+        return System.Convert.ToInt32(m_Data, 16).ToString();
     }
 
 }

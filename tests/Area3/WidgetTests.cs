@@ -10,16 +10,18 @@ public class Area3WidgetTests : Area3Test
     public void A3_17_DecimalToBinary()
     {
         Assert.Equal("110", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiJinZhi, Kind.ErJinZhi, "6"));
-        Assert.Equal("101", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiJinZhi, Kind.ErJinZhi, "5.75"));
+        Assert.Equal("101.11", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiJinZhi, Kind.ErJinZhi, "5.75"));
     }
 
     [Fact]
-    public void A3_17_ZeroNegativeAndUnwrittenPairsGiveEmpty()
+    public void A3_17_EachSourceBaseAndTheBinaryFraction()
     {
-        Assert.Equal("", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiJinZhi, Kind.ErJinZhi, "0"));
-        Assert.Equal("", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiJinZhi, Kind.ErJinZhi, "-3"));
-        Assert.Equal("", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiJinZhi, Kind.ShiJinZhi, "6"));
-        Assert.Equal("", JinZhiZhuanHuaManager.ZhuHua(Kind.ErJinZhi, Kind.ShiJinZhi, "110"));
+        Assert.Equal("2E", JinZhiZhuanHuaManager.ZhuHua(Kind.ErJinZhi, Kind.ShiLiuJinZhi, "101110"));
+        Assert.Equal("15", JinZhiZhuanHuaManager.ZhuHua(Kind.BaJinZhi, Kind.ShiJinZhi, "17"));
+        Assert.Equal("144", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiJinZhi, Kind.BaJinZhi, "100"));
+        Assert.Equal("11111", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiLiuJinZhi, Kind.ErJinZhi, "1F"));
+        Assert.Equal("1001.1", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiJinZhi, Kind.ErJinZhi, "9.5"));
+        Assert.Equal("", JinZhiZhuanHuaManager.ZhuHua(Kind.ShiJinZhi, Kind.ErJinZhi, "-2.5"));
     }
 
     [Fact]
