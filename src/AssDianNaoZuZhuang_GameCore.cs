@@ -35,11 +35,9 @@ public class AssDianNaoZuZhuang_GameCore : MonoBehaviour {
     {
         myaydio = GetComponent<AudioSource>();
     }
-    /// <summary>
-    /// filepath is only read here; it must be set before this is called or FileInfo throws.
-    /// </summary>
     public void PlayMove()
     {
+        filepath = Application.streamingAssetsPath + "/" + namepiantou.Trim() + extensions;
         FileInfo fileInfo = new FileInfo(filepath);
         if (fileInfo.Exists)//文件存在
         {

@@ -12,7 +12,7 @@ public class AssYouBiaoKaChi_Game_manager : MonoBehaviour
 
     public Animator ani_win_seting;
 
-    Animator ani_audio;
+    public Animator ani_audio;
 
     Animator ani_help;
     Animator ani_Show;
@@ -197,7 +197,6 @@ public class AssYouBiaoKaChi_Game_manager : MonoBehaviour
 
     public void win_Audio_in()
     {
-        // ani_audio is never assigned in the code shown, so these calls need it set first.
         ani_audio.gameObject.SetActive(true);
         ani_audio.SetBool("volume_in", true);
         ani_audio.SetBool("volume_out", false);

@@ -187,9 +187,16 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
     }
     private void ShiYanInit()
     {
-        // ShiYanInit runs again on every "ChongZhi" press, so each call adds another HuaKuai and
-        // GuangDianMen component and another endDo subscription. GetComponent returns only the
-        // first of them.
+        // A "ChongZhi" press calls ShiYanInit again: the setup below is done once, so a later call
+        // only puts the run back as the first call leaves it.
+        if (huakuai != null)
+        {
+            runingState = HuaKuaiState.State1;
+            ChangeHuaKuai();
+            CleanData();
+            tempColiderName = string.Empty;
+            return;
+        }
         HuaKuai1.AddComponent<HuaKuai>();
         HuaKuai2.AddComponent<HuaKuai>();
         huakuai = new HuaKuai[2];
@@ -223,8 +230,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
 
         mMonitor = transform.Find("ModelManager/BaseModel/MoveObj/ModelDo/Monitor").gameObject.AddComponent<Monitor>();
         mMonitor.Init();
-        // The observer is registered on every ShiYanInit call as well. The handler ignores a
-        // repeated sender name, so the same collider passing two gates back to back sets only one
+        // The handler ignores a repeated sender name, so the same collider passing two gates back to back sets only one
         // monitor value.
         MessageCenter.msgInstance.RegObserver(this, "MonitorShow_20187301544081", m =>
         {

@@ -52,17 +52,17 @@ public class ar_wuli_zhongman : MonoBehaviour
     }
     void humenStart()
     {
-        humans[0].Play("startCarhuman");
-        humans[1].Play("start");
         humans[0].gameObject.SetActive(true);
         humans[1].gameObject.SetActive(true);
+        humans[0].Play("startCarhuman");
+        humans[1].Play("start");
     }
     void humenIni()
     {
-        humans[0].Play("carhumanstop");
-        humans[1].Play("goundhumanstop");
         humans[0].gameObject.SetActive(true);
         humans[1].gameObject.SetActive(true);
+        humans[0].Play("carhumanstop");
+        humans[1].Play("goundhumanstop");
     }
     void ClockGound4Stop()
     {
@@ -73,14 +73,14 @@ public class ar_wuli_zhongman : MonoBehaviour
     }
     void ClockGound4Start()
     {
-        clocks[0].Play("clockstart");
-        clocks[1].Play("clockstart");
-        clocks[2].Play("clockstart");
-        clocks[3].Play("clockstart");
         clocks[0].gameObject.SetActive(true);
         clocks[1].gameObject.SetActive(true);
         clocks[2].gameObject.SetActive(true);
         clocks[3].gameObject.SetActive(true);
+        clocks[0].Play("clockstart");
+        clocks[1].Play("clockstart");
+        clocks[2].Play("clockstart");
+        clocks[3].Play("clockstart");
     }
     void ClockGound4Hide()
     {

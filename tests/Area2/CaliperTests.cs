@@ -217,6 +217,13 @@ public class Area2CaliperTests : Area2Test
         Assert.True(menuGo.transform.Find("main_seting").GetComponent<Animator>().GetBool("win_seting_in"));
         menu.HelpOut();
         Assert.True(menuGo.transform.Find("Help").GetComponent<Animator>().GetBool("volume_out"));
+        var volume = menu.ani_audio = Add<Animator>(Go("volume", menuGo.transform, false));
+        menu.win_Audio_in();
+        Assert.True(volume.gameObject.activeSelf);
+        Assert.True(volume.GetBool("volume_in"));
+        menu.win_Audio_out();
+        Assert.True(volume.GetBool("volume_out"));
+        Assert.False(volume.GetBool("volume_in"));
 
         var panel = Go("Panel");
         Add<AssYouBiaoKaChi_close_obj>(panel).close_game_object();

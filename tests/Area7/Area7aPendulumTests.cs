@@ -214,6 +214,19 @@ public class Area7aPendulumTests : Area7aScene
             Assert.Equal("right", Mark(field(1, 3)));
         }
 
+        // reset: the table is cleared and a push gives the first push's readings again
+        Press(btns["ChongZhi"]);
+        Assert.Equal("", field(1, 3).transform.Find("Text").GetComponent<Text>().text);
+        Assert.False(rows[1].activeSelf);
+        Assert.Equal(250, lab.M1);
+        Assert.Equal("0.00 m/s", number.text);
+        StandInEngine.PointerDown(g1);
+        StandInEngine.Run(0.5f);
+        StandInEngine.PointerUp(g1);
+        StandInEngine.Run(6.2f);
+        Assert.Equal("37.33 m/s", number.text);
+        Assert.Equal(new[] { true, false, false, false, false }, rows.Select(Shown));
+
         Press(btns["Change"]);
         Assert.Equal(200, lab.M1);
         Assert.True(panel1.activeSelf);

@@ -110,7 +110,7 @@ public class Area7aShowTests : Area7aScene
         Assert.True(Shown(zm.humans[1]) && In(zm.arrow, "stop") && In(zm.clock, "clockstop"));
         zm.DiMianCanKaoXi();
         Assert.True(In(zm.car, "carmove") && In(zm.bgani, "buildstop") && In(zm.arrow, "tanwanstart"));
-        Assert.True(zm.clocks.All(Shown));
+        Assert.True(zm.clocks.All(c => Shown(c) && In(c, "clockstart")));
         Assert.True(In(zm.humans[1], "start") && Shown(zm.resetbtn));
         NoErrors();
     }

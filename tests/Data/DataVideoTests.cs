@@ -116,6 +116,17 @@ public class DataVideoTests : DataTest
         Assert.Equal("CPU video", File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "CPU.mp4")));
         Assert.StartsWith("CPU的下载时间为:", part.bujiantext.text);
         Assert.False(part.hintWindow.activeSelf);
+
+        // the part's play button plays the video on disk, and asks for a download when there is none
+        var core = Add<AssDianNaoZuZhuang_GameCore>(Go("GameCore"));
+        core.Panel = Go("VideoPanel", canvas.transform, false);
+        core.namepiantou = "GPU ";
+        core.PlayMove();
+        Assert.Contains("下载", StandInEngine.Logs);
+        Assert.False(core.Panel.activeSelf);
+        core.namepiantou = "CPU ";
+        core.PlayMove();
+        Assert.True(core.Panel.activeSelf);
         NoExceptions();
     }
 
