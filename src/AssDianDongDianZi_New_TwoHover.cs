@@ -35,8 +35,11 @@ public class AssDianDongDianZi_New_TwoHover : MonoBehaviour, IPointerDownHandler
     {
 
         Debug.Log("离开了" + name);
-        TwoCtr.ChangeValue(index);
-        imag.SetActive(false);
+        if (imag.activeSelf)
+        {
+            TwoCtr.ChangeValue(index);
+            imag.SetActive(false);
+        }
     }
 
 
@@ -45,8 +48,8 @@ public class AssDianDongDianZi_New_TwoHover : MonoBehaviour, IPointerDownHandler
 
     void Update()
     {
-        // The A key toggles every switch with this script. A is also the camera's left key.
-        if (Input.GetKeyDown(KeyCode.A))
+        // The A key releases every held switch with this script. A is also the camera's left key.
+        if (imag.activeSelf && Input.GetKeyDown(KeyCode.A))
         {
             TwoCtr.ChangeValue(index);
             imag.SetActive(false);

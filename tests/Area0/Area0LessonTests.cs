@@ -86,11 +86,12 @@ public class Area0LessonTests : Area0Test
 
         StandInEngine.SetKey(KeyCode.A, true);
         StandInEngine.Step();
-        Assert.True(two.Line_Two.activeSelf);
+        Assert.False(two.Line_Two.activeSelf || keys[0].GetComponent<AssDianDongDianZi_New_TwoHover>().imag.activeSelf);
         Assert.False(two.LineOne[0].activeSelf);
-        Assert.Equal(orange, two.textParent[1].color);
+        StandInEngine.PointerUp(keys[0]);
+        Assert.False(two.LineOne[0].activeSelf);
         two.ChangeValue(7);
-        Assert.True(two.ResultLight.activeSelf);
+        Assert.False(two.ResultLight.activeSelf);
         NoErrors();
     }
 
