@@ -192,7 +192,7 @@ public class AssDianGongDianZi_DianLuCtr : MonoBehaviour {
         SB1.SetBool("sb1open", false);
         SB1.SetBool("sb1close", true);
         DianLuOne["SB3"] = "SB3CLOSE";
-        myDic["SB2"] = "CLOSE";
+        myDic["SB3"] = "CLOSE";
         DianLuOne["KM1"] = "KM1OPEN";
         SB3.SetBool("sb1open", false);
         SB3.SetBool("sb1close", true);
@@ -642,8 +642,8 @@ public class AssDianGongDianZi_DianLuCtr : MonoBehaviour {
                 print("电动机move");
             }
            
-            text1.text = str5;
-            text2.text = str3; ;
+            text1.text = str2;
+            text2.text = str6; ;
         }
         if (MOTOR2 && MOTOR1)
         {
@@ -659,7 +659,7 @@ public class AssDianGongDianZi_DianLuCtr : MonoBehaviour {
                 threeObj.Play("nomove");
                 print("电动机move");
             }            
-            text2.text = str3;
+            text2.text = str6;
         }
     }
     /// <summary>

@@ -75,6 +75,7 @@ public class Area0CircuitTests : Area0Test
         StandInEngine.Run(1.2f);
         Assert.Equal(50000f, ctr.PanelAni.transform.localPosition.x);
         Assert.Equal(ctr.str1, ctr.text1.text);
+        Assert.Equal(ctr.str6, ctr.text2.text);
         Assert.True(ctr.myYou.isPlaying);
 
         Press(1);
