@@ -42,13 +42,13 @@ public class AssDianGongDianZi_ScaleParticles : MonoBehaviour {
         foreach (ParticleSystem particleSys in particles)
         {
             // Change the particle size
-            particleSys.startSize = initialSizes[i++] * gameObject.transform.localScale.magnitude;                       
+            particleSys.startSize = initialSizes[i++] * gameObject.transform.localScale.x;                       
             ParticleSystemRenderer renderer = particleSys.GetComponent<ParticleSystemRenderer>();
             // Change the particle renderers, if any
             if (renderer)
             {
-                renderer.lengthScale = initialSizes[i++] * gameObject.transform.localScale.magnitude;                
-                renderer.velocityScale = initialSizes[i++] * gameObject.transform.localScale.magnitude;
+                renderer.lengthScale = initialSizes[i++] * gameObject.transform.localScale.x;                
+                renderer.velocityScale = initialSizes[i++] * gameObject.transform.localScale.x;
             }
         }       
     }
