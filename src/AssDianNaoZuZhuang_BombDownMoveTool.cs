@@ -55,7 +55,10 @@ public class AssDianNaoZuZhuang_BombDownMoveTool : MonoBehaviour
     void PthInit()
     {
         //播放模型动画(拆分|爆炸)
-        downLoadProgressNumber.gameObject.SetActive(false);
+        if (downLoadProgressNumber != null)
+        {
+            downLoadProgressNumber.gameObject.SetActive(false);
+        }
         m_Name = this.gameObject.name.ToString();
         courseBtn = GetComponent<Button>();
         filePath = Application.streamingAssetsPath + "/" + m_Name.Trim().ToString() + extensions;
@@ -119,9 +122,9 @@ public class AssDianNaoZuZhuang_BombDownMoveTool : MonoBehaviour
         {
             // The progress text is shown only while progress sits between 1% and 10%; a jump past
             // that band leaves it hidden.
-            if (www.progress > 0.01f && www.progress < 0.1f)
+            if (www.progress > 0.01f && www.progress < 0.1f && downLoadProgressNumber != null)
             {
-                // Unguarded, unlike the null check just below; a missing text object throws here.
+                // Skipped when the optional text object is missing.
                 downLoadProgressNumber.gameObject.SetActive(true);//开始下载则显示下载进度文字提示
             }
             if (downLoadProgressNumber != null)
@@ -212,7 +215,7 @@ public class AssDianNaoZuZhuang_BombDownMoveTool : MonoBehaviour
     {
         //由于无法访问对象，所以只能重新定义名称
         m_Name = this.gameObject.name.ToString();//显示模型名称
-        BmobHelper.DownCourse = m_Name.ToString();
+        BmobHelper.DownCourse = m_Name.Trim();
         BmobHelper.Instance.SetURL(myBmobUnity);
     }
     #endregion
