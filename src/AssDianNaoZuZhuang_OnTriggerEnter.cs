@@ -18,6 +18,14 @@ public class AssDianNaoZuZhuang_OnTriggerEnter : MonoBehaviour {
         }
     }
 
+	void OnTriggerExit(Collider collider)
+    {
+        if (transform.name.Substring(3) == collider.gameObject.name)
+        {
+            mygamectr.canRetset = false;
+        }
+    }
+
 	// Update is called once per frame
 	void Update () {
 		

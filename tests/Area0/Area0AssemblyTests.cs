@@ -59,13 +59,16 @@ public class Area0AssemblyTests : Area0Test
 
     Vector3 Screen(GameObject g) { return cam.WorldToScreenPoint(g.transform.position); }
 
-    void DragTo(GameObject part, Vector3 world)
+    void DragTo(GameObject part, params Vector3[] path)
     {
         StandInEngine.SetMousePosition(Screen(part));
         StandInEngine.SetMouseButton(0, true);
         StandInEngine.Step();
-        StandInEngine.SetMousePosition(cam.WorldToScreenPoint(world));
-        StandInEngine.Run(0.1f);
+        foreach (var world in path)
+        {
+            StandInEngine.SetMousePosition(cam.WorldToScreenPoint(world));
+            StandInEngine.Run(0.1f);
+        }
         StandInEngine.SetMouseButton(0, false);
         StandInEngine.Step();
     }
@@ -87,6 +90,9 @@ public class Area0AssemblyTests : Area0Test
         Assert.True(ctr.PosErrorWindows.activeSelf);
         Assert.Same(core.clip1, core.GetComponent<AudioSource>().clip);
         Near(new Vector3(-3.5f, -3, 0), parts[0].transform.position);
+        ctr.OpenOrClosePosErrorWindows(false);
+        DragTo(parts[0], Slot(0).transform.position, new Vector3(0, 0, 0));
+        Assert.True(ctr.PosErrorWindows.activeSelf);
         ctr.OpenOrClosePosErrorWindows(false);
 
         DragTo(parts[0], Slot(0).transform.position);
