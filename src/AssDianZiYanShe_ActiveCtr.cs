@@ -208,7 +208,7 @@ public class AssDianZiYanShe_ActiveCtr : MonoBehaviour
 
 
         // Fill is sqrt(degree/110); the initial degree of 50 gives about 0.67.
-        change.fillAmount = Mathf.Sqrt(getNum(degree) / 110f); 
+        change.fillAmount = Mathf.Sqrt(getNum2(degree) / 110f); 
     }
 
     /// <summary>

@@ -159,7 +159,7 @@ public class Area0LabTests : Area0Test
         ac.text(); ac.text();
         StandInEngine.Step();
         Assert.Equal("109.00", ac.dianya.text);
-        Assert.Equal(1f, ac.change.fillAmount);
+        Assert.Equal(0.995f, ac.change.fillAmount, 3);
 
         Swipe(-1, 0, 50);
         Assert.Equal(320f, cam.transform.eulerAngles.y, 1);
