@@ -359,6 +359,7 @@ public class AssGuanXiYunSuan_DropDownCtr : MonoBehaviour
         }
         // showNames must not be empty. The caption is set by hand because changing the options
         // alone does not refresh the shown text.
+        dropdownItem.value = 0;
         dropdownItem.captionText.text = showNames[0];//这个是在选项框里显示的
     }
     

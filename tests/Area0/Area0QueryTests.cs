@@ -76,6 +76,12 @@ public class Area0QueryTests : Area0Test
         Assert.Equal(125f, Grid.localPosition.y);
         Assert.True(ui.HintInfoWindows.activeSelf);
         ui.SetHintInfoWindowsInvisble();
+        ui.ChoiceDropDown.value = 8;
+        ui.ThreeTableDown.value = 1;
+        ui.myInput.text = "C1";
+        StandInEngine.Click(ui.sure.gameObject);
+        StandInEngine.Run(0.6f);
+        Assert.Equal(new[] { "课程号", "课程名", "系别", "C1", "电路基础", "物理" }, Cells());
 
         Ask(2, 1, "S3");
         Assert.Equal(new[] { "学号", "课程号", "等级", "S3", "C1", "C", "S3", "C2", "A", "S4", "C3", "C" }, Cells());
