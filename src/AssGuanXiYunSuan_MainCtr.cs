@@ -45,6 +45,9 @@ public class AssGuanXiYunSuan_MainCtr : MonoBehaviour
 
     public Dropdown ThreeToggle2_2;
 
+    private bool toggle2ListenerAdded;
+    private bool toggle2_1ListenerAdded;
+
 
     private float wide = 600;
     private float height = 350;
@@ -285,6 +288,7 @@ public class AssGuanXiYunSuan_MainCtr : MonoBehaviour
             op.text = showNames[i];
             dropdownItem.options.Add(op);
         }
+        dropdownItem.value = 0;
         dropdownItem.captionText.text = showNames[0];
     }
 
@@ -1503,14 +1507,15 @@ public class AssGuanXiYunSuan_MainCtr : MonoBehaviour
     }
 
     /// <summary>
-    /// While each dropdown is active, this attaches a handler to its value change. The handler sets
+    /// The first time each dropdown is active, this attaches a handler to its value change. The handler sets
     /// the toggle grid's top padding (0 for the student table, 18 otherwise) or refills the second
     /// dropdown with the table choices for the selected join.
     /// </summary>
     void Update()
     {
-        if (ToggleParent.activeInHierarchy)
+        if (ToggleParent.activeInHierarchy && !toggle2ListenerAdded)
         {
+            toggle2ListenerAdded = true;
             ThreeToggle2.onValueChanged.AddListener((a) =>
             {
                 switch (ThreeToggle2.value)
@@ -1528,8 +1533,9 @@ public class AssGuanXiYunSuan_MainCtr : MonoBehaviour
             });
         }
 
-        if (ThreeToggle2_1.gameObject.activeInHierarchy)
+        if (ThreeToggle2_1.gameObject.activeInHierarchy && !toggle2_1ListenerAdded)
         {
+            toggle2_1ListenerAdded = true;
             ThreeToggle2_1.onValueChanged.AddListener((a) =>
             {
                 switch (ThreeToggle2_1.value)
