@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Plain data holder for one student's record; it derives from MonoBehaviour yet is built through a
-/// constructor, which Unity does not use when it adds components.
+/// Plain data holder for one student's record; it is a plain class built through a
+/// constructor, not a Unity component.
 /// </summary>
-public class AssGuanXiYunSuan_StydentInfo : MonoBehaviour
+public class AssGuanXiYunSuan_StydentInfo
 {
     private string mname;
     private string stuID;
