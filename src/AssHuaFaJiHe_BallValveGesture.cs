@@ -68,6 +68,7 @@ public class AssHuaFaJiHe_BallValveGesture : MonoBehaviour
                 // isQiu3d decides which start scale is restored: 1.3 for the 3D model, and 360 or
                 // 1 otherwise. size is synced so Update does not overwrite it.
                 target.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
+                size = 1.3f;
                 target.transform.rotation = qua8;
             }
             else

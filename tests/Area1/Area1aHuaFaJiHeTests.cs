@@ -355,7 +355,7 @@ public class Area1aHuaFaJiHeTests : Area1aScene
         StandInEngine.Step();
 
         Pinch(100, 10, 10);
-        Assert.Equal(1.2f, c.target.localScale.x, 4);
+        Assert.Equal(1.5f, c.target.localScale.x, 4);
         Swipe(-1, 0, 3);
         Assert.Equal(15f, c.target.eulerAngles.y, 2);
         Swipe(0, 1, 2);
@@ -365,11 +365,11 @@ public class Area1aHuaFaJiHeTests : Area1aScene
         Assert.Equal(-0.05f, c.Camtg.transform.position.x, 4);
         c.MoveBttest();
         StandInEngine.Step();
-        Assert.Equal(1.22f, c.target.localScale.x, 4);
+        Assert.Equal(1.52f, c.target.localScale.x, 4);
 
         c.isQiuFa = false;
         Pinch(300, 10, 5);
-        Assert.Equal(1.12f, cam.orthographicSize, 4);
+        Assert.Equal(1.42f, cam.orthographicSize, 4);
         Pinch(400, -5, 40);
         Assert.InRange(cam.orthographicSize, 1.5f, 1.521f);
         NoExceptions();
