@@ -59,9 +59,9 @@ public class AssHuaFaJiHe_GameCtr : MonoBehaviour
         {
             t += Time.deltaTime;
             RotateDirect();
-            // Compares Euler angles, so the stop depends on the model coming back within 0.1 of
-            // the stored angles.
-            if (Vector3.Distance(Model.transform.localRotation.eulerAngles, rotation) < 0.1f)
+            // Compares rotations, so the stop depends on the model coming back within 0.1 degrees of
+            // the stored pose.
+            if (Quaternion.Angle(Model.transform.localRotation, Quaternion.Euler(rotation)) < 0.1f)
             {
                 canRotate = false;
             }
