@@ -112,9 +112,9 @@ public class AssMoDian_CirCleCtr : MonoBehaviour, IPointerUpHandler, IPointerDow
     }
     public void OnPointerUp(PointerEventData eventData)
     {
-        // Camera control is released only if the finger is lifted over the object named xuanzhuan.
-        // Lifting it elsewhere leaves the camera locked.
-        if (eventData.pointerEnter != null && eventData.pointerEnter.name == "xuanzhuan")
+        // Camera control is released if the press started on the object named xuanzhuan,
+        // wherever the finger is lifted.
+        if (eventData.pointerPressRaycast.gameObject != null && eventData.pointerPressRaycast.gameObject.name == "xuanzhuan")
         {
             LookObjHelper_MoDian.SetCanDo(true);
             mytext.text = "手指离开了旋转圈";
