@@ -168,9 +168,8 @@ public class AssReLiXueDiErDingLv_CtrMove : MonoBehaviour
         }
         if (m_MainCamera != null)
         {
-            // size is written to fieldOfView every frame, while Start wrote it to
-            // orthographicSize.
-            m_MainCamera.fieldOfView = size;
+            // size is written to orthographicSize every frame, as in Start.
+            m_MainCamera.orthographicSize = size;
         }
     }
 

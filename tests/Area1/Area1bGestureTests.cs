@@ -130,7 +130,7 @@ public class Area1bGestureTests : Area1bScene
         mv.one2 = Go("one2");
         StandInEngine.Step();
         Assert.False(mv.CoreAni.enabled);
-        Assert.Equal(1.5f, cam.fieldOfView);
+        Assert.Equal(1.5f, cam.orthographicSize);
 
         Swipe(-1, 0);
         Near(new Vector3(0.8716f, 5, -9.9619f), cam.transform.position);
@@ -150,7 +150,7 @@ public class Area1bGestureTests : Area1bScene
         mv.rotate3();
         Near(3.99f, cam.transform.localPosition.y);
         Pinch(100, 90, 80);
-        Near(1.53f, cam.fieldOfView);
+        Near(1.53f, cam.orthographicSize);
 
         var parent = Go("Particles");
         var ps = Gos("p", 5, parent.transform).Select(p => p.AddComponent<ParticleSystem>()).ToArray();
