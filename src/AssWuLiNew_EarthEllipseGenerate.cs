@@ -25,9 +25,8 @@ public class AssWuLiNew_EarthEllipseGenerate : MonoBehaviour
     void Awake()
     {
         pointList = new List<Transform>();
-        // Sort writes indexStartPos entries into this 10-slot buffer, so indexStartPos must not
-        // exceed 10.
-        tranCath = new Transform[10];
+        // Sort writes indexStartPos entries into this buffer, so it is sized to indexStartPos.
+        tranCath = new Transform[indexStartPos];
         CreatePoints();
 
         Sort(pointList);
@@ -61,9 +60,8 @@ public class AssWuLiNew_EarthEllipseGenerate : MonoBehaviour
 
             tranCath[i] = pointList[i];
         }
-        // The removal count is fixed at 10 while the copy uses indexStartPos, so the list rotates
-        // cleanly only when indexStartPos is 10.
-        pointList.RemoveRange(0, 10);
+        // The removal count matches the copy count, so the list rotates by indexStartPos.
+        pointList.RemoveRange(0, indexStartPos);
         for (int i = 0; i < indexStartPos; i++)
         {
             pointList.Add(tranCath[i]);
