@@ -35,8 +35,10 @@ public class AssWuLiNew_LookObjHelper : BaseFingerHelper
     {
         // Seeds the home pose from the scene so homing works even if SetGuiWei is never called.
         m_GuiWei[0] = m_LeftRight.transform.localEulerAngles.y;
-        m_GuiWei[1] = m_LeftRight.transform.localEulerAngles.x;
+        m_GuiWei[1] = Mathf.DeltaAngle(0f, m_LeftRight.transform.localEulerAngles.x);
         m_GuiWei[2] = m_Camera.GetComponent<Camera>().fieldOfView;
+        m_LeftRightTemp = m_GuiWei[0];
+        m_UpDownTemp = m_GuiWei[1];
         Debug.Log(string.Format("{0}--{1}--{2}--{3}", "自动取值", m_GuiWei[0], m_GuiWei[1], m_GuiWei[2]));
         Debug.Log(m_LeftRight.transform.eulerAngles);
     }
@@ -49,7 +51,7 @@ public class AssWuLiNew_LookObjHelper : BaseFingerHelper
             // The temp angles must be overwritten too, or the next swipe would continue from the
             // old angles and jump back.
             m_LeftRightTemp = m_GuiWei[0];
-            m_UpDownTemp = m_GuiWei[1];
+            m_UpDownTemp = Mathf.DeltaAngle(0f, m_GuiWei[1]);
             m_Camera.gameObject.GetComponent<Camera>().fieldOfView = m_GuiWei[2];
 
             // Pitch goes in x and yaw in y, matching the order used by every swipe handler.
@@ -162,7 +164,7 @@ public class AssWuLiNew_LookObjHelper : BaseFingerHelper
     {
         // Yaw comes from the first object and pitch from the second, both world angles.
         m_LeftRightTemp = n_Obj.gameObject.transform.eulerAngles.y;
-        m_UpDownTemp = n_Obj_002.gameObject.transform.eulerAngles.x;
+        m_UpDownTemp = Mathf.DeltaAngle(0f, n_Obj_002.gameObject.transform.eulerAngles.x);
         m_CtrlCameraGuiWei = true;
 
     }
