@@ -161,6 +161,7 @@ public class AssWuLiNew_YangShiShuangFengMainCtr : MonoBehaviour
                 ui3dshow.SetActive(false);
                 FourModel[0].gameObject.SetActive(false);
 
+                m_MainAnimaoCtr.enabled = true;
                 m_MainAnimaoCtr.Play("NiuDunHuan_GaiNian");
                 m_CloseBtn.transform.parent.gameObject.SetActive(false);
 
@@ -174,6 +175,7 @@ public class AssWuLiNew_YangShiShuangFengMainCtr : MonoBehaviour
                 ui3dshow.SetActive(false);
                 FourModel[0].gameObject.SetActive(false);
 
+                m_MainAnimaoCtr.enabled = true;
                  m_MainAnimaoCtr.Play("NiuDunHuan_FenXi");
                 m_CloseBtn.transform.parent.gameObject.SetActive(false);
                  FourModel[2].SetActive(true);
@@ -185,6 +187,7 @@ public class AssWuLiNew_YangShiShuangFengMainCtr : MonoBehaviour
                 ui3dshow.SetActive(false);
                 FourModel[0].gameObject.SetActive(false);
 
+                m_MainAnimaoCtr.enabled = true;
                 m_MainAnimaoCtr.Play("NiuDunHuan_YingYong");
                 m_CloseBtn.transform.parent.gameObject.SetActive(false);
 

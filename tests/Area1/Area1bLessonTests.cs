@@ -429,6 +429,8 @@ public class Area1bLessonTests : Area1bScene
         Assert.Equal(Vector3.zero, m.m_MainCtrlAnimator.transform.localPosition);
         Assert.True(Quaternion.Angle(Quaternion.Euler(20, 120, 0), m.m_MainCtrlAnimator.transform.localRotation) < 0.01f);
         Assert.Equal(new[] { true, true, false, false }, Shown(m.yanshiObj.Concat(m.yanshiNoObj).ToArray()));
+        StandInEngine.Click(m.m_4KuaiBtn[2].gameObject);
+        Assert.True(ani.enabled && In(ani, "NiuDunHuan_FenXi"));
     }
 
     [Fact]
