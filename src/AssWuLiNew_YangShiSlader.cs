@@ -58,8 +58,7 @@ public class AssWuLiNew_YangShiSlader : MonoBehaviour
     }
 
     /// <summary>
-    /// Piecewise alpha: 1 at P=0, 0 at 0.25, 1 at 0.75, then equal to P, so it is 0.75 just past
-    /// 0.75.
+    /// Piecewise alpha: 1 at P=0, 0 at 0.25, 1 at 0.5, 0 at 0.75 and 1 again at 1.
     /// </summary>
     float CaCulateOne(float value)// 将会在 0 0。25 0。5 0。75 1 变化
     {
@@ -69,7 +68,7 @@ public class AssWuLiNew_YangShiSlader : MonoBehaviour
         }
         else if (value < 0.5f)
         {
-            return 2 * value;
+            return 4 * value - 1;
         }
         else if (value < 0.75f)
         {
@@ -77,7 +76,7 @@ public class AssWuLiNew_YangShiSlader : MonoBehaviour
         }
         else
         {
-            return value;
+            return 4 * value - 3;
         }
     }
 

@@ -273,7 +273,7 @@ public class Area1bLessonTests : Area1bScene
         Swipe(-1, 0);
         Assert.Equal(before, yaw.localRotation);
         bar.value = 0.3f;
-        Near(0.6f, m.GuangBan.color.a);
+        Near(0.2f, m.GuangBan.color.a);
 
         StandInEngine.Click(m.m_3Btn[0].gameObject);
         Assert.Equal("线偏振光的透射光光强变化且有消光现象", m.titleyanshi.text);
@@ -340,7 +340,7 @@ public class Area1bLessonTests : Area1bScene
 
         float[] ps = { 0.1f, 0.24f, 0.4f, 0.6f, 0.8f };
         float[] linear = { 0.6f, 0.2f, 0.4f, 0.6f, 0.8f };
-        float[] partial = { 0.6f, 0.04f, 0.8f, 0.6f, 0.8f };
+        float[] partial = { 0.6f, 0.04f, 0.6f, 0.6f, 0.2f };
         for (int i = 0; i < ps.Length; i++)
         {
             s.myChar = LineCharacter.XianPianZhenGuang;
