@@ -211,8 +211,9 @@ public class Ass_JindDianPingBi_CtrNew : Ass_JindDianPingBi_CtrBase
             canrotate = false;
             dianjideshijian();
         }
-        // This plays every frame while turning, which restarts the clip each frame.
-        AudioOne.GetComponent<AudioSource>().Play();
+        // This starts the clip while turning unless it is already playing.
+        if (!AudioOne.GetComponent<AudioSource>().isPlaying)
+            AudioOne.GetComponent<AudioSource>().Play();
 
     }
     void KaiGuanBack()
