@@ -4,20 +4,20 @@ using UnityEngine;
     {
         public AudioSource bgAudio;
         /// <summary>
-        /// This runs only on Android. Each focus change flips the music: it stops the music if it
-        /// is playing and otherwise starts it again from the beginning.
+        /// This runs only on Android. Focus changes drive the music: it stops the music when focus
+        /// is lost and starts it again from the beginning when focus returns.
         /// </summary>
-        private void OnApplicationFocus()
+        private void OnApplicationFocus(bool focus)
         {
             if (Application.platform == RuntimePlatform.Android)
             {
                 if (bgAudio != null)
                 {
-                    if (bgAudio.isPlaying)
+                    if (!focus && bgAudio.isPlaying)
                     {
                         bgAudio.Stop();
                     }
-                    else
+                    else if (focus && !bgAudio.isPlaying)
                     {
                         bgAudio.Play();
                     }

@@ -50,6 +50,8 @@ public class Area2WidgetTests : Area2Test
         music.bgAudio = Add<AudioSource>(go);
         music.bgAudio.clip = AudioClip.Create("bg", 44100 * 60, 1, 44100, false);
         music.bgAudio.Play();
+        go.SendMessage("OnApplicationFocus", true);
+        Assert.True(music.bgAudio.isPlaying);
         go.SendMessage("OnApplicationFocus", false);
         Assert.False(music.bgAudio.isPlaying);
         go.SendMessage("OnApplicationFocus", true);
