@@ -12,7 +12,10 @@ public class BoxBtnHelper : MonoBehaviour
     public static void BoxBtnDo(Action<GameObject> m_Do)
     {
         // Poll once per frame. m_Do receives the object of the first collider the ray hits.
-        MousePick(m_Do);
+        if (Input.touchCount == 0)
+        {
+            MousePick(m_Do);
+        }
         MobilePick(m_Do);
     }
     /// <summary>
