@@ -60,7 +60,9 @@ public class ChangeSize : MonoBehaviour {
                 }
                 else if (isEnlarge(originPos1, originPos2, tempPos1, tempPos2) > 0)
                 {
-                    target.localScale -= baseScale * scaleMul;
+                    Vector3 step = baseScale * scaleMul;
+                    if (target.localScale.x > step.x && target.localScale.y > step.y && target.localScale.z > step.z)
+                        target.localScale -= step;
                 }
 
                 // The baseline is reset on every moving frame, so each frame is compared with the
