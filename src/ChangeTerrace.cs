@@ -27,6 +27,8 @@ public class ChangeTerrace : MonoBehaviour
         return m_IOS;
 #elif UNITY_EDITOR
          return m_And+"的编辑器Debug";
+#else
+        return m_And;
 #endif
     }
     /// <summary>
