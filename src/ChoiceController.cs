@@ -123,10 +123,14 @@ public class ChoiceController : MonoBehaviour {
     {
         FileInfo info = new FileInfo(path);
         // A missing file loads nothing and leaves temp null.
-        if (info.Exists)
+        if (Application.platform == RuntimePlatform.Android || info.Exists)
         {
                 bundleTemp = AssetBundle.LoadFromFileAsync(path);
                 yield return bundleTemp;
+                if (bundleTemp.assetBundle == null)
+                {
+                    yield break;
+                }
                 temp = Instantiate(bundleTemp.assetBundle.LoadAsset(m_Prefabpath)) as GameObject;
                 yield return null;
                 // Unload(false) frees the bundle but keeps the instance, so the same bundle can be
