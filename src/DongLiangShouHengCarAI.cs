@@ -163,6 +163,7 @@ public class DongLiangShouHengCarAI : MonoBehaviour
                     }, true);
                 break;
             default:
+                SetCanCollosion();
                 break;
         }
     }
@@ -208,6 +209,7 @@ public class DongLiangShouHengCarAI : MonoBehaviour
                     }, false);
                 break;
             default:
+                SetCanCollosion();
                 break;
         }
     }
@@ -346,6 +348,10 @@ public class DongLiangShouHengCarAI : MonoBehaviour
     {
         while (true)
         {
+            if (m_IsShowTextOnce == 0)
+            {
+                yield break;
+            }
             if (m_IsShowTextOnce == 1)
             {
                 if (_Sudu > 0.0f)
