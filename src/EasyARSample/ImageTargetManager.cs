@@ -64,7 +64,7 @@ namespace EasyARSample
 
         public void AllDataShowOrClose(bool m_IsDo)
         {
-            m_AllData.gameObject.SetActive(true);
+            m_AllData.gameObject.SetActive(m_IsDo);
         }
 
     }
