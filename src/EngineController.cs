@@ -362,11 +362,18 @@ public class EngineController : MonoBehaviour {
             }
         }
 
-        // Runs on every step outside intake, whichever band piston 4 is in.
+        // Runs on every step outside intake; the Burn/Smoke flags choose flame or exhaust smoke.
         if (!isMove_04_01)
         {
-            SmokeParticlesStart();
-            BurnParticlesBurn();
+            if (Burn)
+            {
+                BurnParticlesBurn();
+            }
+            else if (Smoke)
+            {
+                SmokeParticlesStart();
+                BurnParticlesExhaust();
+            }
         }
     }
 

@@ -61,8 +61,11 @@ public class Area3MotionTests : Area3Test
         Assert.Equal(1f - 0.1f / 1.2f, SpringZ(2), 3);
         Assert.Equal(1f, SpringZ(4));
         Near(new Vector3(1, 1, 0), GameObject.Find("Valve_01").transform.position);
-        Assert.True(Fx("SmokeParticles_01").isPlaying && Fx("BurnParticles_Burn_04").isPlaying);
-        Assert.False(Fx("GasParticles_04").isPlaying || Fx("BurnParticles_Gas_02").isPlaying);
+        Assert.True(Fx("BurnParticles_Burn_04").isPlaying);
+        Assert.False(Fx("GasParticles_04").isPlaying || Fx("BurnParticles_Gas_02").isPlaying || Fx("SmokeParticles_01").isPlaying);
+        StandInEngine.Run(0.26f);
+        Assert.True(Fx("SmokeParticles_01").isPlaying && Fx("BurnParticles_Smoke_04").isPlaying);
+        Assert.False(Fx("BurnParticles_Burn_04").isPlaying);
         NoExceptions();
     }
 
