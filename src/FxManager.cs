@@ -223,7 +223,7 @@ public static class FxManager
             text.text = string.Empty;
             text.DOText(_Data, time, true);
             // The tween is keyed by name so later calls with the same name can restart it.
-            m_AllShowText.Add(_TweenNane , text.DOText(_Data, time, true));
+            m_AllShowText.Add(_TweenNane , text.DOText(_Data, time, true).SetAutoKill(false));
         }
     }
 
