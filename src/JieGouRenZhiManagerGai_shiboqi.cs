@@ -197,7 +197,7 @@ public class JieGouRenZhiManagerGai_shiboqi : MonoBehaviour
             case 1:
                 ManagerCtrlGai_shiboqi.CameraManager.ReshGuiWei();
                 //全部显示
-                BuJianShowNew(true, name);
+                BuJianShowNew(false, name);
                 //新交互
                 print("new 1");
                 MaterialRe();

@@ -213,8 +213,7 @@ public class Area3StructureTests : Area3Test
         StandInEngine.Run(0.6f);
         Near(new Vector3(3, 0, 0), Pivot(loop).position);
         Press(loop, BottomMenu, "Gear");
-        Assert.False(gear.activeSelf);
-        Assert.True(screen.activeSelf);
+        Assert.True(gear.activeSelf && screen.activeSelf);
         Assert.Equal("Gear (Instance)", MatName(gear));
         StandInEngine.Run(0.6f);
         Near(Vector3.zero, Pivot(loop).position);
