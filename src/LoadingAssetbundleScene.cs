@@ -191,6 +191,7 @@ public class LoadingAssetbundleScene : MonoBehaviour {
 		if (www != null) {
 			www.assetBundle.Unload(false);
 			www.Dispose();
+			tempWWW = null;
 		}
 	}
 
@@ -226,5 +227,7 @@ public class LoadingAssetbundleScene : MonoBehaviour {
 
 	IEnumerator CloseBlack(){
 		yield return new WaitForSeconds(2f);
+		Destroy (black);
+		Destroy (scriptsLoading);
 	}
 }

@@ -42,6 +42,8 @@ public class DataLauncherTests : DataTest
         Assert.Equal("BYWLMainScene", Scene);
         Assert.Equal("正在加载：100%", Shown.text);
         Assert.True(GameObject.Find("CanvasLaod/Black").activeSelf);
+        StandInEngine.Run(2.1f);
+        Assert.Null(GameObject.Find("_LoadingAssetbundleScene1"));
         NoExceptions();
     }
 
