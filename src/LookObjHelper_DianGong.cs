@@ -53,7 +53,7 @@ public class LookObjHelper_DianGong : BaseFingerHelper_DianGong
     void Start()
     {
         m_GuiWei[0] = this.transform.localEulerAngles.y;
-        m_GuiWei[1] = this.transform.localEulerAngles.x;
+        m_GuiWei[1] = Mathf.DeltaAngle(0f, this.transform.localEulerAngles.x);
         // Requires the child path CameraCtr(UPDown)/Main Camera with a Camera component, otherwise
         // Start throws.
         m_GuiWei[2] = this.transform.Find("CameraCtr(UPDown)").transform.Find("Main Camera").GetComponent<Camera>().fieldOfView;
@@ -222,7 +222,7 @@ public class LookObjHelper_DianGong : BaseFingerHelper_DianGong
     {
         // Unity reports eulerAngles in 0..360, so a pitch of -10 reads back as 350.
         LookObjHelper_DianGong.m_LeftRightTemp = n_Obj.gameObject.transform.eulerAngles.y;
-        LookObjHelper_DianGong.m_UpDownTemp = n_Obj_002.gameObject.transform.eulerAngles.x;
+        LookObjHelper_DianGong.m_UpDownTemp = Mathf.DeltaAngle(0, n_Obj_002.gameObject.transform.eulerAngles.x);
 
         m_CtrlCameraGuiWei = true;
     }
