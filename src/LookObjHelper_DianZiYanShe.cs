@@ -38,7 +38,7 @@ public class LookObjHelper_DianZiYanShe : BaseFingerHelper_DianZiYanShe {
 	void Start () {
 		// Capture the pose this object starts with as the default home, then apply it at once.
 		m_GuiWei[0]=transform.localEulerAngles.y;
-		m_GuiWei[1]=transform.localEulerAngles.x;
+		m_GuiWei[1]=Mathf.DeltaAngle(0f, transform.localEulerAngles.x);
 		// Assumes the child path CameraCtr(UPDown)/Main Camera exists with a Camera; otherwise
 		// this throws and homing never starts.
 		m_GuiWei[2]=transform.Find("CameraCtr(UPDown)").transform.Find("Main Camera").GetComponent<Camera>().fieldOfView;
@@ -148,7 +148,7 @@ public class LookObjHelper_DianZiYanShe : BaseFingerHelper_DianZiYanShe {
 	/// <param name="n_Obj">N object.</param>
 	public static void SetIndex(GameObject n_Obj,GameObject n_Obj_002) {
 		m_LeftRightTemp = n_Obj.gameObject.transform.eulerAngles.y;
-		m_UpDownTemp = n_Obj_002.gameObject.transform.eulerAngles.x;
+		m_UpDownTemp = Mathf.DeltaAngle(0f, n_Obj_002.gameObject.transform.eulerAngles.x);
 		m_CtrlCameraGuiWei = true;
 	}
 
