@@ -44,7 +44,7 @@ public class LookObjHelper_MoDian : BaseFingerHelper
     void Start()
     {
         m_GuiWei[0] = transform.localEulerAngles.y;
-        m_GuiWei[1] = transform.localEulerAngles.x;
+        m_GuiWei[1] = Mathf.DeltaAngle(0f, transform.localEulerAngles.x);
         // Stores the scene's starting yaw, pitch and field of view as the home view. This requires
         // the child path CameraCtr(UPDown)/Main Camera.
         m_GuiWei[2] = transform.Find("CameraCtr(UPDown)").transform.Find("Main Camera").GetComponent<Camera>().fieldOfView;
@@ -164,7 +164,7 @@ public class LookObjHelper_MoDian : BaseFingerHelper
     {
         // Only the stored angles change; the rig itself rotates on the next finger input.
         LookObjHelper_MoDian.m_LeftRightTemp = n_Obj.gameObject.transform.eulerAngles.y;   
-        LookObjHelper_MoDian.m_UpDownTemp = n_Obj_002.gameObject.transform.eulerAngles.x;   
+        LookObjHelper_MoDian.m_UpDownTemp = Mathf.DeltaAngle(0f, n_Obj_002.gameObject.transform.eulerAngles.x);   
         LookObjHelper_MoDian.m_CtrlCameraGuiWei = true;
     }
 
