@@ -63,9 +63,8 @@ public class NuoDunDingLi_AnimatorCtrl : MonoBehaviour
 
     public void AnimatorPlay(string m_AnimatorName,bool m_IsShow)
     {
-        // m_Play flips on every call, on or off, so the animator enabled state alternates by call
-        // count rather than following m_IsShow.
-        m_Play = !m_Play;
+        // m_Play follows m_IsShow, so switching on always enables the animators.
+        m_Play = m_IsShow;
 
         if (m_IsShow)
         {
