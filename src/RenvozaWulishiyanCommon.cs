@@ -35,6 +35,7 @@ public class RenvozaWulishiyanCommon:MonoBehaviour  {
     private GameObject[] allBgChild;
     //______________________________________________声音___________________________________________
     private static AudioSource runingAudio = null;
+    private static int playCount;
     private static AudioSource BgAudio = null;
     private GameObject sound;
     /// <summary>
@@ -178,10 +179,16 @@ public class RenvozaWulishiyanCommon:MonoBehaviour  {
     }
     static IEnumerator WaiteSoundEnd(AudioSource myAudio,Action toDo)
     {
+        int myPlay = ++playCount;
         if(myAudio)
         {
             myAudio.Play();
             yield return new WaitForSeconds(myAudio.clip.length);
+            // Only the most recent Play stops the clip and resumes the background.
+            if (myPlay != playCount)
+            {
+                yield break;
+            }
             myAudio.Stop();
         }
         toDo();
@@ -604,7 +611,10 @@ public class RenvozaWulishiyanCommon:MonoBehaviour  {
 
         Play(soundName);
 
-        showTextParrnt.text = RenvozaHelper.PaiBanText(textData, hang);
+        if (showTextParrnt != null)
+        {
+            showTextParrnt.text = RenvozaHelper.PaiBanText(textData, hang);
+        }
     }
     //_____________________________________________________________________________________
     void ModelMoveInit()
