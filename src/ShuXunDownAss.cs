@@ -97,7 +97,7 @@ public class ShuXunDownAss : MonoBehaviour {
 
         // Reacts only to the course this instance asked for. The flag is cleared here so the
         // download starts once.
-        if (BmobHelper.IsDownload && BmobHelper.DownCourse.Equals(m_Name.Trim()))
+        if (BmobHelper.IsDownload && m_Name != null && BmobHelper.DownCourse.Equals(m_Name.Trim()))
         {
             StartCoroutine(LoadAssetBundleForLocation());
             BmobHelper.IsDownload = false;
@@ -207,10 +207,12 @@ public class ShuXunDownAss : MonoBehaviour {
             }
             else
             {
-                // On error InitAssName is not called, so the rest of the list waits.
+                // On error the name is logged and skipped, and the chain moves on to the next one.
+                Debug.LogError("下载失败：" + m_Name + " " + www.error);
                 www.Dispose();
                 www = null;
                 BmobDataBaseHelper.isDownload = false;
+                StartCoroutine(InitAssName());
             }
 
         }
@@ -248,7 +250,7 @@ public class ShuXunDownAss : MonoBehaviour {
     {
         // Update compares this name against the course in BmobHelper before it starts the
         // download.
-        BmobHelper.DownCourse = m_Name.ToString();
+        BmobHelper.DownCourse = m_Name.Trim();
         BmobHelper.Instance.SetURL(myBmobUnity);
     }
 
