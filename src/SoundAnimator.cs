@@ -57,8 +57,8 @@ public class SoundAnimator : MonoBehaviour {
     IEnumerator PlaySoundIEnumerator(float _PassTime) {
         WxlDebug.Debu.Log("总时间", GetAllTime());
         int tempIndex = GetAudioSource(_PassTime);
-        // 1000 is the "not found" marker from GetAudioSource, returned when the position falls in
-        // a gap or exactly on a boundary.
+        // 1000 is the "not found" marker from GetAudioSource, returned when the position lies past
+        // the end of the last clip.
         if (tempIndex!=1000) {
             ChangePlayAudioSourceObj(m_AllAudioSource[tempIndex]);
             WxlDebug.Debu.Log("得到当前播放的声音序号为", tempIndex);
@@ -68,6 +68,7 @@ public class SoundAnimator : MonoBehaviour {
             // Example: clips of 10 and 8 s with 2 s waits give a total of 22 s; a value of 0.6 is
             // 13.2 s, which is clip 1 at 13.2 - 12 = 1.2 s.
             tempPassTime -= GetStartTime(tempIndex);
+            tempPassTime = Mathf.Max(0, tempPassTime);
             WxlDebug.Debu.Log("得到声音在本段中播放到了几秒", tempPassTime, "本段时间", m_AllAudioSource[tempIndex].clip.length);
 
             float tempSoudProgress = tempPassTime / m_AllAudioSource[tempIndex].clip.length;
@@ -127,9 +128,8 @@ public class SoundAnimator : MonoBehaviour {
     public int GetAudioSource(float _PassTime) {
         float tempCalulatePassTime = _PassTime * GetAllTime();
         for (int i = 0; i < m_AllAudioSource.Length; i++) {
-            // Strict comparisons leave times at exactly a clip's start or end unmatched, so 0 and
-            // 1 return 1000.
-            if (tempCalulatePassTime > GetStartTime(i) && tempCalulatePassTime < GetEndTime(i)) {
+            // A time inside the wait before a clip maps to that clip, which then plays from its start.
+            if (tempCalulatePassTime < GetEndTime(i)) {
                 return i;
             }
         }

@@ -249,12 +249,14 @@ public class Area4aPanelTests : SceneTest
 
         StandInEngine.PointerDown(narration.m_SoundScrollbar.gameObject);
         Assert.False(clips[1].gameObject.activeSelf);
-        foreach (var gap in new[] { 0.5f, 0f, 1f })
-        {
-            Scrub(gap);
-            StandInEngine.Step();
-            Assert.False(clips[0].isPlaying || clips[1].isPlaying);
-        }
+        Scrub(0.5f);
+        Assert.True(clips[1].isPlaying);
+        Assert.Equal(0f, clips[1].time);
+        Scrub(0f);
+        Assert.True(clips[0].isPlaying && !clips[1].gameObject.activeSelf);
+        Scrub(1f);
+        StandInEngine.Step();
+        Assert.False(clips[0].isPlaying || clips[1].isPlaying);
         Area4aLessonTests.NoErrors();
     }
 
