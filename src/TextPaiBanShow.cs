@@ -33,9 +33,9 @@ public class TextPaiBanShow : MonoBehaviour {
 
     public string Text(string data,int index ,int kongGe) {
 
-        // Two placeholder characters pad the first line so it is measured like the indented lines;
-        // they are stripped later by Remove(0, kongGe), which matches only when kongGe is 2.
-        string strData = "xx" + data;
+        // kongGe placeholder characters pad the first line so it is measured like the indented lines;
+        // they are stripped later by Remove(0, kongGe).
+        string strData = new string('x', kongGe) + data;
         int pointIndex = 0;
         int showIndex = 0;
 
