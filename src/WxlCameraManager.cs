@@ -240,10 +240,10 @@ public class WxlCameraManager : MonoBehaviour
     /// </summary>
     public void DoTweenMoveCamera(float positionX, float positionY, float positionZ, float roationX, float roationY, float View)
     {
-        // This moves this manager's own transform, not the CameraFinger rig. It runs for 1 s,
+        // This moves this manager's own transform and rotates the CameraFinger rig. It runs for 1 s,
         // while the other moves run for 0.5 s.
         transform.DOLocalMove(new Vector3(positionX, positionY, positionZ), 1);
-        transform.DOLocalRotate(new Vector3(roationX, roationY, 0), 1);
+        m_LeftRight.transform.DOLocalRotate(new Vector3(roationX, roationY, 0), 1);
         DOTween.To
           (
             () => m_Camera.GetComponent<Camera>().fieldOfView,
