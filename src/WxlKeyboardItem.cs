@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using UnityEngine.UI;
 
 /// <summary>
@@ -43,7 +44,7 @@ public class WxlKeyboardItem : MonoBehaviour
     }
     public void SetValue(string data)
     {
-        mNumber = Convert.ToDouble(data);
+        double.TryParse(data, NumberStyles.Float, CultureInfo.InvariantCulture, out mNumber);
         mShowNumber.text = mNumber.ToString();
         WxlDebug.Debu.Log("得到输入值：" + mShowNumber.text);
     }

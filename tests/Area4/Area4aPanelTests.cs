@@ -156,6 +156,9 @@ public class Area4aPanelTests : SceneTest
         Type("Sure");
         Assert.False(pad.activeSelf);
         Assert.Equal("-3", shown.text);
+        Type("1", "Dian", "Dian", "2", "Sure");
+        Assert.False(pad.activeSelf);
+        Assert.Equal(0, item.Value);
         Area4aLessonTests.NoErrors();
     }
 
