@@ -26,7 +26,8 @@ public class XuXian : MonoBehaviour {
     private void OpenXuXian()
     {
         
-        StartCoroutine(ShowXuXian());
+        m_IEObjSHow = ShowXuXian();
+        StartCoroutine(m_IEObjSHow);
     }
     private void CloseXuXian()
     {
@@ -93,9 +94,9 @@ public class XuXian : MonoBehaviour {
 
     private void OnDisable()
     {
+        // The spawning coroutine is stopped before the clear, so no copy is added after it.
+        StopCoroutine(m_IEObjSHow);
         CloseXuXian();
-        // The spawning coroutine is not stopped here, so a copy due after the clear can still be
-        // added.
         StopCoroutine("ObjShow");
         SetObjActive(false);
     }
