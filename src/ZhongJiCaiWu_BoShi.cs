@@ -148,7 +148,7 @@ public class ZhongJiCaiWu_BoShi : MonoBehaviour
             m_AllData.Add("ar_caijing_xiaoboshi_p168_v1_2017_8_15", AssZhongCai_P168);
             m_AllData.Add("ar_caijing_xiaoboshi_p171_v1_2017_8_15", AssZhongCai_P171);
             m_AllData.Add("ar_caijing_xiaoboshi_p184_v1_2017_8_15", AssZhongCai_P184);
-            m_AllData.Add("ar_caijing_xiaoboshi_p786_v1_2017_8_15", AssZhongCai_P186);
+            m_AllData.Add("ar_caijing_xiaoboshi_p186_v1_2017_8_15", AssZhongCai_P186);
             m_AllData.Add("ar_caijing_xiaoboshi_p201_v1_2017_8_15", AssZhongCai_P201);
             m_AllData.Add("ar_caijing_xiaoboshi_p203_v1_2017_8_15", AssZhongCai_P203);
             m_AllData.Add("ar_caijing_xiaoboshi_p209_v1_2017_8_15", AssZhongCai_P209);

@@ -47,7 +47,7 @@ public class Area5LessonTests : SceneTest, IDisposable
     public void A5_01_PageTypesTheQuestionThenTheAnswerOnClick()
     {
         GameObject ans = null;
-        StandInEngine.RegisterScene("ar_caijing_xiaoboshi_p5_v1_2017_8_15", () =>
+        System.Action build = () =>
         {
             var sound = Go("SondManager");
             Sound("Q", sound.transform, 20);
@@ -58,7 +58,9 @@ public class Area5LessonTests : SceneTest, IDisposable
             var page = Go("Page", null, false);
             page.AddComponent<ZhongJiCaiWu_BoShi>().m_AnsBtn = ans;
             page.SetActive(true);
-        });
+        };
+        StandInEngine.RegisterScene("ar_caijing_xiaoboshi_p5_v1_2017_8_15", build);
+        StandInEngine.RegisterScene("ar_caijing_xiaoboshi_p186_v1_2017_8_15", build);
         UnityEngine.SceneManagement.SceneManager.LoadScene("ar_caijing_xiaoboshi_p5_v1_2017_8_15");
         var board = GameObject.Find("HeiBan/Text").GetComponent<Text>();
 
@@ -80,6 +82,10 @@ public class Area5LessonTests : SceneTest, IDisposable
         StandInEngine.Run(30f);
         Assert.EndsWith("潜在义务不能确认为一项负债。", board.text);
         Assert.Equal(22, board.text.Split('\n')[0].Length);
+
+        UnityEngine.SceneManagement.SceneManager.LoadScene("ar_caijing_xiaoboshi_p186_v1_2017_8_15");
+        StandInEngine.Run(5.6f);
+        Assert.NotEqual("", GameObject.Find("HeiBan/Text").GetComponent<Text>().text);
         NoErrors();
     }
 
