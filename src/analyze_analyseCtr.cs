@@ -368,6 +368,7 @@ public class analyze_analyseCtr : MonoBehaviour
         redArrowCenterAni.GetComponent<Transform>().localScale = new Vector3(1, 1, 1);
         others.transform.localPosition = new Vector3(0, 0, 0);
         trail.gameObject.transform.localRotation = trailQuaBack;
+        trail.gameObject.GetComponent<Image>().enabled = true;
          foreach (Renderer obj in redArrowCenter.GetComponentsInChildren<Renderer>())
         {
             obj.material = redMat;
