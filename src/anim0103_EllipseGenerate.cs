@@ -34,6 +34,7 @@ public class anim0103_EllipseGenerate : MonoBehaviour
 			GameObject obj = new GameObject();
 			obj.transform.SetParent(transform);
 			obj.transform.localPosition = new Vector3(0, y1, x1);
+			obj.transform.SetParent(transform.parent, true);
 			pointList.Add(obj.transform);
 		}
 	}
