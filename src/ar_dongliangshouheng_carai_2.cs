@@ -135,6 +135,7 @@ public class ar_dongliangshouheng_carai_2 : MonoBehaviour {
 	public void AddFourceToCar(float _Force)
 	{
 		m_Force = _Force;
+		m_CarForce = _Force;
 		SetCarState (CarState.RunForword);
 	}
 
