@@ -197,6 +197,7 @@ public class ar_maikesiwei_v1_s1_c1_2017_8_31 : WL001Base
     }
     void CyliderOpen()
     {
+        m_SwitchButtonIsOpen = false;
         AnimatorHelper.RefreshPlayAnimator(m_SwitchButton, "MaiKeClose");
         AnimatorHelper.InitAni(Cylider);
         AnimatorHelper.InitAni(m_Light);
@@ -311,6 +312,7 @@ public class ar_maikesiwei_v1_s1_c1_2017_8_31 : WL001Base
 
     void ShowResultClose()
     {
+        m_Flog = false;
         m_ShowResult[0].gameObject.SetActive(false);
         m_ShowResult[1].gameObject.SetActive(true);
     }
