@@ -55,6 +55,7 @@ public class ar_shuxue_Lxxsjbldglmdyfbhs_v1s1c1 : BaseFingerHelper
     private Button closePanel;
 
     private bool isPlayMoive;
+    private int downloadIndex;
 
     private Button left;
     private Button right;
@@ -139,12 +140,20 @@ public class ar_shuxue_Lxxsjbldglmdyfbhs_v1s1c1 : BaseFingerHelper
     {
         MyFingerDo();
         progrerss.text = DuanDianXuChuanManager.Instance.GetShowProgress() + "%";
-        // When a download started by PlayMove reaches 100%, PlayMove runs again 1 second later,
-        // finds the file and opens it. The flag is cleared first so that this fires only once.
+        // When a download started by PlayMove reaches 100%, the downloaded card's file is opened
+        // 1 second later. The flag is cleared first so that this fires only once.
         if (isPlayMoive && DuanDianXuChuanManager.Instance.GetShowProgress() >= 100)
         {
             isPlayMoive = false;
-            StartCoroutine(IEnumeratorHelper.WaitForDoSomeThing(1, () => { PlayMove(); }));
+            int index = downloadIndex;
+            StartCoroutine(IEnumeratorHelper.WaitForDoSomeThing(1, () =>
+            {
+                if (Panel != null)
+                {
+                    Panel.SetActive(true);
+                    vcr.OnOpenVideoFile(Application.persistentDataPath + "/" + baseName + index + ".mp4");
+                }
+            }));
         }
     }
 
@@ -289,6 +298,7 @@ public class ar_shuxue_Lxxsjbldglmdyfbhs_v1s1c1 : BaseFingerHelper
         {
             Debug.Log("下载");
             isPlayMoive = true;
+            downloadIndex = movieIndex;
             switch (movieIndex)
             {
                 case 0:
