@@ -143,6 +143,7 @@ public class ar_shuxue_jiequqiuti_v1_s1_c1_t2017_9_26_10_53_48_2 : MonoBehaviour
         m_YuanQuan.gameObject.SetActive(false);
         m_YuanZhu.gameObject.SetActive(false);
         m_Qiu.gameObject.SetActive(false);
+        m_Qiu.gameObject.transform.parent.gameObject.SetActive(false);
         m_QiuYuanHuan.gameObject.SetActive(false);
     }
 
