@@ -157,6 +157,15 @@ public class ar_wlsy_maikeerxungansheyi_2018424 : MonoBehaviour {
 
                 m_Old= m_AllApertureParentObj.transform.parent.Find("OLD").gameObject;
             }
+            else
+            {
+                StopAllCoroutines();
+                foreach (ApertureItemUISingle item in m_AllAperture)
+                {
+                    item.transform.parent = m_Old.transform;
+                    item.gameObject.SetActive(false);
+                }
+            }
             CleanData();
             GuangQuanInit();
         }
@@ -239,18 +248,21 @@ public class ar_wlsy_maikeerxungansheyi_2018424 : MonoBehaviour {
         private void ApertureUpdate(float time=0)
         {
             GameObject newApertureItem;
-            // Reuses a parked ring from "OLD" if there is one. Only newly instantiated rings are
-            // added to m_AllAperture, so SetStart and SetEnd reach only rings created since the
+            // Reuses a parked ring from "OLD" if there is one. Every ring placed here is tracked
+            // in m_AllAperture once, so SetStart and SetEnd reach all rings placed since the
             // last CleanData.
             if (m_Old.transform.childCount==0)
             {
                 newApertureItem = Instantiate(m_ApertureItem);
                 newApertureItem.name = "Temp";
-                m_AllAperture.Add(newApertureItem.GetComponent<ApertureItemUISingle>());
             }
             else
             {
                 newApertureItem = m_Old.transform.GetChild(0).gameObject;
+            }
+            if (!m_AllAperture.Contains(newApertureItem.GetComponent<ApertureItemUISingle>()))
+            {
+                m_AllAperture.Add(newApertureItem.GetComponent<ApertureItemUISingle>());
             }
             
             newApertureItem.SetActive(true);
