@@ -192,7 +192,7 @@ public class ar_wlsy_tianping_2018424 : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
-        WxlStateManager.CleanInstance();
+        WxlClassStateManager.CleanInstance();
     }
 
 
