@@ -563,6 +563,10 @@ public class ar_wlsy_yangshimoliang_2018424 : MonoBehaviour
         {
             uid = 0;
             startWeightMove = false;
+            if (move != null)
+            {
+                move.SetIsCanDo(true);
+            }
             enterState = EnterState.Wai;
             endPosition = Vector3.zero;
             GuiWei();
