@@ -1082,6 +1082,7 @@ public class ar_wulishiyan_jiaolvshicheng : MonoBehaviour
         finaltwos[1].IniData();
         tempfinal1 = 0f;
         tempfinal2 = 0f;
+        System.Array.Clear(sixResults, 0, sixResults.Length);
     }
 
     private int checkid;
@@ -1100,9 +1101,8 @@ public class ar_wulishiyan_jiaolvshicheng : MonoBehaviour
                 allClass[i].CheckData();
                 if (allClass[i].CheckData())
                 {
-                    // sixResults is only ever written, never cleared here or in IniInputData. A
-                    // value that passed once stays after the cell text changes or the input is
-                    // reset.
+                    // sixResults is not cleared here, only in IniInputData. A value that passed
+                    // once stays after the cell text changes, until the input is reset.
                     sixResults[i] = float.Parse(allClass[i].result.text);
                 }
             }
