@@ -188,6 +188,11 @@ public class ar_wulishiyan_shiboqi : MonoBehaviour
     //小球状态结束
     public void OnExit()
     {
+        // The trace chain (lineX, myCtr's animation, lineY, then yover and the cable) is cut off.
+        linex.transform.DOKill(false);
+        myCtr.ani.transform.DOKill(false);
+        liney.transform.DOKill(false);
+        StopAllCoroutines();
         CameraManager.SetCanDo(true);
         OnExitJiaoHu();
         iniC();

@@ -77,6 +77,14 @@ namespace DG.Tweening
         { return Col(() => target.color, c => target.color = c, endValue, duration, target, false); }
         public static TweenerCore<Color, Color, ColorOptions> DOFade(this Graphic target, float endValue, float duration)
         { return Col(() => target.color, c => target.color = c, new Color(0f, 0f, 0f, endValue), duration, target, true); }
+        // Kills this target's tweens; with complete they jump to their end first.
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            int n = 0;
+            foreach (var t in TweenManager.Snapshot())
+                if (t.active && ReferenceEquals(t.target, target)) { if (complete && TweenManager.DoStartup(t)) TweenManager.Goto(t, t.duration); TweenManager.Kill(t); n++; }
+            return n;
+        }
         public static TweenerCore<string, string, StringOptions> DOText(this Text target, string endValue, float duration, bool richTextEnabled)
         {
             return TweenManager.Add(new TweenerCore<string, string, StringOptions>(StringPlugin.Instance, () => target.text, s => target.text = s, endValue, duration, target));

@@ -155,6 +155,14 @@ public class Area7aInstrumentTests : Area7aScene
         Assert.Equal("CH1与CH2频率之比为1:1", lab.bilvText.text);
         Menu(loop, 1);
         Assert.False(Shown(lab.GongnengFrame) || Shown(lab.bilv) || Shown(lab.xianLan));
+
+        Menu(loop, 3);
+        StandInEngine.Step();
+        StandInEngine.Click(lab.DianYuan);
+        StandInEngine.Run(1f);
+        Menu(loop, 1);
+        StandInEngine.Run(10f);
+        Assert.False(Shown(lab.bilv) || Shown(lab.CamerAdd) || Shown(lab.xianLan));
         NoErrors();
     }
 
