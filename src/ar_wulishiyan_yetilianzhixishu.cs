@@ -387,8 +387,8 @@ public class ar_wulishiyan_yetilianzhixishu : MonoBehaviour {
         private void moveToBottom() {
             #region 动画
             // The drop target depends on which drop this is: 0, 1 or 2 picks one of the three end
-            // points. When indexJiShu is 3, no tween starts, but isMoving is still set below.
-            if (myCtr.indexJiShu == 0) {
+            // points. When indexJiShu is 3, the ball falls to the first end point.
+            if (myCtr.indexJiShu == 0 || myCtr.indexJiShu == 3) {
                 tweeners[1] = this.gameObject.transform.DOMove(dropDownOverPos.transform.position, 2)
                     .OnComplete(moveOver);
             } else if (myCtr.indexJiShu == 1) {

@@ -249,6 +249,9 @@ public class Area7aInstrumentTests : Area7aScene
         lab.input.text = "";
         lab.Check();
         Assert.False(Shown(lab.CheckObj));
+        HoldAt(lab.xiaoGangQiu[0], drop.transform.position);
+        StandInEngine.Run(3.6f);
+        Assert.Equal(new Vector3(0, -3, 0), lab.xiaoGangQiu[0].transform.localPosition);
 
         lab.CloseJiSuanChuangKou();
         Assert.Equal("打开数据", lab.jisuantext.text);
