@@ -53,11 +53,11 @@ public class gameCtr : MonoBehaviour {
         {
             // Turns at 100 degrees per second until within 1.5 degrees of a 72 degree step from
             // the last rest pose.
-            imafather.transform.Rotate(Vector3.forward * Time.deltaTime*100, Space.Self);
+            imafather.transform.rotation = Quaternion.RotateTowards(imafather.transform.rotation, myrotate * Quaternion.Euler(0f, 0f, 72f), Time.deltaTime*100);
             if (Quaternion.Angle(imafather.transform.rotation, myrotate * Quaternion.Euler(0f, 0f, 72f)) < 1.5f)
             {
                 isokli = false;
-                // Takes the current rotation as the next reference, so small overshoots are not
+                // Takes the current rotation as the next reference, so small offsets are not
                 // corrected.
                 myrotate = imafather.transform.rotation;
                 count--;
@@ -72,7 +72,7 @@ public class gameCtr : MonoBehaviour {
             }
         }else if (isokshun)
         {
-            imafather.transform.Rotate(-Vector3.forward * Time.deltaTime * 100, Space.Self);
+            imafather.transform.rotation = Quaternion.RotateTowards(imafather.transform.rotation, myrotate * Quaternion.Euler(0f, 0f, -72f), Time.deltaTime * 100);
             if (Quaternion.Angle(imafather.transform.rotation, myrotate * Quaternion.Euler(0f, 0f, -72f)) < 1.5f)
             {
                 count++;
