@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using DG.Tweening;
 
@@ -79,7 +80,7 @@ public class shuzictr : MonoBehaviour
 
             // Two decimals, padded and cut to six characters: 12.5 becomes "012.50", and 1234.5
             // becomes "234.50", so the leading digit is lost.
-            string temppp = neirongs.ToString("0.00");
+            string temppp = neirongs.ToString("0.00", CultureInfo.InvariantCulture);
 
             temppp = temppp.PadLeft(6, '0');
             temppp = temppp.Substring(temppp.Length - 6, 6);
