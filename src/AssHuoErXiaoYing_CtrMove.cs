@@ -159,9 +159,8 @@ public class AssHuoErXiaoYing_CtrMove : MonoBehaviour
 		}
 		if (m_MainCamera != null)
 		{
-			// The same size bounds (about 1.3 to 2) are applied here to fieldOfView, so normalSize
-			// 49.1 exceeds them and pinch-out can only shrink it.
-			m_MainCamera.fieldOfView = size;
+			// size is written to orthographicSize every frame, as in Start.
+			m_MainCamera.orthographicSize = size;
 		}
 
 	}

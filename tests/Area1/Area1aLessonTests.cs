@@ -127,7 +127,7 @@ public class Area1aLessonTests : Area1aScene
         main.myDianLiuManager = sw.myDianLiuManager; main.myDianLiuManager2 = sw.myDianLiuManager2;
         main.ball = new[] { Go("ball0"), Go("ball1") };
         StandInEngine.Step();
-        Assert.True(!move.CoreAni.enabled && cam.orthographicSize == 1.5f && cam.fieldOfView == 1.5f);
+        Assert.True(!move.CoreAni.enabled && cam.orthographicSize == 1.5f);
 
         Swipe(-1, 0, 2);
         Assert.Equal(350f, cam.transform.eulerAngles.y, 2);
@@ -145,7 +145,7 @@ public class Area1aLessonTests : Area1aScene
         move.rotate2();
         Assert.Equal(340f, cam.transform.eulerAngles.y, 2);
         Pinch(400, -10, 20);
-        Assert.InRange(cam.fieldOfView, 2f, 2.031f);
+        Assert.InRange(cam.orthographicSize, 2f, 2.031f);
 
         Tap(sw);
         Assert.True(!move.enabled && In(sw.myDianLiuManager, "kaiguanbihe") && In(sw.myDianLiuManager2, "HuoErDingLi"));
