@@ -331,6 +331,7 @@ public void OnEnable()
        redArrowCenterAni.GetComponent<Transform>().localScale = new Vector3(1f,1f,1f);
        others.transform.localPosition = new Vector3(0, 0, 0);
         trail.gameObject.transform.localRotation = trailQuaBack;
+        trail.GetComponent<Image>().enabled = true;
         foreach (Renderer child in redArrowCenter.GetComponentsInChildren<Renderer>())
         {
             
