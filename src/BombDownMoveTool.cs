@@ -200,7 +200,7 @@ public class BombDownMoveTool : MonoBehaviour {
     }
 
     public void HintMakeSure(){
-        BmobHelper.DownCourse = this.m_Name.ToString();
+        BmobHelper.DownCourse = this.m_Name.Trim();
         BmobHelper.Instance.SetURL(myBmobUnity);
     }
 
