@@ -33,7 +33,7 @@ public class LookObjHelper : BaseFingerHelper
         // The pose at start becomes the home pose and is applied at once. Line 35 throws if the
         // child path CameraCtr(UPDown)/Main Camera is missing.
         m_GuiWei[0] = transform.localEulerAngles.y;
-        m_GuiWei[1] = transform.localEulerAngles.x;
+        m_GuiWei[1] = Mathf.DeltaAngle(0f, transform.localEulerAngles.x);
         m_GuiWei[2] = transform.Find("CameraCtr(UPDown)").transform.Find("Main Camera").GetComponent<Camera>().fieldOfView;
 
         ReshGuiWei();
@@ -146,7 +146,7 @@ public class LookObjHelper : BaseFingerHelper
     public static void SetIndex(GameObject n_Obj, GameObject n_Obj_002)
     {
         m_LeftRightTemp = n_Obj.gameObject.transform.eulerAngles.y;
-        m_UpDownTemp = n_Obj_002.gameObject.transform.eulerAngles.x;
+        m_UpDownTemp = Mathf.DeltaAngle(0f, n_Obj_002.gameObject.transform.eulerAngles.x);
         m_CtrlCameraGuiWei = true;
     }
 

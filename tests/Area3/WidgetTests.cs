@@ -107,6 +107,12 @@ public class Area3WidgetTests : Area3Test
         StandInEngine.Step();
         StandInEngine.SetKey(KeyCode.D, false);
         Near(new Vector3(25, 62, 0), rig.transform.eulerAngles);
+        b.transform.eulerAngles = new Vector3(-5, 0, 0);
+        Call(kind, "SetIndex", a, b);
+        StandInEngine.SetKey(KeyCode.S, true);
+        StandInEngine.Step();
+        StandInEngine.SetKey(KeyCode.S, false);
+        Near(new Vector3(357, 60, 0), rig.transform.eulerAngles);
         Call(kind, "CameraHoming");
         StandInEngine.Step();
         Near(new Vector3(15, 5, 0), rig.transform.eulerAngles);
