@@ -32,14 +32,12 @@ public class AssNuoDunDingLi_ScaleParticles : MonoBehaviour
 		particles = gameObject.GetComponentsInChildren<ParticleSystem>();
 		foreach (ParticleSystem ps in particles)
 		{
-			// Scales by the magnitude of the scale vector, not ScaleSize itself; for example
-			// ScaleSize 1 gives √3 ≈ 1.73.
-			ps.startSize = initialSizes[i++] * gameObject.transform.localScale.magnitude;
+			ps.startSize = initialSizes[i++] * gameObject.transform.localScale.x;
 			var renderer = ps.GetComponent<ParticleSystemRenderer> ();
 			if (renderer) {
 				//Scaling both values
-				renderer.lengthScale = initialSizes [i++] * gameObject.transform.localScale.magnitude;
-				renderer.velocityScale = initialSizes [i++] * gameObject.transform.localScale.magnitude;
+				renderer.lengthScale = initialSizes [i++] * gameObject.transform.localScale.x;
+				renderer.velocityScale = initialSizes [i++] * gameObject.transform.localScale.x;
 				//Disabling and enabling particles (so Unity to change accordingly after prefab scaling)
 				ps.gameObject.SetActive(false);  
 
