@@ -934,7 +934,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
     #endregion
     void OnDestroy()
     {
-        WxlStateManager.CleanInstance();
+        WxlClassStateManager.CleanInstance();
     }
     void SoundBtnInit()
     {
