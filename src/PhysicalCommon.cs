@@ -113,6 +113,7 @@ public class PhysicalCommon : MonoBehaviour {
   /// </summary>
   static Dictionary<string, AudioSource> allAudio = new Dictionary<string, AudioSource>();
   static AudioSource runingAudio;
+  static int playCount;
 
   // 背景音乐
   static AudioSource BgAudio;
@@ -172,9 +173,14 @@ public class PhysicalCommon : MonoBehaviour {
   }
 
   static IEnumerator WaiteSoundEnd(AudioSource myAudio, System.Action toDo) {
+    int myPlay = ++playCount;
     if (myAudio) {
       myAudio.Play();
       yield return new WaitForSeconds(myAudio.clip.length);
+      // Only the most recent Play stops the clip and resumes the background.
+      if (myPlay != playCount) {
+        yield break;
+      }
       myAudio.Stop();
     }
 
