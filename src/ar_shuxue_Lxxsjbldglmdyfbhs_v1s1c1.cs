@@ -55,7 +55,7 @@ public class ar_shuxue_Lxxsjbldglmdyfbhs_v1s1c1 : BaseFingerHelper
     private Button closePanel;
 
     private bool isPlayMoive;
-    private int downloadIndex;
+    private string downloadPath;
 
     private Button left;
     private Button right;
@@ -145,13 +145,13 @@ public class ar_shuxue_Lxxsjbldglmdyfbhs_v1s1c1 : BaseFingerHelper
         if (isPlayMoive && DuanDianXuChuanManager.Instance.GetShowProgress() >= 100)
         {
             isPlayMoive = false;
-            int index = downloadIndex;
+            string path = downloadPath;
             StartCoroutine(IEnumeratorHelper.WaitForDoSomeThing(1, () =>
             {
                 if (Panel != null)
                 {
                     Panel.SetActive(true);
-                    vcr.OnOpenVideoFile(Application.persistentDataPath + "/" + baseName + index + ".mp4");
+                    vcr.OnOpenVideoFile(path);
                 }
             }));
         }
@@ -298,7 +298,7 @@ public class ar_shuxue_Lxxsjbldglmdyfbhs_v1s1c1 : BaseFingerHelper
         {
             Debug.Log("下载");
             isPlayMoive = true;
-            downloadIndex = movieIndex;
+            downloadPath = moviePath.ToString();
             switch (movieIndex)
             {
                 case 0:
