@@ -212,8 +212,9 @@ public class Ass_JindDianPingBi_CtrNew : Ass_JindDianPingBi_CtrBase
             dianjideshijian();
         }
         // This starts the clip while turning unless it is already playing.
-        if (!AudioOne.GetComponent<AudioSource>().isPlaying)
-            AudioOne.GetComponent<AudioSource>().Play();
+        AudioSource turnAudio = AudioOne.GetComponent<AudioSource>();
+        if (!turnAudio.isPlaying)
+            turnAudio.Play();
 
     }
     void KaiGuanBack()
