@@ -260,10 +260,6 @@ public class ar_wlsy_maikeerxungansheyi_2018424 : MonoBehaviour {
             {
                 newApertureItem = m_Old.transform.GetChild(0).gameObject;
             }
-            if (!m_AllAperture.Contains(newApertureItem.GetComponent<ApertureItemUISingle>()))
-            {
-                m_AllAperture.Add(newApertureItem.GetComponent<ApertureItemUISingle>());
-            }
             
             newApertureItem.SetActive(true);
             newApertureItem.transform.parent = m_AllApertureParentObj.transform;
@@ -272,6 +268,10 @@ public class ar_wlsy_maikeerxungansheyi_2018424 : MonoBehaviour {
             // same spot.
             newApertureItem.GetComponent<RectTransform>().anchoredPosition3D = m_ApertureItem.GetComponent<RectTransform>().anchoredPosition3D;
             ApertureItemUISingle newAperture = newApertureItem.GetComponent<ApertureItemUISingle>();
+            if (!m_AllAperture.Contains(newAperture))
+            {
+                m_AllAperture.Add(newAperture);
+            }
             newAperture.Init();
             newAperture.SetTime(time);
         }
