@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One-finger drags orbit the camera horizontally or turn the dial vertically; two-finger pinches
-/// change the field of view; each frame the dial, the meter readings and the particle cone are
+/// change the orthographic size; each frame the dial, the meter readings and the particle cone are
 /// redrawn from degree and i.
 /// </summary>
 public class AssDianZiYanShe_ActiveCtr : MonoBehaviour
@@ -20,7 +20,7 @@ public class AssDianZiYanShe_ActiveCtr : MonoBehaviour
     public float size = 1.5f;//自定义的比例系数
     /// <summary>
     /// Despite the names, size stays between maxSize (1.3) and minSize (2) and is also written to
-    /// fieldOfView.
+    /// orthographicSize.
     /// </summary>
     public float maxSize = 1.3f;
     public float minSize = 2f;
@@ -158,7 +158,7 @@ public class AssDianZiYanShe_ActiveCtr : MonoBehaviour
         }
         if (m_MainCamera != null)
         {
-            m_MainCamera.fieldOfView = size;
+            m_MainCamera.orthographicSize = size;
         }
         CaculteI();
     }

@@ -164,9 +164,9 @@ public class Area0LabTests : Area0Test
         Swipe(-1, 0, 50);
         Assert.Equal(320f, cam.transform.eulerAngles.y, 1);
         Pinch(100, 200, 5);
-        Assert.Equal(1.32f, cam.fieldOfView, 3);
+        Assert.Equal(1.32f, cam.orthographicSize, 3);
         Pinch(200, 100, 30);
-        Assert.Equal(2.01f, cam.fieldOfView, 3);
+        Assert.Equal(2.01f, cam.orthographicSize, 3);
 
         cam.transform.rotation = Quaternion.identity;
         mc.moveToBlackBoard();
