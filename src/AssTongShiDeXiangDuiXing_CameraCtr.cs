@@ -63,7 +63,7 @@ public class AssTongShiDeXiangDuiXing_CameraCtr : MonoBehaviour
                 switch (SlideCharge(x, y))
                 {
                     case "left":
-                        if (m_MainCamera.transform.position.x > camertf.x - height)
+                        if (m_MainCamera.transform.position.x < camertf.x + height)
                         {
                             m_MainCamera.transform.Translate(new Vector3(movespeed, 0, 0));
                         }
@@ -71,7 +71,7 @@ public class AssTongShiDeXiangDuiXing_CameraCtr : MonoBehaviour
                         break;
                     case "right":
 
-                        if (m_MainCamera.transform.position.x < camertf.x + height)
+                        if (m_MainCamera.transform.position.x > camertf.x - height)
                         {
                             m_MainCamera.transform.Translate(new Vector3(-movespeed, 0, 0));
                         }

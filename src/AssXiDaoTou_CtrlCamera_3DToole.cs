@@ -165,7 +165,7 @@ public class AssXiDaoTou_CtrlCamera_3DToole : MonoBehaviour {
     {
         // The band is targettf.x plus or minus height; each step moves 0.03 times moveradio, so
         // the bound can be overshot by up to one step.
-        if (target.transform.position.x > (targettf.x - height))
+        if (target.transform.position.x < (targettf.x + height))
         {
             target.Translate(new Vector3(0.03f * moveradio, 0, 0));
         }
@@ -173,7 +173,7 @@ public class AssXiDaoTou_CtrlCamera_3DToole : MonoBehaviour {
 
     void FaMaDown()
     {
-        if (target.transform.position.x < (targettf.x + height))
+        if (target.transform.position.x > (targettf.x - height))
         {         
             target.Translate(new Vector3(-0.03f * moveradio, 0, 0));
         }
@@ -224,13 +224,13 @@ public class AssXiDaoTou_CtrlCamera_3DToole : MonoBehaviour {
                         target.RotateAround(target2.position, Vector3.up, -m_Right);
                         break;
                     case "up":
-                        if (target.transform.position.x > (targettf.x - height))
+                        if (target.transform.position.x < (targettf.x + height))
                         {
                             target.Translate(new Vector3(0.03f*moveradio, 0, 0));
                         }
                         break;
                     case "down":
-                        if (target.transform.position.x < (targettf.x + height))
+                        if (target.transform.position.x > (targettf.x - height))
                         {
                             target.Translate(new Vector3(-0.03f * moveradio, 0, 0));
                         }

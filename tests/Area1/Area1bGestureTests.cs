@@ -176,15 +176,14 @@ public class Area1bGestureTests : Area1bScene
     public void A1_26_TongShiCameraPansWithinItsBandAndTheRayFollowsTheHit()
     {
         var cam = MainCamera(new Vector3(0, 1, 10));
-        cam.transform.rotation = Quaternion.Euler(0, 180, 0);
         Add<AssTongShiDeXiangDuiXing_CameraCtr>(Go("CameraCtr")).m_MainCamera = cam;
         StandInEngine.Step();
         Assert.Equal(45f, cam.fieldOfView);
 
         Swipe(-1, 0, 7);
-        Near(-5, cam.transform.position.x);
+        Near(5, cam.transform.position.x);
         Swipe(1, 0, 2);
-        Near(-3, cam.transform.position.x);
+        Near(3, cam.transform.position.x);
         Swipe(0, 1, 12);
         Near(-4, cam.transform.position.y);
         Swipe(0, -1);
@@ -219,7 +218,6 @@ public class Area1bGestureTests : Area1bScene
     {
         var cam = MainCamera();
         var model = Go("XiDaoTou");
-        model.transform.rotation = Quaternion.Euler(0, 180, 0);
         var t = Add<AssXiDaoTou_CtrlCamera_3DToole>(Go("Ctrl"));
         t.target = model.transform;
         t.target2 = Go("Pivot").transform;
@@ -236,17 +234,17 @@ public class Area1bGestureTests : Area1bScene
         StandInEngine.SetMousePosition(new Vector3(80, 100, 0));
         StandInEngine.Step();
         Near(new Vector3(1 - Mathf.Cos(2 * Mathf.Deg2Rad), 0, Mathf.Sin(2 * Mathf.Deg2Rad)), model.transform.position);
-        Near(182, model.transform.eulerAngles.y);
+        Near(2, model.transform.eulerAngles.y);
         StandInEngine.SetMousePosition(new Vector3(90, 100, 0));
         StandInEngine.Step();
-        Near(180, model.transform.eulerAngles.y);
+        Near(0, Mathf.DeltaAngle(0, model.transform.eulerAngles.y));
         StandInEngine.SetMouseButton(0, false);
 
         t.fuwei();
         Swipe(0, 1, 3);
-        Near(-0.06f, model.transform.position.x);
-        Swipe(0, -1, 6);
         Near(0.06f, model.transform.position.x);
+        Swipe(0, -1, 6);
+        Near(-0.06f, model.transform.position.x);
 
         StandInEngine.SetAxis("Mouse ScrollWheel", 1);
         StandInEngine.Run(0.1f);
@@ -257,7 +255,7 @@ public class Area1bGestureTests : Area1bScene
         Assert.Equal(26f, cam.fieldOfView);
         t.fuwei();
         Assert.Equal(Vector3.zero, model.transform.position);
-        Near(180, model.transform.eulerAngles.y);
+        Near(0, Mathf.DeltaAngle(0, model.transform.eulerAngles.y));
     }
 
     [Fact]
