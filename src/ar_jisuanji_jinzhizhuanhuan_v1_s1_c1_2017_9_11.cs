@@ -744,7 +744,8 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
         if (Data.Length > 1)
         {
             // Up to four fraction bits. Short fractions are padded on the right to three bits, so
-            // ".1" becomes "100"=4 O.
+            // ".1" becomes "100"=4 O; four bits are padded to two groups, so ".1011" becomes
+            // "101100"=54 O.
             if (Data[1].Length < 5)
             {
                 string xiaobuchangdu = string.Empty;
@@ -758,13 +759,16 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
                 {
                     xiaobuchangdu += "0";
                 }
+                if (Data[1].Length == 4) {
+                    xiaobuchangdu += "00";
+                }
 
                 // A non-binary digit makes Convert.ToInt32 throw; the exception is logged and
                 // passed on to the caller.
                 try
                 {
                     int resultInt = Convert.ToInt32(xiaobuchangdu.Trim(), 2);
-                    result = Convert.ToString(resultInt, 8);
+                    result = Convert.ToString(resultInt, 8).PadLeft(xiaobuchangdu.Length / 3, '0');
                 }
                 catch (Exception)
                 {
@@ -2137,11 +2141,11 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
 
     /// <summary>
     /// Octal with a fraction: the digit at position k adds digit/8^k, so "7.4" gives 7 + 4/8 = 7.5.
-    /// Text with no point takes the plain integer path only when it parses as a positive number.
+    /// Text with no point, "0" included, takes the plain integer path.
     /// </summary>
     private double The8ChangeTo10X(string _Data) {
         try {
-            if (!_Data.Contains(".")&&float.Parse(_Data) > 0) {
+            if (!_Data.Contains(".")) {
                 return The8ChangeTo10(_Data);
             }
             string[] tempData = _Data.Split('.');

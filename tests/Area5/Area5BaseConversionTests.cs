@@ -148,6 +148,15 @@ public class Area5BaseConversionTests : SceneTest
         Assert.Equal(new[] { "1111.1", "17.4", "15.5", "F.8" }, Shows(c));
         Target(c, 0);
         Assert.Equal("17.4 O =1111.1 B", c.m_GuoChengJieGuo.text);
+        Convert(c, "0");
+        Assert.Equal(new[] { "0", "0", "0", "0" }, Shows(c));
+        Assert.False(c.m_TiShi.activeSelf);
+
+        Base(c, 0);
+        Convert(c, "101.1011");
+        Target(c, 1);
+        Assert.Equal(new[] { "101100 B = 54 O" }, Rows(c.m_XiaoShu));
+        Assert.Equal("101.1011 B =5.54 O", c.m_GuoChengJieGuo.text);
         Area5LessonTests.NoErrors();
     }
 
