@@ -269,9 +269,9 @@ public class ar_wanyongbiao : MonoBehaviour
         {
             value = float.NaN;
         }
-        // Relative error against the expected voltage. If resultV is 0, any finite input gives
-        // infinity or NaN and is graded wrong.
-        float wuCha = Mathf.Abs(value - resultV) / resultV;
+        // Relative error against the expected voltage; where that is 0, the error of the reading
+        // itself.
+        float wuCha = resultV == 0 ? Mathf.Abs(value) : Mathf.Abs(value - resultV) / resultV;
         if (wuCha < 0.05f)
         {
             StartCoroutine(ResultOpen());

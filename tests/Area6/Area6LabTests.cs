@@ -99,6 +99,14 @@ public class Area6LabTests : Area6Scene
         StandInEngine.Click(c.allXianDianji[5].gameObject);
         Assert.True(c.Xian7[3].activeSelf && c.Xian7[6].activeSelf);
         Assert.Equal(6 * 3 * 30 * 124 / 1270f - 45, Needle(c), 2);
+
+        // leads across the pair with no voltage: the correct reading 0 counts
+        StandInEngine.PointerDown(c.huaKuaiObj);
+        StandInEngine.PointerUp(c.huaKuaiObj);
+        StandInEngine.Click(c.allXianDianji[3].gameObject);
+        StandInEngine.Click(c.allXianDianji[4].gameObject);
+        Assert.True(c.Xian7[3].activeSelf && c.Xian7[4].activeSelf);
+        Check(c, "0", "读数正确");
         NoErrors();
     }
 
