@@ -234,14 +234,13 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
         // monitor value.
         MessageCenter.msgInstance.RegObserver(this, "MonitorShow_20187301544081", m =>
         {
-            if (tempColiderName != m[0].ToString())
+            if (tempColiderName != m[0].ToString() && mModel.State < mModel.mAllData.Count)
             {
                 tempColiderName = m[0].ToString();
                 WxlDebug.Debu.Log("从光电门接收到消息：", m[0].ToString());
                 // mModel.State picks the answer row and mModel.Index picks the value within that
-                // row. Index is reset in PushHuakuai and State is advanced by EndDo. Both must
-                // stay inside the row count (0..4) and the row length (0..5), or the lookup
-                // throws.
+                // row. Index is reset in PushHuakuai and State is advanced by EndDo; once the five
+                // rows are used, a run takes no reading, as ShowData reveals no row.
                 mMonitor.SetShowNumber(mModel.mAllData[mModel.State][mModel.Index]);
                 mModel.Index++;
             }
@@ -314,7 +313,7 @@ public class ar_wlsy_qidiandaogui_2018424 : MonoBehaviour
         ShowDataPanel.SetActive(true);
         mShowDataUI.ShowData(mModel.State);
         // State is incremented after ShowData uses it, so the first run reveals row 0. ShowData
-        // ignores indices outside the list, but the monitor lookup does not.
+        // and the monitor lookup ignore rows past the last one.
         mModel.State++;
     }
     public class HuaKuai : MonoBehaviour

@@ -236,6 +236,18 @@ public class Area7aPendulumTests : Area7aScene
         Assert.Equal("", field(1, 3).transform.Find("Text").GetComponent<Text>().text);
         Assert.False(rows[1].activeSelf);
         Assert.Equal("0.00 m/s", number.text);
+
+        // a sixth push with the five rows filled takes no reading
+        for (int run = 0; run < 6; run++)
+        {
+            Press(btns["TuiDong"]);
+            StandInEngine.PointerDown(g1);
+            StandInEngine.Run(0.5f);
+            StandInEngine.PointerUp(g1);
+            StandInEngine.Run(6.2f);
+            Assert.Equal(run < 5 ? new[] { "37.33", "85.32", "61.31", "68.78", "107.73" }[run] + " m/s" : "0.00 m/s", number.text);
+        }
+        Assert.True(rows.All(r => r.activeSelf));
         NoErrors();
     }
 }
