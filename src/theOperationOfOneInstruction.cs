@@ -559,11 +559,13 @@ public class theOperationOfOneInstruction : MonoBehaviour
     }
 
     /// <summary>
-    /// Full restart: clears the result, returns the Animator to its idle state and opens the inputs
-    /// again.
+    /// Full restart: clears the result, returns the Animator to its idle state, starts the data
+    /// fetch again at its first press and opens the inputs again.
     /// </summary>
     public void Retset()
     {
+        qushujuCounter = 0;
+        CanGetTwice = false;
         irtex111.SetActive(false);
         inputfield1.text = " Enter text...";
         inputfield2.text = " Enter text...";

@@ -145,6 +145,20 @@ public class Area7bLabTests : Area7bScene
     }
 
     [Fact]
+    public void A7_20_ResetAfterTheFirstFetchStartsTheNextRunAtTheFirstFetch()
+    {
+        var op = Instruction(out _, out _);
+        op.iniqushuju();
+        StandInEngine.Click(Btn(op, "Buttonshu"));
+        op.setCanGetTwiceTrue();
+        op.Retset();
+        op.iniqushuju();
+        StandInEngine.Click(Btn(op, "Buttonshu"));
+        Assert.True(Playing(op.GetComponent<Animator>(), "qushuju1Animation"));
+        NoErrors();
+    }
+
+    [Fact]
     public void A7_20_NumbersFrom32768OrNotNumbersShowTheErrorPanelUntilBack()
     {
         var op = Instruction(out var one, out var two);
