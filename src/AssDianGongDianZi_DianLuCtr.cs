@@ -835,8 +835,8 @@ public class AssDianGongDianZi_DianLuCtr : MonoBehaviour {
         myDic.Add("KM22", "OPEN");
     }
     /// <summary>
-    /// Contactor states are written back inverted from the motor result, then the branches are
-    /// evaluated again, so one press settles in a single call.
+    /// Contactor states are written back from the motor result (CLOSE while it runs) and read
+    /// again, then the branches are evaluated again, so one press settles in a single call.
     /// </summary>
     void CheckMark()
     {
@@ -850,10 +850,14 @@ public class AssDianGongDianZi_DianLuCtr : MonoBehaviour {
         bl42 = myDic["KM1"] == "CLOSE" ? true : false;
         bl52 = myDic["KM2"] == "CLOSE" ? true : false;
         CheckBoolForFivePart();
-        myDic["KM1"] = MOTOR1 ? "OPEN" : "CLOSE";
-        myDic["KM11"] = MOTOR1 ? "OPEN" : "CLOSE";
-        myDic["KM2"] = MOTOR2 ? "OPEN" : "CLOSE";
-        myDic["KM22"] = MOTOR2 ? "OPEN" : "CLOSE";
+        myDic["KM1"] = MOTOR1 ? "CLOSE" : "OPEN";
+        myDic["KM11"] = MOTOR1 ? "CLOSE" : "OPEN";
+        myDic["KM2"] = MOTOR2 ? "CLOSE" : "OPEN";
+        myDic["KM22"] = MOTOR2 ? "CLOSE" : "OPEN";
+        bl22 = myDic["KM11"] == "CLOSE" ? true : false;
+        bl3 = myDic["KM2"] == "CLOSE" ? true : false;
+        bl42 = myDic["KM1"] == "CLOSE" ? true : false;
+        bl52 = myDic["KM2"] == "CLOSE" ? true : false;
         CheckBoolForFivePart();
         MotorCheck2();
         Debug.Log("boo1" + DianLuOneShangTongChang + "-" + DianLuTwoTongChang + "-" + DianLuFourTongChang + "-" + DianLuOneTongChang + "-" + DianLuThreeTongChang);

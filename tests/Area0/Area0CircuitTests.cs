@@ -120,6 +120,19 @@ public class Area0CircuitTests : Area0Test
         NoErrors();
     }
 
+    [Fact]
+    public void A0_01_NormallyOpenPanelSettlesOnEachPress()
+    {
+        BuildRelayCircuit();
+        sb[1].GetComponent<AssDianGongDianZi_WhenClick>().isChangKai = sb[3].GetComponent<AssDianGongDianZi_WhenClick>().isChangKai = true;
+        StandInEngine.Step();
+        string After(int n) { Press(n); ctr.ChangKaiBianHua(); return ctr.textResult.text; }
+        Assert.Equal("接触器2通电，油泵开启。", After(4));
+        Assert.Equal("M2启动，M1启动", After(2));
+        Assert.Equal("M2启动，M1启动", After(3));
+        Assert.Equal("M1停车，M2停车。", After(1));
+    }
+
     AssDiangGongDianZi_Core7421 BuildCounter(Text field, Text[] cells, Image[] lamps)
     {
         var group = Go("ResultGroup").AddComponent<GridLayoutGroup>();
