@@ -117,6 +117,9 @@ public class AssXiDaoTou_MyGameCtr : MonoBehaviour
 
     void targetResort()
     {
+        // Cleared first so the next reset can Add the same keys again without a duplicate-key
+        // exception, and ReflectNum finds this layout's entries.
+        mySpriteObj3.Clear();
         for (int i = 0; i < myList2.Count; i++)
         {
             // Children 0 to 11 take a shuffled slot in rows 1 and 2 (indices 6 to 17); 12 to 17 a
@@ -137,10 +140,6 @@ public class AssXiDaoTou_MyGameCtr : MonoBehaviour
                 mySpriteObj3.Add(allempty[i].gameObject, array2[i - 18] + 18);
             }
         }
-
-        // Cleared at the end so the next reset can Add the same keys again without a duplicate-key
-        // exception; ReflectNum therefore finds no entries afterwards.
-        mySpriteObj3.Clear();
     }
 
     void randomSort() 

@@ -106,6 +106,7 @@ public class Area1bXiDaoTouTests : Area1bScene
         Assert.True(Placed(12, 18, 0));
         Assert.True(Placed(18, 24, 18));
         Assert.Equal(new bool[14], Shown(g.spriteWordBg.Concat(new[] { g.Right, g.error }).ToArray()));
+        Assert.Equal(Column(cards[18]) + 6, g.ReflectNum(cards[18]));
 
         StandInEngine.Click(cards[0]);
         Assert.False(g.myaudio.isPlaying);
