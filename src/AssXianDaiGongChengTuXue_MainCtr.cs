@@ -62,11 +62,11 @@ public class AssXianDaiGongChengTuXue_MainCtr : MonoBehaviour {
         canvas2.SetActive(true);
         canvasOrigin.SetActive(false);
        
-        // Runs before obj2 is shown, so objects also listed in obj2 end visible.
-        SetActive(objNoShow2, false);
         SetActive(obj2, true);
         SetActive(objcommn, true);
         SetActive(obj1, false);
+        // Runs after obj2 is shown, so objects also listed in objNoShow2 end hidden.
+        SetActive(objNoShow2, false);
         SetActive(ThreeDModel, false);
         print("作图");
     }

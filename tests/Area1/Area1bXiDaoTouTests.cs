@@ -202,10 +202,10 @@ public class Area1bXiDaoTouTests : Area1bScene
         m.canvas2 = Go("Canvas2", null, false);
         m.canvasOrigin = Go("CanvasOrigin");
         m.obj1 = new[] { Go("fenxi", null, false) };
-        m.obj2 = new[] { Go("zuotu", null, false) };
+        m.obj2 = new[] { Go("zuotu", null, false), Go("hint2") };
         m.objcommn = new[] { Go("common", null, false) };
         m.objNoShow1 = new[] { Go("hint1") };
-        m.objNoShow2 = new[] { Go("hint2") };
+        m.objNoShow2 = new[] { m.obj2[1] };
         m.cebianlan = Go("CeBianLan").AddComponent<Image>();
         m.otherAni = Add<Animator>(Go("Other"));
         var gesture = Inactive<AssXianDaiGongChengTuXue_BallValveGesture>("Model3D", out var model3d);
