@@ -323,7 +323,9 @@ public class Ass_JindDianPingBi_CtrNew : Ass_JindDianPingBi_CtrBase
     {
         ReSetButton();
         AudioOne.GetComponent<AudioSource>().Stop();
-        // This stops the delayed skill1 so it cannot fire after going back.
+        // This ends a switch turn and stops the delayed skill1 so neither runs on after going back.
+        canrotate = false;
+        KaiGuanBack();
         StopAllCoroutines();
     }
 /// <summary>

@@ -385,6 +385,15 @@ public class Area2PhysicsLabTests : Area2Test
         Assert.False(j.ObjShow[0].activeSelf);
         StandInEngine.Run(2.5f);
         Assert.False(Is(j.WoAniOut, "skill01"));
+        Tab(0);
+        j.MainCtr.GetComponent<Ass_JindDianPingBi_EventHandle>().PlAYELC();
+        StandInEngine.Click(j.KaiGuan);
+        StandInEngine.Run(1);
+        Back();
+        StandInEngine.Run(5);
+        Assert.False(Is(j.WoAniOut, "skill01"));
+        Assert.False(j.AudioOne.GetComponent<AudioSource>().isPlaying);
+        Near(new Vector3(45, 90, 0), j.KAIGUAN.transform.localEulerAngles);
         Home(24, 152, 40);
         AssertTabs(Ass_JindDianPingBi_CtrBase.GetState);
     }
