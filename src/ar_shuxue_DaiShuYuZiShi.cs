@@ -48,6 +48,7 @@ public class ar_shuxue_DaiShuYuZiShi : MonoBehaviour {
     GameObject[] fourins = new GameObject[4];
     List<int> moveList = new List<int>();
     bool kaiGuanAni = false;
+    Coroutine mokuaiCo;
     // Use this for initialization
     void Start() {
         ini();
@@ -192,8 +193,10 @@ public class ar_shuxue_DaiShuYuZiShi : MonoBehaviour {
             print("动画Rebind");
             Show.Rebind();
             ShowAni();
+            // Replay restarts the narration with the clip and shows pause while it plays.
+            Yinyue01.Play();
             Time.timeScale = 1;
-            btn_Play.sprite = btn_PlayNeed[0];
+            btn_Play.sprite = btn_PlayNeed[1];
         }
     }
 
@@ -377,7 +380,7 @@ public class ar_shuxue_DaiShuYuZiShi : MonoBehaviour {
 
     void ActiveAniStart() {
         kaiGuanAni = true;
-        StartCoroutine(mokuaiani());
+        mokuaiCo = StartCoroutine(mokuaiani());
     }
 
     /// <summary>
@@ -449,11 +452,12 @@ public class ar_shuxue_DaiShuYuZiShi : MonoBehaviour {
     }
 
     /// <summary>
-    /// StopAllCoroutines ends every coroutine on this component, including mokuaiani and any
-    /// blinking started by ImageAni, once this wait is over.
+    /// StopAllCoroutines ends every coroutine on this component, such as any blinking started by
+    /// ImageAni, once this wait is over and mokuaiani has shown the final formula.
     /// </summary>
     IEnumerator stoph() {
         yield return new WaitForSeconds(2.2f);
+        yield return mokuaiCo;
         IniStop();
         StopAllCoroutines();
     }

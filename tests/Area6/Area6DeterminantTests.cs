@@ -76,8 +76,8 @@ public class Area6DeterminantTests : Area6Scene
         Assert.Same(c.btn_PlayNeed[2], c.btn_Play.sprite);
         c.BtnEvents();
         Assert.True(In(c.Show, "start") && c.Show.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.01f);
-        Assert.Same(c.btn_PlayNeed[0], c.btn_Play.sprite);
-        c.BtnEvents();
+        Assert.Same(c.btn_PlayNeed[1], c.btn_Play.sprite);
+        Assert.True(c.Yinyue01.isPlaying && c.Yinyue01.time < 0.1f);
         c.BtnEvents();
         Assert.Equal(0f, Time.timeScale);
         StandInEngine.Click(root.Find("Back/Button").gameObject);
@@ -111,6 +111,20 @@ public class Area6DeterminantTests : Area6Scene
         Assert.Equal(16, c.sixteenNum.Count(n => n.parent == c.LeftParent));
         Assert.Equal(new Vector3(20, -10, 0), c.sixteenNum[6].localPosition);
         Assert.DoesNotContain(c.LeftParent.Cast<Transform>(), x => x.name.StartsWith("Kuai"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void A6_01_FinalFormulaShowsAfterASlowFrameAsTheLastBlockLands()
+    {
+        var c = Cofactor4();
+        StandInEngine.Click(c.transform.Find("PanelAnimationMenu/bg/Apply").gameObject);
+        Enter(c, "2", "3");
+        StandInEngine.Run(11.7f);
+        StandInEngine.Step(0.2f);
+        StandInEngine.Run(3f);
+        Assert.True(c.FinalGS.activeSelf);
+        Assert.Equal("请输入", c.twokeys[0].transform.Find("Text").GetComponent<Text>().text);
         NoErrors();
     }
 
