@@ -30,8 +30,9 @@ public class VR_TuoLuoYi_Helper: BaseFingerHelper
     {
         // Static copy so RestCamera can reach a camera without an instance. The last Start wins.
         m_TempCamera = m_Camera;
-        AttachGyro();
+        // The gyro is enabled before AttachGyro reads its attitude for the calibration.
         Init();
+        AttachGyro();
     }
 
     static GameObject m_TempCamera = null;
