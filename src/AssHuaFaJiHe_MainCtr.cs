@@ -69,12 +69,12 @@ public class AssHuaFaJiHe_MainCtr : MonoBehaviour {
         }
         canvas2.SetActive(true);
         canvasOrigin.SetActive(false);
-        // Runs before the show calls, so an object in both objNoShow2 and obj2 or objcommn ends up
-        // shown, the opposite of button1.
-        SetActive(objNoShow2, false);
         SetActive(obj2, true);
         SetActive(objcommn, true);
         SetActive(obj1, false);
+        // Runs after the show calls, so an object in both obj2 or objcommn and objNoShow2 ends up
+        // hidden, as in button1.
+        SetActive(objNoShow2, false);
         print("作图");
         if (ani56 && aniname != string.Empty) {
             ani56.Play(aniname);

@@ -20,6 +20,7 @@ public class Area1aHuaFaJiHeTests : Area1aScene
         var c = Add<AssHuaFaJiHe_MainCtr>(Go("MainCtr"));
         c.ASSG = Light();
         Fill(c, null);
+        c.objNoShow2[1] = c.objcommn[1];
         c.canvas2.SetActive(false);
         c.Obj610.SetActive(false);
         c.aniname = "zuotu";
