@@ -743,9 +743,8 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
         #region 小数隔3位的换算   4
         if (Data.Length > 1)
         {
-            // Up to four fraction bits. Short fractions are padded on the right to three bits, so
-            // ".1" becomes "100"=4 O; four bits are padded to two groups, so ".1011" becomes
-            // "101100"=54 O.
+            // Up to four fraction bits, padded on the right to whole groups of three, so ".1" becomes
+            // "100"=4 O and ".1011" becomes "101100"=54 O.
             if (Data[1].Length < 5)
             {
                 string xiaobuchangdu = string.Empty;
@@ -755,12 +754,9 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
                 WXLLibs.Debuger.Log("小数是" + xiaobuchangdu);
 
 
-                for (int i = 0; i < 3 - Data[1].Length; i++)
+                for (int i = 0; i < (3 - Data[1].Length % 3) % 3; i++)
                 {
                     xiaobuchangdu += "0";
-                }
-                if (Data[1].Length == 4) {
-                    xiaobuchangdu += "00";
                 }
 
                 // A non-binary digit makes Convert.ToInt32 throw; the exception is logged and
