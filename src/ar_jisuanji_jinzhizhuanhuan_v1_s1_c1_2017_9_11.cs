@@ -1297,10 +1297,10 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
 
         if (Data2.Length > 1)
         {
-            // The fraction is capped at 12 bits (three hex digits), so the later branches never
+            // The fraction is capped at 16 bits (four hex digits), so the later branches never
             // see more.
-            if (Data2[1].Length > 12) {
-                Data2[1] = Data2[1].Substring(0,12);
+            if (Data2[1].Length > 16) {
+                Data2[1] = Data2[1].Substring(0,16);
             }
             string SiHeYi = "二进制小数部分 = " + Data2[1] ;
             m_GuoChengListX.Add(CreateText(m_XiaoShu.gameObject, SiHeYi));
@@ -1579,6 +1579,16 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
                         OneData = result4 + " B = " + result44 + " O";
                         m_GuoChengListX.Add(CreateText(m_XiaoShu.gameObject, OneData));
 
+                    } else {
+                        // Thirteen to sixteen bits: the same three-bit groups, the last padded to
+                        // three bits.
+                        string xiaobuchangdu = Data2[1].PadRight(Data2[1].Length + (3 - Data2[1].Length % 3) % 3, '0');
+                        TempX = string.Empty;
+                        for (int i = 0; i < xiaobuchangdu.Length; i += 3) {
+                            string result = Convert.ToString(Convert.ToInt32(xiaobuchangdu.Substring(i, 3), 2), 8);
+                            TempX += result;
+                            m_GuoChengListX.Add(CreateText(m_XiaoShu.gameObject, xiaobuchangdu.Substring(i, 3) + " B = " + result + " O"));
+                        }
                     }
                 }
             }
@@ -2363,7 +2373,7 @@ public class ar_jisuanji_jinzhizhuanhuan_v1_s1_c1_2017_9_11 : MonoBehaviour {
             m_Xiao = Math.Round(tempNumber - m_Zheng, 4);
             ZhengOriginal = (int)Convert.ToSingle(_Number);
             XiaoOriginal = Math.Round(tempNumber - m_Zheng, 4);
-            m_InputNumber = Math.Round(tempNumber,3);
+            m_InputNumber = Math.Round(tempNumber,4);
         } else {
             m_Zheng = (int)Convert.ToSingle(_Number);
             ZhengOriginal = (int)Convert.ToSingle(_Number);

@@ -157,6 +157,14 @@ public class Area5BaseConversionTests : SceneTest
         Target(c, 1);
         Assert.Equal(new[] { "101100 B = 54 O" }, Rows(c.m_XiaoShu));
         Assert.Equal("101.1011 B =5.54 O", c.m_GuoChengJieGuo.text);
+        Convert(c, "0.0001");
+        Assert.Equal("0.0625", c.m_Show[2].text);
+
+        Base(c, 3);
+        Convert(c, "1.ABCD");
+        Target(c, 2);
+        Target(c, 1);
+        Assert.EndsWith("1.527464 O", c.m_GuoChengJieGuo.text);
         Area5LessonTests.NoErrors();
     }
 
